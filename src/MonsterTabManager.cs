@@ -1,0 +1,20 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Start and Update are both empty, so this component has no behaviour of its own.
+/// </summary>
+public class MonsterTabManager : MonoBehaviour
+{
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
