@@ -1,0 +1,4 @@
+// Selected character numbers.
+public static class g_SelectedCharacter {
+	public const int BATTLEMAGE = 1;
+}
