@@ -55,6 +55,7 @@ public class SoundManager : MonoBehaviour
 
 	void Awake()
 	{
+		LoadSounds();
 	}
 
 	void OnApplicationQuit()

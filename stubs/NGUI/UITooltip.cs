@@ -15,9 +15,4 @@ public class UITooltip : MonoBehaviour
 	{
 		Show(text);
 	}
-
-	public static void Hide()
-	{
-		Show(null);
-	}
 }

@@ -338,7 +338,15 @@ namespace UnityEngine
 				object a = arg;
 				if (a == null && ps[0].HasDefaultValue) a = ps[0].DefaultValue;
 				else if (a == null && ps[0].ParameterType.IsValueType) a = Activator.CreateInstance(ps[0].ParameterType);
-				else if (a != null && !ps[0].ParameterType.IsInstanceOfType(a)) a = Convert.ChangeType(a, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
+				else if (a != null && !ps[0].ParameterType.IsInstanceOfType(a))
+				{
+					try { a = Convert.ChangeType(a, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture); }
+					catch (Exception)
+					{
+						if (!ps[0].HasDefaultValue) { Debug.LogError("Failed to call function " + m.Name + " of class " + target.GetType().Name); return null; }
+						a = ps[0].DefaultValue;
+					}
+				}
 				args = new[] { a };
 			}
 			try { return m.Invoke(target, args); }
