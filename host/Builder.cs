@@ -122,7 +122,7 @@ namespace Host
 		/// camera, named "Camera", with the UICamera and the AudioSource that plays the music.</summary>
 		public static GameObject UIRoot()
 		{
-			GameObject root = B.Go(null, "UI Root");
+			GameObject root = B.Go(null, "UIRoot");
 			root.transform.localScale = Vector3.one * (2f / Screen.height);
 			GameObject cam = B.Go(root, "Camera");
 			cam.tag = "MainCamera";

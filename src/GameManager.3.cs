@@ -523,6 +523,21 @@ public partial class GameManager : MonoBehaviour
 
     public void PickupFood(Vector3 pos, int type, int subType = 0)
     {
+        int id = GetFoodID(type, subType);
+        objTempFood = foodPool.pop();
+        foodPos = pos;
+        foodPos.z = -3f;
+        objTempFood.transform.localPosition = foodPos;
+        objTempFood.GetComponent<Renderer>().material.mainTexture = foodArray[id].foodTexture;
+        objTempFood.GetComponent<FoodManager>().SetScore(foodArray[id].score);
+        objTempFood.GetComponent<FoodManager>().SetState(FoodManager.FoodState.MOVE);
+        objTempFood.GetComponent<FoodManager>().UpdateSpeed();
+        objTempFood.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        objTempFood.GetComponent<Rigidbody>().useGravity = true;
+        objTempFood.SetActive(true);
+        power.x = UnityEngine.Random.Range(-100f, 100f);
+        power.y = UnityEngine.Random.Range(100f, 250f);
+        objTempFood.GetComponent<Rigidbody>().AddForce(power);
     }
 
     /// <summary>

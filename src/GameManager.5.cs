@@ -417,8 +417,7 @@ public partial class GameManager : MonoBehaviour {
 
 	private void LoadDragonArtifactCount()
 	{
-		// This key has no saveTempString prefix, unlike the one IncreaseDragonArtifact writes.
-		countDragonArtifact =EncryptedPlayerPrefs.GetInt ("countDragonArtifact" , countDragonArtifact) ; 
+		countDragonArtifact =EncryptedPlayerPrefs.GetInt (saveTempString + "countDragonArtifact" , countDragonArtifact) ; 
 	}
 		
 
@@ -616,6 +615,11 @@ public partial class GameManager : MonoBehaviour {
 
 	public void AddGradeCount()
 	{
+		string grade = GetGrade () ;
+		GradeCount++ ;
+		EncryptedPlayerPrefs.SetInt ("gradeCount", GradeCount) ;
+		if (grade != GetGrade ())
+			UpdateGrade () ;
 	}
 
 	public int GetGradeCount()
@@ -652,15 +656,17 @@ public partial class GameManager : MonoBehaviour {
 
 	private void UpdateGrade()
 	{		
-
+		isChangedGrade = true ;
 	}
 
 	private void DisplayGrade()
 	{
+		DisplayError (GetGrade (), 2.0f) ;
 	}
 
 	private void GradeChangedMessage()
 	{
+		DisplayGrade () ;
 	}
 
 	public void AddScore(int score, Vector3 pos)

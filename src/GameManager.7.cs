@@ -10,7 +10,7 @@ public partial class GameManager : MonoBehaviour {
             SetMonsterLevel(31);
             MonsterMaxLevel = 63;
             objDistance.SetActive(true);
-            varDistance = EncryptedPlayerPrefs.GetFloat("distance");
+            varDistance = EncryptedPlayerPrefs.GetFloat(saveTempString + "distance");
             DistanceProceed(0);         
         }
     }    
@@ -518,7 +518,7 @@ public partial class GameManager : MonoBehaviour {
     }
 
     private void SetStageMonsterMaxLevel(){
-        MonsterMaxLevel = (posStage+1)*10;
+        if(!isEndlessMode) MonsterMaxLevel = (posStage+1)*10;
     }
 
     private void ClearStage(){

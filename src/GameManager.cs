@@ -573,6 +573,14 @@ public partial class GameManager : MonoBehaviour {
 			return temp;
 		});
 
+		foodPool = new ObjectPool<GameObject> (10, () => {
+			GameObject temp = Instantiate (objFood);
+			temp.transform.parent = stagePool.transform;
+			temp.transform.localScale = ObjectSize;
+			temp.SetActive (false);
+			return temp;
+		});
+
 		// The artifact textures are stored under names starting at 1, so index 0 loads
 		// "texture/artifact/1" and index 19 loads "texture/artifact/20".
 		for (int i = 0; i < 20; i++) {
@@ -664,6 +672,7 @@ public partial class GameManager : MonoBehaviour {
 		LoadMonsterData(CSVReader.SplitCsvGrid(monDB.text));
 		LoadItemData(CSVReader.SplitCsvGrid(itemDB.text));
 		LoadCharacterData(CSVReader.SplitCsvGrid(characterDB.text));
+		LoadFoodData(CSVReader.SplitCsvGrid(foodDB.text));
 		FxManager.Instance.LoadFx();
 		LoadArtifact ();
 		ArtifactEquipManager.Instance.InitArtifact ();
@@ -673,6 +682,7 @@ public partial class GameManager : MonoBehaviour {
 		// The shop panels are refreshed only after LoadData, so they show the restored slot.
 		ShopManager.Instance.CharacterUpdate();
 		ShopManager.Instance.InitItemPanel();
+		ShopManager.Instance.InitMonster();
 		ShopManager.Instance.ItemUpdate();
 		ShopManager.Instance.PotionUpdate();
 		ShopManager.Instance.SelectedItemUpdate("weapon");

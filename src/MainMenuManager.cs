@@ -724,7 +724,7 @@ public class MainMenuManager : MonoBehaviour
         SaveGameState();
 
         EncryptedPlayerPrefs.SetInt("SlotPos", posSlot);
-        EncryptedPlayerPrefs.SetString("StateStage", stateStage);
+        EncryptedPlayerPrefs.SetString("Slot" + posSlot.ToString() + "_StateStage", stateStage);
         EncryptedPlayerPrefs.SetInt("StagePos", posStage);
         StartCoroutine("StartLoad");
     }
@@ -752,7 +752,7 @@ public class MainMenuManager : MonoBehaviour
         SaveGameState();
 
         EncryptedPlayerPrefs.SetInt("SlotPos", posSlot);
-        EncryptedPlayerPrefs.SetString("StateStage", stateStage);
+        EncryptedPlayerPrefs.SetString("Slot" + posSlot.ToString() + "_StateStage", stateStage);
         EncryptedPlayerPrefs.SetInt("StagePos", posStage);
         StartCoroutine("StartLoad");
     }
@@ -1491,7 +1491,7 @@ public class MainMenuManager : MonoBehaviour
         EncryptedPlayerPrefs.SetInt("Slot" + pos.ToString() + "_killTotal", 0);
         for (int i = 1; i <= 12; i++)
         {
-            EncryptedPlayerPrefs.SetInt("Slot" + posSlot.ToString() + "_" + i.ToString() + "highscore", 0);
+            EncryptedPlayerPrefs.SetInt("Slot" + pos.ToString() + "_" + i.ToString() + "highscore", 0);
         }
 
         InitArtifact();

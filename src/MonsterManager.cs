@@ -789,7 +789,7 @@ public class MonsterManager : MonoBehaviour {
 		Vector3 temp = fxObject.transform.position;
 		temp.z = -5f;
 		fxObject.transform.position = temp;
-		FxManager.Instance.StartCoroutine(FxManager.Instance.PushGO("FX_Ghost", fxObject, 1.1f));
+		FxManager.Instance.StartCoroutine(FxManager.Instance.PushGO(lv == GameManager.Instance.MonsterMaxLevel ? "FX_BossDeath" : "FX_Ghost", fxObject, 1.1f));
 	}
 
 	// 2016.06 ---------
