@@ -22,6 +22,8 @@ namespace Host
 			m.commonFont = new Font { name = "commonFont" };
 			GameObject om = B.Go(null, "OptionManager");
 			B.C<MyTnkHandler>(B.Go(null, "testhandler"));
+			// Signs in at start; it then stays across scenes (DontDestroyOnLoad).
+			if (Object.FindObjectOfType(typeof(SocialManager)) == null) B.C<SocialManager>(B.Go(null, "SocialManager"));
 
 			// The scrolling background: two quads one screen wide, turned so that their +x (the
 			// direction MapManager moves them) points left.
