@@ -572,12 +572,11 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Clears every object and timer, for a fresh start (tests).</summary>
+		/// <summary>Clears every scene object and timer, for a fresh start (tests); assets stay.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray()) go.destroyed = true;
-			objects.Clear();
-			behaviours.Clear();
+			foreach (GameObject root in LiveRoots().ToList()) DestroyNow(root);
+			behaviours.RemoveAll(b => b.destroyed);
 			coroutines.Clear();
 			invokes.Clear();
 			timedDestroys.Clear();
