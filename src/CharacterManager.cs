@@ -368,6 +368,7 @@ public class CharacterManager : MonoBehaviour
     public void Stop()
     {
         SetState(CharState.READY);
+        CheckState();
     }
 
     void Run()
@@ -806,6 +807,7 @@ public class CharacterManager : MonoBehaviour
         if (GetState() == CharState.DEAD)
             return;
         SetState(CharState.DEAD);
+        CheckState();
 
         if (GameManager.Instance.GetState() == GameManager.GameState.SHOP)
             GameManager.Instance.CloseShop();

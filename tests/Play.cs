@@ -36,6 +36,24 @@ public sealed class Play : IDisposable
 
 	public static GameObject Obj(string path) { return Commands.Find(path); }
 
+	/// <summary>A new game from the menu (slot 1, stage 1) with the one-time tips already seen,
+	/// run started when go is true.</summary>
+	public static Play Game(string character = "Knight", bool go = true, string mode = null)
+	{
+		Play p = new Play();
+		foreach (string t in new[] { "Start", "Character", "Item", "TipAbility", "TipPotion", "TipAngel", "TipAir", "TipChest",
+			"TipTooltip", "TipShop", "TipDeco", "Viral1", "Viral2", "Viral3", "Viral4", "TipCharge", "TipSpecial" })
+			EncryptedPlayerPrefs.SetInt("tutorial" + t, 1);
+		p.Do("tap UIRoot/Menu/StartButton");
+		if (mode != null) p.Do("tap UIRoot/SlotPanel/ModeButton", "tap UIRoot/ModePanel/" + mode + "Mode");
+		else p.Do("tap UIRoot/SlotPanel/Slot1");
+		p.Do("tap UIRoot/CharacterPanel/" + character, "tap UIRoot/MapPanel/1", "tap UIRoot/Prologue", "wait 0.5");
+		if (go) p.Do("tap MainUI/GoButton");
+		return p;
+	}
+
+	public static string Text(string path) { return Obj(path).GetComponent<UILabel>().text; }
+
 	public void Dispose()
 	{
 		Engine.Reset();
