@@ -85,6 +85,17 @@ namespace Host
 			return r;
 		}
 
+		/// <summary>A screen-wide background quad, turned so that its +x (where MapManager moves it) points left.</summary>
+		public static GameObject Map(GameObject parent, string name, float x)
+		{
+			GameObject go = Go(parent, name);
+			C<MeshRenderer>(go);
+			go.transform.localPosition = new Vector3(x, 0, 100);
+			go.transform.localEulerAngles = new Vector3(0, 180, 0);
+			go.transform.localScale = new Vector3(Screen.width, Screen.height, 1);
+			return go;
+		}
+
 		/// <summary>The data tables of Assets/Data, as the TextAssets the scripts are handed.</summary>
 		public static TextAsset Table(string name)
 		{

@@ -52,8 +52,8 @@ namespace Host
 			// The background scrolls by MapManager: two screen-wide quads turned so that their +x points left.
 			GameObject maps = B.Go(panel, "MapManager");
 			MapManager mapManager = B.C<MapManager>(maps);
-			mapManager.Map1 = Map(maps, "Map1", 0);
-			mapManager.Map2 = Map(maps, "Map2", Screen.width);
+			mapManager.Map1 = B.Map(maps, "Map1", 0);
+			mapManager.Map2 = B.Map(maps, "Map2", Screen.width);
 			GameObject lands = B.Go(panel, "LandManager");
 			LandManager landManager = B.C<LandManager>(lands);
 			landManager.Land1 = At(B.C<UISprite>(lands, "Land1"), 0, -250).gameObject;
@@ -344,16 +344,6 @@ namespace Host
 			B.Anim(heart, true, "heart").clip.AddEvent(new AnimationEvent { time = 0.9f, functionName = "DisableHeart" });
 			B.C<PrincessManager>(princess).objHeart1 = heart;
 			princess.SetActive(false);
-		}
-
-		static GameObject Map(GameObject parent, string name, float x)
-		{
-			GameObject go = B.Go(parent, name);
-			B.C<MeshRenderer>(go);
-			go.transform.localPosition = new Vector3(x, 0, 100);
-			go.transform.localEulerAngles = new Vector3(0, 180, 0);
-			go.transform.localScale = new Vector3(Screen.width, Screen.height, 1);
-			return go;
 		}
 
 		static T At<T>(T c, float x, float y) where T : Component

@@ -29,8 +29,8 @@ namespace Host
 			// direction MapManager moves them) points left.
 			GameObject maps = B.Go(root, "MapManager");
 			MapManager mapManager = B.C<MapManager>(maps);
-			mapManager.Map1 = m.objMap1 = Map(maps, "Map1", 0);
-			mapManager.Map2 = m.objMap2 = Map(maps, "Map2", Screen.width);
+			mapManager.Map1 = m.objMap1 = B.Map(maps, "Map1", 0);
+			mapManager.Map2 = m.objMap2 = B.Map(maps, "Map2", Screen.width);
 
 			GameObject menu = m.objMenu = B.Go(root, "Menu");
 			m.labelTitle = B.Label(menu, "Title", "Game Title");
@@ -153,16 +153,6 @@ namespace Host
 			m.labelErrorLock = Hidden(root, "ErrorLock", "Locked");
 			m.labelErrorEndless = Hidden(root, "ErrorEndless", "Endless mode is locked");
 			m.labelErrorCheat = Hidden(root, "ErrorCheat", "Cheat detected");
-		}
-
-		static GameObject Map(GameObject parent, string name, float x)
-		{
-			GameObject go = B.Go(parent, name);
-			B.C<MeshRenderer>(go);
-			go.transform.localPosition = new Vector3(x, 0, 100);
-			go.transform.localEulerAngles = new Vector3(0, 180, 0);
-			go.transform.localScale = new Vector3(Screen.width, Screen.height, 1);
-			return go;
 		}
 
 		/// <summary>A button that is itself a label.</summary>
