@@ -142,10 +142,9 @@ public partial class GameManager : MonoBehaviour {
 	}
 	
 	public bool SpendGem(int amount) {
-        // The amount is added, not subtracted, so callers pass a negative value to spend gems. A
-        // positive value grants gems and always succeeds.
-        if (CharacterManager.Instance.GetGem() + amount >= 0) {
-            CharacterManager.Instance.AddGem(amount);
+        // Callers pass the positive cost; it is spent only when enough gems are held.
+        if (CharacterManager.Instance.GetGem() - amount >= 0) {
+            CharacterManager.Instance.AddGem(-amount);
             return true;
         } else {
             DisplayError(Localization.Get("NoGem"), 1f);
@@ -154,7 +153,7 @@ public partial class GameManager : MonoBehaviour {
 	}
 	
 	public bool SpendKey(int amount) {
-		// Unlike SpendGem, this takes a positive amount and subtracts it. On failure it shows no
+		// Like SpendGem, this takes a positive amount and subtracts it. On failure it shows no
 		// error.
 		if(CharacterManager.Instance.GetKey() - amount >= 0) {
 			CharacterManager.Instance.AddKey(-amount);
