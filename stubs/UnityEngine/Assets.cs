@@ -83,23 +83,19 @@ namespace UnityEngine
 	{
 		public Texture mainTexture;
 		public Color color = Color.white;
-		public Vector2 mainTextureOffset;
 		Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 		public Material() { }
 		public Material(Material source)
 		{
 			mainTexture = source.mainTexture;
 			color = source.color;
-			mainTextureOffset = source.mainTextureOffset;
 			offsets = new Dictionary<string, Vector2>(source.offsets);
 			name = source.name;
 		}
 		public void SetTextureOffset(string propertyName, Vector2 offset)
 		{
 			offsets[propertyName] = offset;
-			if (propertyName == "_MainTex") mainTextureOffset = offset;
 		}
-		public Vector2 GetTextureOffset(string propertyName) { Vector2 v; offsets.TryGetValue(propertyName, out v); return v; }
 	}
 
 	public class Renderer : Component
@@ -135,10 +131,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool loop;
 		public bool mute;
-		public bool playOnAwake = true;
 		public float spatialBlend;
 		bool playing;
 		/// <summary>Every clip this source was asked to play, in order (Play and PlayOneShot).</summary>
@@ -147,7 +141,6 @@ namespace UnityEngine
 		public bool isPlaying { get { return playing && clip != null; } }
 		public void Play() { playing = true; if (clip != null) played.Add(clip.name); }
 		public void Stop() { playing = false; }
-		public void Pause() { playing = false; }
 		public void PlayOneShot(AudioClip c) { if (c != null) played.Add(c.name); }
 		public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
 
@@ -204,7 +197,6 @@ namespace UnityEngine
 			if (clip == null) clip = c;
 		}
 		public AnimationState this[string n] { get { AnimationState s; states.TryGetValue(n, out s); return s; } }
-		public int GetClipCount() { return states.Count; }
 		public IEnumerator<AnimationState> GetEnumerator() { return states.Values.GetEnumerator(); }
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
@@ -279,7 +271,6 @@ namespace UnityEngine
 		bool playing = true;
 		public bool isPlaying { get { return playing; } }
 		public bool isStopped { get { return !playing; } }
-		public bool isPaused { get { return false; } }
 		public void Play() { Play(true); }
 		public void Play(bool withChildren) { playing = true; }
 		public void Stop() { Stop(true); }

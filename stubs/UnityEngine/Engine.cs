@@ -90,14 +90,6 @@ namespace UnityEngine
 			go.isAssetRoot = true;
 			return go;
 		}
-		public static GameObject MakePrefab(GameObject go)
-		{
-			bool was = go.activeInHierarchy;
-			go.transform.parent = null;
-			go.isAssetRoot = true;
-			ApplyActivation(go, was);
-			return go;
-		}
 
 		internal static IEnumerable<GameObject> LiveRoots()
 		{
@@ -627,6 +619,5 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
-		public bool allowSceneActivation = true;
 	}
 }

@@ -10,8 +10,6 @@ namespace UnityEngine
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 
 	public class Object
 	{
@@ -142,9 +140,6 @@ namespace UnityEngine
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
-
-		public static void print(object message) { Debug.Log(message); }
 
 		/// <summary>Calls a Unity message (Awake, Update, ...) if this script declares it; exceptions are logged as Unity does.</summary>
 		internal void CallLifecycle(string method, object arg = null)
@@ -278,12 +273,6 @@ namespace UnityEngine
 				if (c.GetType().Name == type && !c.destroyed) return c;
 			return null;
 		}
-		public T[] GetComponents<T>()
-		{
-			List<T> list = new List<T>();
-			foreach (Component c in components) if (c is T && !c.destroyed) list.Add((T)(object)c);
-			return list.ToArray();
-		}
 		public T GetComponentInChildren<T>()
 		{
 			T[] all = GetComponentsInChildren<T>(false);
@@ -341,12 +330,6 @@ namespace UnityEngine
 			}
 			foreach (GameObject go in Engine.LiveObjects())
 				if (go.name == name && go.activeInHierarchy) return go;
-			return null;
-		}
-		public static GameObject FindWithTag(string tagName)
-		{
-			foreach (GameObject go in Engine.LiveObjects())
-				if (go.tag == tagName && go.activeInHierarchy) return go;
 			return null;
 		}
 	}

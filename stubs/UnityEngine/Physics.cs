@@ -6,31 +6,18 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public bool useGravity = true;
 		public bool isKinematic;
 		public float mass = 1f;
 		public float drag;
-		public float angularDrag = 0.05f;
 		internal Vector3 force;
 
-		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
-		public void AddForce(Vector3 f, ForceMode mode)
-		{
-			switch (mode)
-			{
-				case ForceMode.Force: force += f / mass; break;
-				case ForceMode.Acceleration: force += f; break;
-				case ForceMode.Impulse: velocity += f / mass; break;
-				default: velocity += f; break;
-			}
-		}
+		/// <summary>A force (mass times acceleration) applied over the next fixed step.</summary>
+		public void AddForce(Vector3 f) { force += f / mass; }
+		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 	}
 
 	public class Collider : Component
@@ -238,12 +225,6 @@ namespace UnityEngine
 		{
 			Vector3 origin = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
 			return new Ray(origin, transform.forward);
-		}
-		public Vector3 WorldToScreenPoint(Vector3 w)
-		{
-			float unit = 2f * orthographicSize / Screen.height;
-			Vector3 local = Quaternion.Inverse(transform.rotation) * (w - transform.position);
-			return new Vector3(local.x / unit + Screen.width / 2f, local.y / unit + Screen.height / 2f, local.z);
 		}
 	}
 }

@@ -24,12 +24,8 @@ namespace UnityEngine
 	{
 		static float scale = 1f;
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float fixedDeltaTime = 0.02f;
-		public static float fixedTime { get; private set; }
-		public static int frameCount { get { return Engine.FrameCount; } }
 		internal static bool inFixedStep;
 		static float frameDelta;
 
@@ -42,13 +38,11 @@ namespace UnityEngine
 
 		internal static void BeginFrame(float dt)
 		{
-			unscaledDeltaTime = dt;
-			unscaledTime += dt;
 			realtimeSinceStartup += dt;
 			frameDelta = dt * scale;
 			time += frameDelta;
 		}
-		internal static void Reset() { time = unscaledTime = realtimeSinceStartup = fixedTime = 0; scale = 1; frameDelta = 0; }
+		internal static void Reset() { time = realtimeSinceStartup = 0; scale = 1; frameDelta = 0; }
 	}
 
 	public struct Touch
@@ -69,16 +63,12 @@ namespace UnityEngine
 		static Touch[] frameTouches = new Touch[0];
 
 		public static Vector3 mousePosition { get; set; }
-		public static bool anyKeyDown { get { return down.Count > 0 || mouseDown.Count > 0; } }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return mouseDown.Contains(button); }
-		public static bool GetMouseButtonUp(int button) { return mouseUp.Contains(button); }
-		public static bool GetMouseButton(int button) { return mouseHeld.Contains(button); }
 		public static Touch[] touches { get { return frameTouches; } }
 		public static int touchCount { get { return frameTouches.Length; } }
-		public static Touch GetTouch(int index) { return frameTouches[index]; }
 
 		/// <summary>The key goes down on the next frame and up on the one after.</summary>
 		public static void PressKey(KeyCode key) { queued.Add(key); }
@@ -116,7 +106,6 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; }
 		public static bool isPlaying { get { return true; } }
 		public static string persistentDataPath { get { return Engine.DataPath; } }
-		public static string loadedLevelName { get { return Engine.CurrentScene; } }
 
 		public static void Quit() { Engine.Quit(); }
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
@@ -136,7 +125,6 @@ namespace UnityEngine
 		public static void Log(object message) { if (Engine.Verbose) Console.Error.WriteLine(message); }
 		public static void LogWarning(object message) { if (Engine.Verbose) Console.Error.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-		public static void LogException(Exception e) { Engine.Report(e); }
 	}
 
 	/// <summary>Int, float and string preferences kept in DataPath/PlayerPrefs.txt.</summary>
@@ -278,7 +266,5 @@ namespace UnityEngine
 			}
 			return type.IsInstanceOfType(a) ? a : null;
 		}
-
-		public static void UnloadUnusedAssets() { }
 	}
 }

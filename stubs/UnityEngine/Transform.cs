@@ -67,7 +67,6 @@ namespace UnityEngine
 			}
 			return cur;
 		}
-		public Transform FindChild(string n) { return Find(n); }
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
