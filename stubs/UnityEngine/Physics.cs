@@ -1,5 +1,5 @@
 // Stand-in for Unity's physics and camera: Rigidbody moved each fixed step by velocity, gravity,
-// drag and forces; box colliders whose overlaps raise OnTriggerEnter/OnTriggerExit; Physics.Raycast
+// drag and forces; box colliders whose new overlaps raise OnTriggerEnter; Physics.Raycast
 // and Physics2D.OverlapPoint; an orthographic Camera.
 using System.Collections.Generic;
 using System.Linq;
@@ -112,7 +112,7 @@ namespace UnityEngine
 		{
 			List<Collider> cols = ActiveColliders();
 			Bounds[] b = cols.Select(c => c.bounds).ToArray();
-			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			List<(Collider, Collider)> now = new List<(Collider, Collider)>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
 				{
@@ -122,19 +122,14 @@ namespace UnityEngine
 					if (a.attachedRigidbody != null && a.attachedRigidbody == c.attachedRigidbody) continue;
 					if (b[i].Intersects(b[j])) now.Add((a, c));
 				}
+			HashSet<(Collider, Collider)> current = new HashSet<(Collider, Collider)>(now);
 			foreach (var p in now)
 				if (!touching.Contains(p))
 				{
 					p.Item1.gameObject.SendMessage("OnTriggerEnter", p.Item2, SendMessageOptions.DontRequireReceiver);
 					p.Item2.gameObject.SendMessage("OnTriggerEnter", p.Item1, SendMessageOptions.DontRequireReceiver);
 				}
-			foreach (var p in touching)
-				if (!now.Contains(p) && p.Item1 && p.Item2)
-				{
-					p.Item1.gameObject.SendMessage("OnTriggerExit", p.Item2, SendMessageOptions.DontRequireReceiver);
-					p.Item2.gameObject.SendMessage("OnTriggerExit", p.Item1, SendMessageOptions.DontRequireReceiver);
-				}
-			touching = now;
+			touching = current;
 		}
 
 		internal static void Reset() { touching.Clear(); }
