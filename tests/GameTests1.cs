@@ -379,4 +379,20 @@ public class GameTests1
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
+
+	// G3: the angel that flies by; touching it gives one of the first ten artifacts and counts the angel.
+	[Fact]
+	public void TouchedAngelGivesAnArtifact()
+	{
+		using (Play p = Play.Game())
+		{
+			p.Do("send GameManager ActiveAngel");
+			Assert.True(Play.Obj("Angel").activeSelf);
+			p.Do("tap Angel");
+			Assert.False(Play.Obj("Angel").activeSelf);
+			Assert.Equal(1, EncryptedPlayerPrefs.GetString("Slot0_artifact").Substring(0, 10).Count(c => c == '1'));
+			Assert.Equal(1, EncryptedPlayerPrefs.GetInt("Slot0_countAngel"));
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
 }
