@@ -96,6 +96,20 @@ namespace Host
 			return go;
 		}
 
+		/// <summary>The background's moving decoration: a scrolling cloud band (UVScroll) and a waterfall on
+		/// the first map quad whose particles stop while it is off screen (ParticleManager).</summary>
+		public static void Scenery(GameObject parent, GameObject map1)
+		{
+			GameObject clouds = Go(parent, "Clouds");
+			C<MeshRenderer>(clouds);
+			C<UVScroll>(clouds).uvAnimationRate = new Vector2(0.02f, 0);
+			clouds.transform.localPosition = new Vector3(0, 250, 90);
+			clouds.transform.localScale = new Vector3(Screen.width, 200, 1);
+			GameObject fall = Go(map1, "Waterfall");
+			C<ParticleManager>(fall);
+			C<ParticleSystem>(fall, "XP_8BTWaterfallA_1A_0000");
+		}
+
 		/// <summary>The data tables of Assets/Data, as the TextAssets the scripts are handed.</summary>
 		public static TextAsset Table(string name)
 		{

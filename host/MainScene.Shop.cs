@@ -92,6 +92,8 @@ namespace Host
 
 			// The monster levels for sale: ShopManager.InitMonster fills the grid from monsterPrefab.
 			gm.objMonsterTab = B.Go(shop, "MonsterTab");
+			B.C<MonsterTabManager>(gm.objMonsterTab);
+			B.C<CharTabManager>(sm.objCharTab);
 			gm.labelMonster = B.Label(gm.objMonsterTab, "Label", "Monster");
 			sm.gridMonster = B.Go(shop, "MonsterPanel/Grid");
 			sm.monsterPrefab = shopMonster;

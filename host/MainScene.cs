@@ -54,6 +54,7 @@ namespace Host
 			MapManager mapManager = B.C<MapManager>(maps);
 			mapManager.Map1 = B.Map(maps, "Map1", 0);
 			mapManager.Map2 = B.Map(maps, "Map2", Screen.width);
+			B.Scenery(panel, mapManager.Map1);
 			GameObject lands = B.Go(panel, "LandManager");
 			LandManager landManager = B.C<LandManager>(lands);
 			landManager.Land1 = At(B.C<UISprite>(lands, "Land1"), 0, -250).gameObject;

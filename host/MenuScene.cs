@@ -31,9 +31,11 @@ namespace Host
 			MapManager mapManager = B.C<MapManager>(maps);
 			mapManager.Map1 = m.objMap1 = B.Map(maps, "Map1", 0);
 			mapManager.Map2 = m.objMap2 = B.Map(maps, "Map2", Screen.width);
+			B.Scenery(root, m.objMap1);
 
 			GameObject menu = m.objMenu = B.Go(root, "Menu");
 			m.labelTitle = B.Label(menu, "Title", "Game Title");
+			B.C<Rotation_Ani>(menu, "Title/Emblem");
 			B.Label(B.Button(menu, "StartButton", mm, "ClickStart"), "NewGame", "Start");
 			B.Label(B.Button(menu, "CreditButton", mm, "ClickCredit"), "Credit", "Credits");
 			LabelButton(menu, "MoreGames", mm, "MoreGames", "More Games");
