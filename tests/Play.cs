@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Host;
 using UnityEngine;
@@ -11,6 +12,14 @@ public sealed class Play : IDisposable
 {
 	readonly string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 	public readonly StringWriter Out = new StringWriter();
+
+	/// <summary>The tests read English, with English number formats, whatever the machine's locale;
+	/// language tests set their own.</summary>
+	static Play()
+	{
+		Engine.Language = SystemLanguage.English;
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("en-US");
+	}
 
 	public Play()
 	{
