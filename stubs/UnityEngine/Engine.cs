@@ -18,7 +18,6 @@ namespace UnityEngine
 		static int suspend;
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static List<InvokeEntry> invokes = new List<InvokeEntry>();
-		static List<KeyValuePair<float, Object>> timedDestroys = new List<KeyValuePair<float, Object>>();
 		static List<Object> pendingDestroys = new List<Object>();
 		static string pendingScene;
 		static AsyncOperation pendingOp;
@@ -155,7 +154,7 @@ namespace UnityEngine
 				else
 				{
 					if (mb.awoken && mb.enabled) mb.CallLifecycle("OnDisable");
-					StopCoroutines(mb, null);
+					StopCoroutines(mb);
 				}
 			}
 			Animation anim = go.GetComponent<Animation>();
@@ -204,11 +203,10 @@ namespace UnityEngine
 			return serializedCache[type] = list.ToArray();
 		}
 
-		internal static Object Clone(Object original, Transform parent)
+		internal static Object Clone(Object original)
 		{
-			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
-			if (srcGo == null) return (Object)typeof(Object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
+			if (srcGo == null) throw new ArgumentException("The Object you want to instantiate is null.");
 
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			List<Component> made = new List<Component>();
@@ -218,17 +216,8 @@ namespace UnityEngine
 			{
 				copy = CopyTree(srcGo, map, made);
 				copy.name = srcGo.name + "(Clone)";
-				Transform ct = copy.transform;
-				if (parent != null)
-				{
-					ct.parentT = parent;
-					parent.children.Add(ct);
-				}
-				else
-				{
-					ct.localPosition = srcGo.transform.position;
-					ct.localEulerAngles = srcGo.transform.eulerAngles;
-				}
+				copy.transform.localPosition = srcGo.transform.position;
+				copy.transform.localEulerAngles = srcGo.transform.eulerAngles;
 				Func<object, object> remap = o => { object r; return o != null && map.TryGetValue(o, out r) ? r : o; };
 				foreach (Component c in made) c.Remap(remap);
 			}
@@ -265,11 +254,9 @@ namespace UnityEngine
 
 		// ---- Destroy ----
 
-		internal static void Destroy(Object obj, float t)
+		internal static void Destroy(Object obj)
 		{
-			if (obj == null) return;
-			if (t > 0) timedDestroys.Add(new KeyValuePair<float, Object>(Time.time + t, obj));
-			else if (!pendingDestroys.Contains(obj)) pendingDestroys.Add(obj);
+			if (obj != null && !pendingDestroys.Contains(obj)) pendingDestroys.Add(obj);
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -301,7 +288,7 @@ namespace UnityEngine
 			{
 				if (active && mb.awoken && mb.enabled) mb.CallLifecycle("OnDisable");
 				if (mb.awoken) mb.CallLifecycle("OnDestroy");
-				StopCoroutines(mb, null);
+				StopCoroutines(mb);
 				CancelInvoke(mb, null);
 				behavioursDirty = true;
 			}
@@ -382,7 +369,7 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name = null)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!owner.go.activeInHierarchy)
@@ -390,7 +377,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { owner = owner, routine = routine, name = name };
+			Coroutine c = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(c);
 			Step(c);
 			return c;
@@ -408,15 +395,10 @@ namespace UnityEngine
 			else if (c.wait is IEnumerator) c.wait = StartCoroutine(c.owner, (IEnumerator)c.wait);
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, string name)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine c in coroutines)
-				if (c.owner == (object)owner && (name == null || c.name == name)) c.done = true;
-		}
-		internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
-		{
-			foreach (Coroutine c in coroutines)
-				if (c.owner == (object)owner && c.routine == routine) c.done = true;
+				if (c.owner == (object)owner) c.done = true;
 		}
 
 		static void RunCoroutines(bool endOfFrame)
@@ -501,11 +483,6 @@ namespace UnityEngine
 			Animation.AdvanceAll(Time.deltaTime);
 			CallAll("LateUpdate");
 			RunCoroutines(true);
-			foreach (var d in timedDestroys.Where(d => Time.time >= d.Key).ToList())
-			{
-				timedDestroys.Remove(d);
-				pendingDestroys.Add(d.Value);
-			}
 			foreach (Object o in pendingDestroys.ToArray()) DestroyNow(o);
 			pendingDestroys.Clear();
 			if (pendingScene != null) DoLoad();
@@ -541,7 +518,6 @@ namespace UnityEngine
 			pendingScene = null;
 			foreach (GameObject root in LiveRoots().ToList())
 				if (!root.persistent) DestroyNow(root);
-			timedDestroys.RemoveAll(d => d.Value == null);
 			CurrentScene = name;
 			BeginLoad();
 			try { SceneLoader?.Invoke(name); }
@@ -571,7 +547,6 @@ namespace UnityEngine
 			behaviours.RemoveAll(b => b.destroyed);
 			coroutines.Clear();
 			invokes.Clear();
-			timedDestroys.Clear();
 			pendingDestroys.Clear();
 			pendingScene = null;
 			pendingOp = null;
@@ -600,7 +575,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string name;
 		internal object wait;
 		internal float resumeAt;
 		internal int lastFrame;

@@ -33,20 +33,10 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return !IsDead(o); }
 
-		public static Object Instantiate(Object original) { return Engine.Clone(original, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Engine.Clone(original, parent); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Engine.Clone(original, null);
-			Transform t = o is GameObject ? ((GameObject)o).transform : ((Component)o).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return o;
-		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null); }
+		public static Object Instantiate(Object original) { return Engine.Clone(original); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
 
-		public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
+		public static void Destroy(Object obj) { Engine.Destroy(obj); }
 		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
@@ -63,7 +53,6 @@ namespace UnityEngine
 						if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 	}
 
 	public class Component : Object
@@ -80,7 +69,6 @@ namespace UnityEngine
 		public Component GetComponent(Type t) { return go.GetComponent(t); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string method) { go.SendMessage(method); }
 		public void SendMessage(string method, object value) { go.SendMessage(method, value); }
 		public void SendMessage(string method, object value, SendMessageOptions options) { go.SendMessage(method, value, options); }
@@ -122,18 +110,13 @@ namespace UnityEngine
 		internal int serial;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(string methodName)
 		{
 			MethodInfo m = Engine.FindMethod(GetType(), methodName);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			object r = m.GetParameters().Length == 0 ? m.Invoke(this, null) : m.Invoke(this, new object[] { value });
-			return Engine.StartCoroutine(this, (IEnumerator)r, methodName);
+			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null));
 		}
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
+		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
@@ -219,10 +202,6 @@ namespace UnityEngine
 			components.Add(t);
 			Engine.Register(this);
 		}
-		public GameObject(string name, params Type[] types) : this(name)
-		{
-			foreach (Type ty in types) AddComponent(ty);
-		}
 
 		public Transform transform { get { return t; } }
 		public GameObject gameObject { get { return this; } }
@@ -267,35 +246,27 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-				if (c.GetType().Name == type && !c.destroyed) return c;
-			return null;
-		}
 		public T GetComponentInChildren<T>()
 		{
-			T[] all = GetComponentsInChildren<T>(false);
+			T[] all = GetComponentsInChildren<T>();
 			return all.Length > 0 ? all[0] : default(T);
 		}
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		/// <summary>Components on this object and its active children (inactive ones are skipped).</summary>
+		public T[] GetComponentsInChildren<T>()
 		{
 			List<T> list = new List<T>();
-			Collect(t, list, includeInactive);
+			Collect(t, list);
 			return list.ToArray();
 		}
-		static void Collect<T>(Transform tr, List<T> list, bool includeInactive)
+		static void Collect<T>(Transform tr, List<T> list)
 		{
-			if (!includeInactive && !tr.gameObject.activeInHierarchy && !tr.gameObject.isAssetOrInAsset) return;
+			if (!tr.gameObject.activeInHierarchy) return;
 			foreach (Component c in tr.gameObject.components) if (c is T && !c.destroyed) list.Add((T)(object)c);
-			foreach (Transform ch in tr.children) Collect(ch, list, includeInactive);
+			foreach (Transform ch in tr.children) Collect(ch, list);
 		}
-		internal bool isAssetOrInAsset { get { return t.root.gameObject.isAssetRoot && selfActive; } }
 
 		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			bool received = false;

@@ -82,21 +82,22 @@ namespace UnityEngine
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		static List<Collider> ActiveColliders()
+		static List<Collider> ActiveColliders(IEnumerable<GameObject> objects)
 		{
 			List<Collider> list = new List<Collider>();
-			foreach (GameObject go in Engine.LiveObjects())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is Collider && ((Collider)c).enabled && !c.destroyed) list.Add((Collider)c);
+			foreach (GameObject go in objects)
+				foreach (Component c in go.components)
+					if (c is Collider && ((Collider)c).enabled && !c.destroyed) list.Add((Collider)c);
 			return list;
 		}
 
+		static List<GameObject> ActiveObjects() { return Engine.LiveObjects().Where(go => go.activeInHierarchy).ToList(); }
+
 		internal static void Step(float dt)
 		{
-			foreach (GameObject go in Engine.LiveObjects().ToList())
+			List<GameObject> active = ActiveObjects();
+			foreach (GameObject go in active)
 			{
-				if (!go.activeInHierarchy) continue;
 				Rigidbody rb = go.GetComponent<Rigidbody>();
 				if (rb == null || rb.isKinematic) { if (rb != null) rb.force = Vector3.zero; continue; }
 				if (rb.useGravity) rb.velocity += gravity * dt;
@@ -105,21 +106,22 @@ namespace UnityEngine
 				if (rb.drag > 0) rb.velocity = rb.velocity * (1f / (1f + rb.drag * dt));
 				go.transform.position = go.transform.position + rb.velocity * dt;
 			}
-			DetectTriggers();
+			DetectTriggers(active);
 		}
 
-		static void DetectTriggers()
+		static void DetectTriggers(List<GameObject> active)
 		{
-			List<Collider> cols = ActiveColliders();
+			List<Collider> cols = ActiveColliders(active);
 			Bounds[] b = cols.Select(c => c.bounds).ToArray();
+			Rigidbody[] rb = cols.Select(c => c.attachedRigidbody).ToArray();
 			List<(Collider, Collider)> now = new List<(Collider, Collider)>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
 				{
 					Collider a = cols[i], c = cols[j];
 					if (!a.isTrigger && !c.isTrigger) continue;
-					if (a.attachedRigidbody == null && c.attachedRigidbody == null) continue;
-					if (a.attachedRigidbody != null && a.attachedRigidbody == c.attachedRigidbody) continue;
+					if (rb[i] == null && rb[j] == null) continue;
+					if (rb[i] != null && rb[i] == rb[j]) continue;
 					if (b[i].Intersects(b[j])) now.Add((a, c));
 				}
 			HashSet<(Collider, Collider)> current = new HashSet<(Collider, Collider)>(now);
@@ -140,7 +142,7 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			float best = float.PositiveInfinity;
-			foreach (Collider c in ActiveColliders())
+			foreach (Collider c in ActiveColliders(ActiveObjects()))
 			{
 				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				float d;

@@ -9,7 +9,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Return, Escape, Space, Z, X, V, S, A, D, W, UpArrow, DownArrow, LeftArrow, RightArrow, Mouse0, Mouse1, Alpha1, Alpha2, Alpha3, Tab, Backspace }
+	public enum KeyCode { None, Return, Escape, Z, V, S }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
 	public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Icelandic = 19, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hungarian = 18 }
@@ -214,7 +214,6 @@ namespace UnityEngine
 		static string Norm(string path) { return path.Replace('\\', '/').Trim('/'); }
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		public static Object Load(string path, Type type)
 		{
 			path = Norm(path);
@@ -232,8 +231,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-		public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
 		public static Object[] LoadAll(string path, Type type)
 		{
 			path = Norm(path);
