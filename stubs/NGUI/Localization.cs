@@ -1,8 +1,9 @@
 // Stand-in for NGUI's Localization: Get(key) looks the key up in the Resources TextAsset "Localization",
 // NGUI's CSV format (first row "KEY,English,Korean,..."), in the current language's column.
 // Without a table, an unknown key or language, or an empty cell, the key itself is returned.
+using System;
 using System.Collections.Generic;
-using System.Text;
+using CsvHelper;
 using UnityEngine;
 
 public static class Localization
@@ -49,67 +50,24 @@ public static class Localization
 		{
 			return;
 		}
-		List<string[]> rows = ReadCsv(asset.text);
-		for (int i = 1; i < rows.Count; i++)
+		// NGUI's format: comma-separated with quoted cells; a literal \n in a cell is a line break.
+		using (CsvReader reader = CsvReader.FromText(asset.text, new CsvReaderOptions { HasHeader = false, Separator = ',' }))
 		{
-			table[rows[i][0]] = rows[i];
-		}
-		if (rows.Count > 0)
-		{
-			languages.AddRange(rows[0]);
-			languages.RemoveAt(0);
-		}
-	}
-
-	// Comma-separated rows; a quoted cell may hold commas, line breaks and "" for a quote. A literal \n in a cell is a line break.
-	static List<string[]> ReadCsv(string text)
-	{
-		List<string[]> rows = new List<string[]>();
-		List<string> cells = new List<string>();
-		StringBuilder cell = new StringBuilder();
-		bool quoted = false;
-		text += "\n";
-		for (int i = 0; i < text.Length; i++)
-		{
-			char c = text[i];
-			if (quoted)
+			bool header = true;
+			while (reader.Read())
 			{
-				if (c != '"')
+				string[] row = Array.ConvertAll(reader.Current.ToArray(), cell => cell.Replace("\\n", "\n"));
+				if (header)
 				{
-					cell.Append(c);
+					header = false;
+					languages.AddRange(row);
+					languages.RemoveAt(0);
 				}
-				else if (i + 1 < text.Length && text[i + 1] == '"')
+				else if (row[0] != string.Empty)
 				{
-					cell.Append('"');
-					i++;
+					table[row[0]] = row;
 				}
-				else
-				{
-					quoted = false;
-				}
-			}
-			else if (c == '"')
-			{
-				quoted = true;
-			}
-			else if (c == ',' || c == '\n')
-			{
-				cells.Add(cell.ToString().Replace("\\n", "\n"));
-				cell.Length = 0;
-				if (c == '\n')
-				{
-					if (cells.Count > 1 || cells[0] != string.Empty)
-					{
-						rows.Add(cells.ToArray());
-					}
-					cells.Clear();
-				}
-			}
-			else if (c != '\r')
-			{
-				cell.Append(c);
 			}
 		}
-		return rows;
 	}
 }
