@@ -233,7 +233,7 @@ namespace Host
 			GameObject over = gm.objGameover = B.Go(ui, "GameOver", false);
 			B.C<GameOverManager>(over);
 			// Opening plays the game-over clip (buttons wait for it); at its end the first-time shop tip shows.
-			B.Anim(over, true, "gameover").clip.AddEvent(new AnimationEvent { time = 0.9f, functionName = "ActiveTutorialTipShop" });
+			B.Anim(over, true, "gameover").clip.AddEvent(new AnimationEvent { time = 1f, functionName = "ActiveTutorialTipShop" });
 			B.C<UISprite>(B.Button(over, "ShopButton", gmGo, "OpenShop", "Shop"));
 			B.C<UISprite>(B.Button(over, "RetryButton", gmGo, "Retry", "Retry"));
 			B.C<UISprite>(B.Button(over, "MainMenuButton", gmGo, "GotoMainMenu", "Main Menu"));

@@ -1,6 +1,6 @@
 // The start: does the part of the host (Unity) that loads these scripts. It builds each scene in
 // code, runs frames of 1/60 s and takes typed commands from stdin or from the file named as argument:
-//   wait S | key NAME | tap PATH | send PATH METHOD [ARG] | show | quit
+//   wait S | key NAME | tap PATH | press PATH | release PATH | send PATH METHOD [ARG] | show | quit
 using System;
 using System.Globalization;
 using System.IO;
@@ -46,11 +46,11 @@ namespace Host
 					Engine.Frame();
 					break;
 				case "tap":
+				case "press":
+				case "release":
 					GameObject target = Find(string.Join(" ", w, 1, w.Length - 1));
 					if (target == null) { output.WriteLine("no object " + w[1]); return; }
-					Input.PressMouse(0, Input.mousePosition);
-					UICamera.Tap(target);
-					Engine.Frame();
+					Touch(target, w[0] != "release", w[0] != "press");
 					break;
 				case "send":
 					GameObject receiver = Find(w[1]);
@@ -70,6 +70,23 @@ namespace Host
 			}
 		}
 
+		/// <summary>A finger on target, as on a phone: it goes down in one frame (mouse button, NGUI press)
+		/// and, for a tap, comes up in the next (NGUI release and click).</summary>
+		public static void Touch(GameObject target, bool down, bool up)
+		{
+			if (down)
+			{
+				Input.PressMouse(0, Input.mousePosition);
+				UICamera.Press(target);
+				Engine.Frame();
+			}
+			if (up)
+			{
+				UICamera.Release(target);
+				Engine.Frame();
+			}
+		}
+
 		static object Arg(string a)
 		{
 			int i;
@@ -80,18 +97,32 @@ namespace Host
 			return go != null ? (object)go : a;
 		}
 
-		/// <summary>An object by path "Root/Child/...": the first part names a scene object, active or not.</summary>
+		/// <summary>An object by path "Root/Child/...": the first part names a scene object, active or not.
+		/// Where several share a name, a step takes the active one, as the player sees it.</summary>
 		public static GameObject Find(string path)
 		{
-			string[] parts = path.Split(new[] { '/' }, 2);
+			string[] parts = path.Split('/');
+			GameObject found = null;
 			foreach (GameObject go in Engine.LiveObjects())
-				if (go.name == parts[0])
+				if (go.name == parts[0] && (found == null || !found.activeInHierarchy))
 				{
-					if (parts.Length == 1) return go;
-					Transform t = go.transform.Find(parts[1]);
-					if (t != null) return t.gameObject;
+					Transform t = go.transform;
+					for (int i = 1; i < parts.Length && t != null; i++) t = Child(t, parts[i]);
+					if (t != null && (found == null || t.gameObject.activeInHierarchy)) found = t.gameObject;
 				}
-			return null;
+			return found;
+		}
+
+		static Transform Child(Transform parent, string name)
+		{
+			Transform first = null;
+			foreach (Transform c in parent)
+				if (c != null && c.name == name)
+				{
+					if (c.gameObject.activeSelf) return c;
+					if (first == null) first = c;
+				}
+			return first;
 		}
 
 		public static string PathOf(Transform t)

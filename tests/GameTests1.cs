@@ -1,4 +1,5 @@
 using System.Linq;
+using Host;
 using UnityEngine;
 using Xunit;
 
@@ -150,10 +151,10 @@ public class GameTests1
 		using (Play p = Game(go: false))
 		{
 			MonsterManager m = Spawn(200, 1000);
-			p.Do("send GameManager LeftSkillButtonDown", "wait 1.6");
+			p.Do("press MainUI/WSkillButton", "wait 1.6");
 			Assert.True(Active("MainUI/ChargeBar"));
 			Assert.True(Active("Character/ChargeEffect"));
-			p.Do("send GameManager LeftSkillButtonUp", "wait 1");
+			p.Do("release MainUI/WSkillButton", "wait 1");
 			Assert.False(Active("Character/ChargeEffect"));
 			Assert.False(Active("MainUI/ChargeBar"));
 			Assert.True(m.hp < 1000);
@@ -279,10 +280,10 @@ public class GameTests1
 				if (pots.Length >= 2) break;
 				p.Do("wait 0.1");
 			}
-			UICamera.Tap(pots[0].gameObject);
+			Commands.Touch(pots[0].gameObject, true, true);
 			p.Do("wait 0.1");
 			Assert.Equal(100, Score());
-			UICamera.Tap(pots[1].gameObject);
+			Commands.Touch(pots[1].gameObject, true, true);
 			Assert.Contains("2X", p.Screen());
 			p.Do("wait 2");
 			Assert.Equal(100 + 200, Score());
@@ -301,10 +302,7 @@ public class GameTests1
 			MonsterManager m = Spawn(200, 1000);
 			m.Hitted(9);
 			for (int i = 0; i < 3; i++)
-			{
-				UICamera.Tap(m.gameObject);
-				p.Do("wait 0.02");
-			}
+				p.Do("tap StagePool/Monster(Clone)", "wait 0.02");
 			Assert.Equal("3HIT", Play.Text("MainUI/Hit"));
 			Assert.Equal(0, Score());
 			p.Do("wait 1.2");

@@ -24,14 +24,6 @@ public class GameTests2
 		return p.Do("wait 0.1");
 	}
 
-	/// <summary>A tap on a pooled object (its siblings share its name, so it has no path of its own).</summary>
-	static void Tap(GameObject go)
-	{
-		Input.PressMouse(0, Input.mousePosition);
-		UICamera.Tap(go);
-		Engine.Frame();
-	}
-
 	/// <summary>Takes an object from a pool and stands it on the ground at x, as the spawners do.</summary>
 	static GameObject Spawn(ObjectPool<GameObject> pool, float x)
 	{
@@ -78,7 +70,7 @@ public class GameTests2
 		{
 			Assert.Equal("1", Play.Text("MainUI/Key"));
 			GameObject chest = Spawn(GameManager.Instance.treasurePool, 200);
-			Tap(chest);
+			p.Do("tap StagePool/Treasure(Clone)");
 			Assert.Equal("0", Play.Text("MainUI/Key"));
 			Assert.Equal(0, EncryptedPlayerPrefs.GetInt("Slot0_key", -1));
 			Assert.Equal("chest_open", chest.GetComponent<Renderer>().material.mainTexture.name);
@@ -422,7 +414,7 @@ public class GameTests2
 		using (Play p = Saved(() => EncryptedPlayerPrefs.SetInt("Slot0_gem", 19)))
 		{
 			GameObject chest = Spawn(GameManager.Instance.treasurePool, 200);
-			Tap(chest);
+			p.Do("tap StagePool/Treasure(Clone)");
 			Assert.Null(chest.GetComponent<Renderer>().material.mainTexture);
 			Assert.Contains("Message(Clone)/Label: NoKey", p.Screen());
 

@@ -180,6 +180,35 @@ public class GameTests3
 		}
 	}
 
+	/// <summary>The Info button's tip opens with the tap's release and stays until the next touch.</summary>
+	[Fact]
+	public void InfoTipStaysOpenUntilTheNextTouch()
+	{
+		using (Play p = Play.Game().Do("wait 1", "key Escape", "tap Pause/ArtifactButton", "tap ArtifactPanel/InfoButton", "wait 0.5"))
+		{
+			Assert.True(Active("TipTooltip"));
+			p.Do("tap ArtifactPanel/Title");
+			Assert.False(Active("TipTooltip"));
+		}
+	}
+
+	/// <summary>The first game over shows the shop tip once its clip has played; Accept opens the shop.</summary>
+	[Fact]
+	public void FirstGameOverTipOpensTheShop()
+	{
+		using (Play p = Play.Game(go: false))
+		{
+			EncryptedPlayerPrefs.SetInt("tutorialTipShop", 0);
+			Engine.LoadScene("MainScene");
+			p.Do("wait 0.1", "tap MainUI/GoButton");
+			CharacterManager.Instance.Hitted(99999);
+			p.Do("wait 2.7", "tap TipShop/Accept");
+			Assert.True(Play.Obj("Shop/CharTab").activeInHierarchy);
+			Assert.False(Active("TipShop"));
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
 	/// <summary>Endless starts at monster level 31 of 63 and shows the slot's saved distance, which counts on.</summary>
 	[Fact]
 	public void EndlessStartsAtLevel31AndCountsTheDistance()
