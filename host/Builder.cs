@@ -150,7 +150,6 @@ namespace Host
 			GameObject root = B.Go(null, "UIRoot");
 			root.transform.localScale = Vector3.one * (2f / Screen.height);
 			GameObject cam = B.Go(root, "Camera");
-			cam.tag = "MainCamera";
 			B.C<Camera>(cam);
 			B.C<UICamera>(cam);
 			B.C<AudioSource>(cam);

@@ -1,5 +1,4 @@
-// Saved on/off flag.
+// Saved flag value for on (off is saved as a plain 0).
 public enum E_Flag {
-	Inactive = 0,
 	Active = 1
 }

@@ -33,7 +33,7 @@ namespace UnityEngine.Purchasing
 					storeId = pair.Value;
 				}
 			}
-			products.Add(new ProductDefinition(id, storeId, type));
+			products.Add(new ProductDefinition(id, storeId));
 			return this;
 		}
 	}

@@ -1,5 +1,5 @@
 // Stand-in for Unity's assets and media components: Texture, Texture2D (a blank image), TextAsset,
-// Font, Material, Renderer, AudioClip/AudioSource (they keep what plays), Animation with clips that
+// Font, Material, Renderer, AudioClip/AudioSource, Animation with clips that
 // advance in time and fire their events, ParticleSystem and TrailRenderer.
 using System;
 using System.Collections.Generic;
@@ -71,10 +71,8 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		string content;
-		public TextAsset() { content = ""; }
 		public TextAsset(string text) { content = text; }
 		public string text { get { return content; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(content); } }
 	}
 
 	public class Font : Object { }
@@ -103,7 +101,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material shared = new Material();
 		Material own;
-		public Material sharedMaterial { get { return shared; } set { shared = value; own = null; } }
 		/// <summary>As in Unity, the first access gives this renderer its own copy of the material.</summary>
 		public Material material
 		{
@@ -122,10 +119,7 @@ namespace UnityEngine
 	}
 	public class MeshRenderer : Renderer { }
 
-	public class AudioClip : Object
-	{
-		public float length { get { return 0f; } }
-	}
+	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
 	{
@@ -135,28 +129,17 @@ namespace UnityEngine
 		public bool mute;
 		public float spatialBlend;
 		bool playing;
-		/// <summary>Every clip this source was asked to play, in order (Play and PlayOneShot).</summary>
-		public List<string> played = new List<string>();
 
 		public bool isPlaying { get { return playing && clip != null; } }
-		public void Play() { playing = true; if (clip != null) played.Add(clip.name); }
+		public void Play() { playing = true; }
 		public void Stop() { playing = false; }
-		public void PlayOneShot(AudioClip c) { if (c != null) played.Add(c.name); }
-		public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
-
-		internal override Component CloneFor(GameObject target)
-		{
-			AudioSource a = (AudioSource)base.CloneFor(target);
-			a.played = new List<string>();
-			return a;
-		}
+		public void PlayOneShot(AudioClip c) { }
 	}
 
 	public sealed class AnimationEvent
 	{
 		public float time;
 		public string functionName;
-		public string stringParameter;
 	}
 
 	public sealed class AnimationClip : Object
@@ -175,7 +158,6 @@ namespace UnityEngine
 		public float speed = 1f;
 		public float time;
 		public WrapMode wrapMode;
-		public float length { get { return clip.length; } }
 		public float normalizedTime
 		{
 			get { return clip.length > 0 ? time / clip.length : 0f; }
@@ -185,7 +167,7 @@ namespace UnityEngine
 
 	/// <summary>Legacy Animation: named clips with speed and time; playing clips advance each frame,
 	/// fire their events by SendMessage, and stop at their end unless they loop.</summary>
-	public class Animation : Behaviour, IEnumerable<AnimationState>
+	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
 		public bool playAutomatically = true;
@@ -197,8 +179,6 @@ namespace UnityEngine
 			if (clip == null) clip = c;
 		}
 		public AnimationState this[string n] { get { AnimationState s; states.TryGetValue(n, out s); return s; } }
-		public IEnumerator<AnimationState> GetEnumerator() { return states.Values.GetEnumerator(); }
-		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
 		public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
 		public bool IsPlaying(string n) { AnimationState s = this[n]; return s != null && s.enabled; }
@@ -245,7 +225,7 @@ namespace UnityEngine
 				float len = s.clip.length;
 				foreach (AnimationEvent e in s.clip.events)
 					if ((s.speed >= 0 && e.time > before && e.time <= s.time) || (s.speed < 0 && e.time < before && e.time >= s.time))
-						go.SendMessage(e.functionName, e.stringParameter, SendMessageOptions.DontRequireReceiver);
+						go.SendMessage(e.functionName, null, SendMessageOptions.DontRequireReceiver);
 				bool loops = s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong;
 				if (loops && len > 0) { s.time %= len; if (s.time < 0) s.time += len; }
 				else if (s.time >= len || s.time <= 0 && s.speed < 0)
@@ -271,9 +251,7 @@ namespace UnityEngine
 		bool playing = true;
 		public bool isPlaying { get { return playing; } }
 		public bool isStopped { get { return !playing; } }
-		public void Play() { Play(true); }
 		public void Play(bool withChildren) { playing = true; }
-		public void Stop() { Stop(true); }
 		public void Stop(bool withChildren) { playing = false; }
 	}
 

@@ -38,7 +38,7 @@ namespace UnityEngine
 		public static bool Verbose = true;
 		public static string DataPath = Environment.GetEnvironmentVariable("GAME_DATA_PATH")
 			?? System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "headless-game");
-		public static string ResourcesRoot = Environment.GetEnvironmentVariable("GAME_RESOURCES") ?? FindResources();
+		public static string ResourcesRoot = FindResources();
 		public static SystemLanguage Language = LanguageFromEnvironment();
 		public const float FrameTime = 1f / 60f;
 
@@ -349,10 +349,6 @@ namespace UnityEngine
 		internal static void CancelInvoke(MonoBehaviour mb, string method)
 		{
 			invokes.RemoveAll(e => e.target == (object)mb && (method == null || e.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			return invokes.Any(e => e.target == (object)mb && (method == null || e.method == method));
 		}
 		static void RunInvokes()
 		{

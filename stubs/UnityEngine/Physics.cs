@@ -67,14 +67,10 @@ namespace UnityEngine
 			}
 		}
 	}
-	public class BoxCollider2D : Collider2D { }
 
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public static class Physics
@@ -137,7 +133,6 @@ namespace UnityEngine
 		internal static void Reset() { touching.Clear(); }
 
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity, -1); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray, out hit, maxDistance, -1); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
 		{
 			hit = new RaycastHit();
@@ -149,7 +144,7 @@ namespace UnityEngine
 				if (Slab(ray, c.bounds, out d) && d <= maxDistance && d < best)
 				{
 					best = d;
-					hit = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
+					hit = new RaycastHit { collider = c };
 				}
 			}
 			return hit.collider != null;
@@ -197,20 +192,9 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 1f;
-		public bool orthographic = true;
 		public int cullingMask = -1;
 		public float nearClipPlane = -10f;
 		public float farClipPlane = 10f;
-
-		public static Camera main
-		{
-			get
-			{
-				foreach (GameObject go in Engine.LiveObjects())
-					if (go.activeInHierarchy && go.tag == "MainCamera" && go.GetComponent<Camera>() != null) return go.GetComponent<Camera>();
-				return null;
-			}
-		}
 
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{

@@ -2,7 +2,6 @@
 // (kept in a plain file) and Resources (read from Assets/Resources).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -17,7 +16,6 @@ namespace UnityEngine
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public static class Time
@@ -49,31 +47,24 @@ namespace UnityEngine
 	{
 		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
-	/// <summary>Keys, mouse buttons and touches the host feeds for one frame.</summary>
+	/// <summary>Keys and mouse buttons the host feeds for one frame; there are no touches.</summary>
 	public static class Input
 	{
 		static HashSet<KeyCode> queued = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		static HashSet<int> mouseQueued = new HashSet<int>(), mouseDown = new HashSet<int>(), mouseHeld = new HashSet<int>(), mouseUp = new HashSet<int>();
-		static List<Touch> queuedTouches = new List<Touch>();
-		static Touch[] frameTouches = new Touch[0];
 
 		public static Vector3 mousePosition { get; set; }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return mouseDown.Contains(button); }
-		public static Touch[] touches { get { return frameTouches; } }
-		public static int touchCount { get { return frameTouches.Length; } }
+		public static Touch[] touches { get { return new Touch[0]; } }
 
 		/// <summary>The key goes down on the next frame and up on the one after.</summary>
 		public static void PressKey(KeyCode key) { queued.Add(key); }
 		public static void PressMouse(int button, Vector3 position) { mouseQueued.Add(button); mousePosition = position; }
-		public static void AddTouch(Touch t) { queuedTouches.Add(t); }
 
 		internal static void BeginFrame()
 		{
@@ -85,14 +76,11 @@ namespace UnityEngine
 			mouseHeld = new HashSet<int>(mouseQueued);
 			mouseDown = mouseQueued;
 			mouseQueued = new HashSet<int>();
-			frameTouches = queuedTouches.ToArray();
-			queuedTouches.Clear();
 		}
 		internal static void Reset()
 		{
 			queued.Clear(); down.Clear(); held.Clear(); up.Clear();
 			mouseQueued.Clear(); mouseDown.Clear(); mouseHeld.Clear(); mouseUp.Clear();
-			queuedTouches.Clear(); frameTouches = new Touch[0];
 		}
 	}
 
@@ -127,28 +115,25 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 	}
 
-	/// <summary>Int, float and string preferences kept in DataPath/PlayerPrefs.txt.</summary>
+	/// <summary>String preferences kept in DataPath/PlayerPrefs.txt.</summary>
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, object> values;
+		static Dictionary<string, string> values;
 		static bool dirty;
 		static string FilePath { get { return Path.Combine(Engine.DataPath, "PlayerPrefs.txt"); } }
 
-		static Dictionary<string, object> Values
+		static Dictionary<string, string> Values
 		{
 			get
 			{
 				if (values != null) return values;
-				values = new Dictionary<string, object>();
+				values = new Dictionary<string, string>();
 				if (File.Exists(FilePath))
 					foreach (string line in File.ReadAllLines(FilePath))
 					{
 						string[] p = line.Split('\t');
 						if (p.Length != 3) continue;
-						string key = Unescape(p[0]), v = Unescape(p[2]);
-						if (p[1] == "i") values[key] = int.Parse(v, CultureInfo.InvariantCulture);
-						else if (p[1] == "f") values[key] = float.Parse(v, CultureInfo.InvariantCulture);
-						else values[key] = v;
+						values[Unescape(p[0])] = Unescape(p[2]);
 					}
 				return values;
 			}
@@ -167,22 +152,10 @@ namespace UnityEngine
 			return b.ToString();
 		}
 
-		static void Set(string key, object v) { Values[key] = v; dirty = true; }
-		static T Get<T>(string key, T def) { object v; return Values.TryGetValue(key, out v) && v is T ? (T)v : def; }
-
-		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
-		public static void SetString(string key, string value) { Set(key, value ?? ""); }
-		public static int GetInt(string key) { return Get(key, 0); }
-		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-		public static float GetFloat(string key) { return Get(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
-		public static string GetString(string key) { return Get(key, ""); }
-		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
+		public static void SetString(string key, string value) { Values[key] = value ?? ""; dirty = true; }
+		public static string GetString(string key) { string v; return Values.TryGetValue(key, out v) ? v : ""; }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Values.Remove(key)) dirty = true; }
 		public static void DeleteAll() { Values.Clear(); dirty = true; }
-		public static void Save() { dirty = true; Flush(); }
 
 		internal static void Flush()
 		{
@@ -190,12 +163,8 @@ namespace UnityEngine
 			dirty = false;
 			Directory.CreateDirectory(Engine.DataPath);
 			List<string> lines = new List<string>();
-			foreach (KeyValuePair<string, object> kv in values)
-			{
-				string t = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string v = kv.Value is float ? ((float)kv.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
-				lines.Add(Escape(kv.Key) + "\t" + t + "\t" + Escape(v));
-			}
+			foreach (KeyValuePair<string, string> kv in values)
+				lines.Add(Escape(kv.Key) + "\ts\t" + Escape(kv.Value));
 			File.WriteAllLines(FilePath, lines);
 		}
 		/// <summary>Forgets the cached values so the next read comes from the file (after DataPath changes).</summary>
