@@ -241,7 +241,7 @@ public partial class GameManager : MonoBehaviour {
         EncryptedPlayerPrefs.SetInt(saveTempString + "key", 0);
         EncryptedPlayerPrefs.SetInt(saveTempString + "hpPotion", 1);
         EncryptedPlayerPrefs.SetInt(saveTempString + "manaPotion", 1);
-        EncryptedPlayerPrefs.SetLong(saveTempString + "gold", 0);
+        EncryptedPlayerPrefs.SetInt(saveTempString + "gold", 0);
         CharacterManager.Instance.ItemInit();
         CharacterManager.Instance.SaveItemAll();
 
@@ -262,7 +262,7 @@ public partial class GameManager : MonoBehaviour {
         EncryptedPlayerPrefs.SetInt(saveTempString + "key", 0);
         EncryptedPlayerPrefs.SetInt(saveTempString + "hpPotion", 1);
         EncryptedPlayerPrefs.SetInt(saveTempString + "manaPotion", 1);
-        EncryptedPlayerPrefs.SetLong(saveTempString + "gold", 0);
+        EncryptedPlayerPrefs.SetInt(saveTempString + "gold", 0);
         // The gem count is written after AddGem so the bonus is included in the save.
         EncryptedPlayerPrefs.SetInt(saveTempString + "gem", CharacterManager.Instance.gemCount);
         CharacterManager.Instance.ItemInit();

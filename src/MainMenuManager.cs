@@ -724,7 +724,7 @@ public class MainMenuManager : MonoBehaviour
         SaveGameState();
 
         EncryptedPlayerPrefs.SetInt("SlotPos", posSlot);
-        EncryptedPlayerPrefs.SetString("Slot" + posSlot.ToString() + "_StateStage", stateStage);
+        EncryptedPlayerPrefs.SetString("StateStage", stateStage);
         EncryptedPlayerPrefs.SetInt("StagePos", posStage);
         StartCoroutine("StartLoad");
     }
@@ -752,7 +752,7 @@ public class MainMenuManager : MonoBehaviour
         SaveGameState();
 
         EncryptedPlayerPrefs.SetInt("SlotPos", posSlot);
-        EncryptedPlayerPrefs.SetString("Slot" + posSlot.ToString() + "_StateStage", stateStage);
+        EncryptedPlayerPrefs.SetString("StateStage", stateStage);
         EncryptedPlayerPrefs.SetInt("StagePos", posStage);
         StartCoroutine("StartLoad");
     }

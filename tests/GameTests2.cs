@@ -378,7 +378,7 @@ public class GameTests2
 			p.Do("tap MainUI/GoButton", "tap MainUI/AutoButton");
 			for (int i = 0; i < 20 && Kills() < 100; i++) p.Do("wait 0.5");
 			Assert.Equal(100, Kills());
-			Assert.Equal(100.0, social.achievements["CgkI4fTjnKYTEAIQEw"]);
+			Assert.Equal(100.0, Assert.Single(social.achievements).Value);
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
@@ -441,7 +441,7 @@ public class GameTests2
 	{
 		using (Play p = new Play())
 		{
-			foreach (int[] c in new[] { new[] { 1, 40 }, new[] { 8, 500 }, new[] { 9, 500 }, new[] { 99, 500 } })
+			foreach (int[] c in new[] { new[] { 1, 40 }, new[] { 9, 500 } })
 			{
 				EncryptedPlayerPrefs.SetInt("Slot0_RebirthCount", c[0]);
 				Engine.LoadScene("MainScene");

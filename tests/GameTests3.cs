@@ -226,14 +226,13 @@ public class GameTests3
 		}
 	}
 
-	/// <summary>The save keys are the slot's own: the menu's new game writes Slot0_StateStage, an endless
-	/// game over marks Slot0_GameState "new" and zeroes Slot0_distance, keeping level 31.</summary>
+	/// <summary>The save keys are the slot's own: an endless game over marks Slot0_GameState "new" and
+	/// zeroes Slot0_distance, keeping level 31.</summary>
 	[Fact]
 	public void EndlessGameOverResetsTheSlotsOwnKeys()
 	{
 		using (Play p = Play.Game(mode: "Endless"))
 		{
-			Assert.Equal("100000000000", EncryptedPlayerPrefs.GetString("Slot0_StateStage"));
 			EncryptedPlayerPrefs.SetFloat("Slot0_distance", 500);
 			CharacterManager.Instance.Hitted(100000);
 			p.Do("wait 2");

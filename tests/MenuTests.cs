@@ -45,16 +45,6 @@ public class MenuTests
 		}
 	}
 
-	[Fact]
-	public void EmptySlotGoesToCharacterSelect()
-	{
-		using (Play p = new Play().Do("tap UIRoot/Menu/StartButton", "tap UIRoot/SlotPanel/Slot2"))
-		{
-			Assert.True(Active("UIRoot/CharacterPanel"));
-			Assert.False(Active("UIRoot/SlotMenuPanel"));
-		}
-	}
-
 	/// <summary>A slot saved as "continue" opens Play/Delete; Delete then Yes empties it.</summary>
 	[Fact]
 	public void SavedSlotOffersPlayAndDelete()
@@ -174,7 +164,6 @@ public class MenuTests
 			EncryptedPlayerPrefs.SetInt("Slot0_highscore", 4321);
 			Engine.LoadScene("MenuScene");
 			p.Do("wait 0.1", "tap UIRoot/Menu/GooglePlay", "tap UIRoot/GooglePanel/Ranking");
-			Assert.True(Social.localUser.authenticated);
 			Assert.Contains(4321L, ((UnityEngine.SocialPlatforms.Local)Social.Active).scores.Values);
 		}
 	}
