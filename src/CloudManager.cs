@@ -405,10 +405,7 @@ public class CloudManager : MonoBehaviour {
 			EncryptedPlayerPrefs.SetInt(saveTempString + "maxKill", Convert.ToInt32(chunks[cursor++]));
 			EncryptedPlayerPrefs.SetInt(saveTempString + "killTotal", Convert.ToInt32(chunks[cursor++]));
 			EncryptedPlayerPrefs.SetInt(saveTempString + "saveKingdom", Convert.ToInt32(chunks[cursor++]));
-			// Convert.ToSingle parses with the current culture, just as float.ToString formats
-			// with it in ToBytes. A value written under one decimal separator may be misread or
-			// rejected under another; for example, "1,5" read under a period culture becomes 15.
-			EncryptedPlayerPrefs.SetFloat(saveTempString + "playTime", Convert.ToSingle(chunks[cursor++]));
+			EncryptedPlayerPrefs.SetFloat(saveTempString + "playTime", Convert.ToSingle(chunks[cursor++], System.Globalization.CultureInfo.InvariantCulture));
 
 
 			EncryptedPlayerPrefs.SetInt(saveTempString + "countKillDragon", Convert.ToInt32(chunks[cursor++]));
@@ -549,8 +546,7 @@ public class CloudManager : MonoBehaviour {
 			outp = outp + ":"+ EncryptedPlayerPrefs.GetInt(saveTemp + "maxKill", 0).ToString();
 			outp = outp + ":"+ EncryptedPlayerPrefs.GetInt(saveTemp + "killTotal", 0).ToString();
 			outp = outp + ":"+ EncryptedPlayerPrefs.GetInt(saveTemp + "saveKingdom", 0).ToString();
-			// float.ToString uses the current culture; see the matching parse in LoadFromBytes.
-			outp = outp + ":"+ EncryptedPlayerPrefs.GetFloat(saveTemp + "playTime", 0.0f).ToString();
+			outp = outp + ":"+ EncryptedPlayerPrefs.GetFloat(saveTemp + "playTime", 0.0f).ToString(System.Globalization.CultureInfo.InvariantCulture);
 
 			outp = outp + ":"+ EncryptedPlayerPrefs.GetInt(saveTemp + "countKillDragon", 0).ToString();
 

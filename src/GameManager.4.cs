@@ -178,6 +178,7 @@ public partial class GameManager : MonoBehaviour {
 		return false;
 	}
 	
+	private GameState stateBeforeShop;
 	public void OpenShop() {
 		if(GetState() == GameState.GETARTIFACT) return;
         if (objGameover.GetComponent<Animation>().isPlaying) return;
@@ -186,16 +187,13 @@ public partial class GameManager : MonoBehaviour {
         objShop.SetActive(true);
 
 		ShopManager.Instance.CharacterUpdate();
+		if(GetState() != GameState.SHOP) stateBeforeShop = GetState();
 		SetState(GameState.SHOP);
 	}
 	
 	public void CloseShop() {
 		objShop.SetActive(false);
-		if(isEndlessMode) {
-			SetState(GameState.BREAKTIME);
-		} else {
-			SetState(GameState.GAMEOVER);
-		}
+		SetState(stateBeforeShop);
 		
 		if(isChangedGrade){
 			isChangedGrade = false;

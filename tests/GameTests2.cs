@@ -232,6 +232,23 @@ public class GameTests2
 		}
 	}
 
+	/// <summary>The shop closes back to where it was opened: from the HUD to the run (Escape pauses, the
+	/// run's gold is saved at death), from game over to game over.</summary>
+	[Fact]
+	public void ShopClosesBackToTheStateItWasOpenedFrom()
+	{
+		using (Play p = Play.Game(go: false).Do("tap MainUI/ShopButton", "tap Shop/CloseButtonNoPad", "tap MainUI/GoButton", "wait 0.6", "key Escape"))
+		{
+			Assert.True(Active("Pause"));
+			p.Do("key Escape");
+			GameManager.Instance.AddGold(110);
+			Die(p);
+			Assert.Equal(GameManager.Instance.GetHaveGold(), EncryptedPlayerPrefs.GetLong("Slot0_gold", 0));
+			p.Do("tap MainUI/GameOver/ShopButton", "tap Shop/CloseButtonNoPad");
+			Assert.Equal(GameManager.GameState.GAMEOVER, GameManager.Instance.GetState());
+		}
+	}
+
 	/// <summary>Rebirth after death spends its gems, resets the stages and restarts 20 % stronger.</summary>
 	[Fact]
 	public void RebirthSpendsGemsResetsStagesAndRestartsStronger()

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -195,6 +196,21 @@ public class MenuTests
 			p.Do("wait 2", "tap UIRoot/Menu/Cloud", "tap UIRoot/CloudPanel/Load");
 			Assert.Equal(77, EncryptedPlayerPrefs.GetInt("Slot0_gem"));
 			Assert.Equal("continue", EncryptedPlayerPrefs.GetString("Slot0_GameState"));
+		}
+	}
+
+	/// <summary>Play time saved to the cloud under a comma-decimal locale loads back the same under a period one.</summary>
+	[Fact]
+	public void CloudPlayTimeSurvivesAChangeOfLocale()
+	{
+		using (Play p = new Play())
+		{
+			EncryptedPlayerPrefs.SetFloat("Slot0_playTime", 9.583359f);
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try { p.Do("tap UIRoot/Menu/Cloud", "tap UIRoot/CloudPanel/Save", "tap UIRoot/DialogSaveCloud/Accept"); }
+			finally { CultureInfo.CurrentCulture = new CultureInfo("en-US"); }
+			p.Do("wait 2", "tap UIRoot/Menu/Cloud", "tap UIRoot/CloudPanel/Load");
+			Assert.Equal(9.583359f, EncryptedPlayerPrefs.GetFloat("Slot0_playTime"));
 		}
 	}
 
