@@ -226,6 +226,30 @@ public class GameTests3
 		}
 	}
 
+	/// <summary>The endless kit alone, with auto attack, gets past the level 31 and 32 monsters to the
+	/// first bonfire (400 m), though they hurt it on the way: break time shows and its shop opens.</summary>
+	[Fact]
+	public void EndlessKitWithAutoAttackReachesTheBonfireAndItsShop()
+	{
+		Random.InitState(1);
+		using (Play p = Play.Game("Sorceress", false, "Endless"))
+		{
+			p.Do("tap MainUI/AutoButton", "tap MainUI/GoButton");
+			int lowest = 300;
+			for (int i = 0; i < 120 && !Active("MainUI/BreakTime"); i++)
+			{
+				p.Do("wait 0.25");
+				lowest = System.Math.Min(lowest, CharacterManager.Instance.GetCurHP());
+			}
+			Assert.True(Active("MainUI/BreakTime"));
+			Assert.Equal("422m", Play.Text("MainUI/Distance"));
+			Assert.InRange(lowest, 1, 250);
+			p.Do("tap MainUI/BreakTime/ShopButton");
+			Assert.True(Play.Obj("Shop/CharTab").activeInHierarchy);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
 	/// <summary>The save keys are the slot's own: an endless game over marks Slot0_GameState "new" and
 	/// zeroes Slot0_distance, keeping level 31.</summary>
 	[Fact]
