@@ -2,6 +2,7 @@ using System.Linq;
 using Host;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 /// <summary>The game's jobs G1..G12 (MainScene), driven as a player plays, and the rules they rest on.</summary>
 public class GameTests1
@@ -12,8 +13,6 @@ public class GameTests1
 		Random.InitState(1);
 		return Play.Game(character, go);
 	}
-
-	static bool Active(string path) { return Play.Obj(path).activeSelf; }
 
 	static int Score() { return int.Parse(Play.Text("MainUI/Score")); }
 

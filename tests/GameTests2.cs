@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.SocialPlatforms;
 using Xunit;
+using static Play;
 
 /// <summary>The game's jobs G13..G24 (MainScene), driven as a player taps, then the rules they rest on.</summary>
 public class GameTests2
@@ -12,17 +13,6 @@ public class GameTests2
 		"MushroomLife", "EyeTreaure", "SkullAccessory", "ManaMarble", "MushroomMana", "NecklaceMana", "NecklaceTreasure",
 		"JewelProtectection", "SpellBookRecluse", "SpellBookDestroyer", "RingHealth", "RingMana", "FeatherGriffon",
 		"CandlestickLuck", "LampMagic" };
-
-	static bool Active(string path) { return Play.Obj(path).activeSelf; }
-
-	/// <summary>A story game of slot 1 whose save is then changed by set and the game scene loaded again.</summary>
-	static Play Saved(Action set, string character = "Knight", string mode = null)
-	{
-		Play p = Play.Game(character, false, mode);
-		set();
-		Engine.LoadScene("MainScene");
-		return p.Do("wait 0.1");
-	}
 
 	/// <summary>Takes an object from a pool and stands it on the ground at x, as the spawners do.</summary>
 	static GameObject Spawn(ObjectPool<GameObject> pool, float x)

@@ -1,12 +1,11 @@
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 /// <summary>The game's jobs G25..G32 (MainScene) and the Escape, endless and save-key rules they rest on.</summary>
 public class GameTests3
 {
-	static bool Active(string path) { return Play.Obj(path).activeSelf; }
-
 	/// <summary>Gold and gems picked up, a stat and a weapon bought: after a restart the slot's
 	/// Continue (Play, stage 1) brings them all back.</summary>
 	[Fact]
@@ -196,11 +195,8 @@ public class GameTests3
 	[Fact]
 	public void FirstGameOverTipOpensTheShop()
 	{
-		using (Play p = Play.Game(go: false))
+		using (Play p = Saved(() => EncryptedPlayerPrefs.SetInt("tutorialTipShop", 0)).Do("tap MainUI/GoButton"))
 		{
-			EncryptedPlayerPrefs.SetInt("tutorialTipShop", 0);
-			Engine.LoadScene("MainScene");
-			p.Do("wait 0.1", "tap MainUI/GoButton");
 			CharacterManager.Instance.Hitted(99999);
 			p.Do("wait 2.7", "tap TipShop/Accept");
 			Assert.True(Play.Obj("Shop/CharTab").activeInHierarchy);

@@ -4,12 +4,11 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using Xunit;
+using static Play;
 
 /// <summary>The menu's jobs (MenuScene), driven as a player taps.</summary>
 public class MenuTests
 {
-	static bool Active(string path) { return Play.Obj(path).activeSelf; }
-
 	/// <summary>Start, slot 1, a character, stage 1 and the prologue: the game scene loads.</summary>
 	public static Play NewGame(string character = "Knight")
 	{

@@ -61,6 +61,17 @@ public sealed class Play : IDisposable
 		return p;
 	}
 
+	/// <summary>A story game of slot 1 whose save is then changed by set and the game scene loaded again.</summary>
+	public static Play Saved(Action set, string character = "Knight", string mode = null)
+	{
+		Play p = Game(character, false, mode);
+		set();
+		Engine.LoadScene("MainScene");
+		return p.Do("wait 0.1");
+	}
+
+	public static bool Active(string path) { return Obj(path).activeSelf; }
+
 	public static string Text(string path) { return Obj(path).GetComponent<UILabel>().text; }
 
 	public void Dispose()
