@@ -216,7 +216,8 @@ namespace Host
 			GameObject shop = At(B.Button(ui, "ShopButton", gmGo, "OpenShop"), 130, -290);
 			gm.labelShop = B.Label(shop, "Label", "Shop");
 			B.Anim(shop, false, "ShopButton_Close");
-			GameObject boss = gm.objBossButton = At(B.Button(ui, "BossButton", gmGo, "ClickCallBoss"), 560, 0);
+			GameObject boss = gm.objBossButton = At(B.Button(ui, "BossButton", null, null), 560, 0);
+			B.C<CallNextBoss>(boss).target = gm;
 			B.C<UITexture>(boss, "Texture");
 			gm.labelBoss = B.Label(boss, "Label", "Boss");
 			boss.SetActive(false);
@@ -351,6 +352,13 @@ namespace Host
 		{
 			c.transform.localPosition = new Vector3(x, y, 0);
 			return c;
+		}
+
+		/// <summary>The boss button's binding with its argument: ClickCallBoss(0), the boss of the next stage.</summary>
+		class CallNextBoss : MonoBehaviour
+		{
+			public GameManager target;
+			void OnClick() { target.ClickCallBoss(0); }
 		}
 
 		static GameObject At(GameObject go, float x, float y)

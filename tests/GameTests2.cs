@@ -179,6 +179,21 @@ public class GameTests2
 		}
 	}
 
+	/// <summary>On stage 2 the boss button calls that stage's boss, the level-20 one whose death ends the stage.</summary>
+	[Fact]
+	public void BossButtonOnStage2CallsTheLevel20Boss()
+	{
+		using (Play p = Saved(() =>
+		{
+			EncryptedPlayerPrefs.SetInt("StagePos", 1);
+			EncryptedPlayerPrefs.SetInt("Slot0_1bCallBoss", 1);
+		}))
+		{
+			p.Do("tap MainUI/BossButton");
+			Assert.Equal(20, Play.Obj("StagePool/Monster(Clone)").GetComponent<MonsterManager>().lv);
+		}
+	}
+
 	/// <summary>The twelfth stage's end plays the ending; taps go on to the credits, then to the menu.</summary>
 	[Fact]
 	public void LastStageEndsInTheEndingThenCreditsThenMenu()
