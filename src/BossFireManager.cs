@@ -13,6 +13,7 @@ public class BossFireManager : MonoBehaviour
     }
     void DeactiveBossFire()
     {
+        iCounter = 0;
         PushGO(GameManager.Instance.BossfirePool, gameObject);
     }
     public void PushGO(ObjectPool<GameObject> pool, GameObject obj)

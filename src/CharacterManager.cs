@@ -973,13 +973,14 @@ public class CharacterManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Recomputes option-driven stats from the stat table without the rebirth multiplier and always
-    /// uses pantsOption2 for skill attack. It then refills and saves HP and MP. Calling it after
+    /// Recomputes option-driven stats from the stat table without the rebirth multiplier; skill
+    /// attack uses glovesOption2 in endless mode and pantsOption2 otherwise. It then refills and
+    /// saves HP and MP. Calling it after
     /// ApplyData replaces the values ApplyData set. The bars are redrawn only in endless mode.
     /// </summary>
     public void ApplyOption()
     {
-        skillAtk = GameManager.Instance.charArray[intel].m_atk * (100 + GameManager.Instance.artifactAbility.skillAttackRate + helmetOption1 + pantsOption2) / 100;
+        skillAtk = GameManager.Instance.charArray[intel].m_atk * (100 + GameManager.Instance.artifactAbility.skillAttackRate + helmetOption1 + (GameManager.Instance.isEndlessMode ? glovesOption2 : pantsOption2)) / 100;
         SetHPMax(GameManager.Instance.charArray[end].hp * (100 + GameManager.Instance.artifactAbility.hpMaxRate + armorOption1 + shoesOption1) / 100);
         rateCritical = 5 + dex + weaponOption2 + shieldOption1 + GameManager.Instance.artifactAbility.criticalRate;
         damageAbsorption = helmetOption2 + shoesOption2;
@@ -2281,7 +2282,7 @@ public class CharacterManager : MonoBehaviour
         if (objSpeedEffect.activeSelf)
         {
             CancelInvoke("PlaySfxOffProtect");
-            CancelInvoke("OffPowerEffect");
+            CancelInvoke("OffSpeedEffect");
         }
         else
         {

@@ -144,6 +144,7 @@ public class CloudManager : MonoBehaviour {
 				if(mScreenImage != null)
 				{
 					pngData = mScreenImage.EncodeToPNG();
+					Destroy(mScreenImage);
 				}
 
 				Debug.Log("Saving to " + game);
@@ -183,8 +184,12 @@ public class CloudManager : MonoBehaviour {
 		}
 		else
 		{
-			// An open failure only logs. No OnCloudSaveState or OnCloudLoadState is sent.
+			// An open failure is reported as a failed save or load, which hides the loading panel.
 			Debug.LogWarning("Error opening game: " + status);
+			if(bLoadForSave)
+				MainMenuManager.Instance.OnCloudSaveState(false);
+			else
+				MainMenuManager.Instance.OnCloudLoadState(false);
 		}
 	}
 
@@ -203,6 +208,7 @@ public class CloudManager : MonoBehaviour {
 		else
 		{
 			Debug.LogWarning("Error reading game: " + status);
+			MainMenuManager.Instance.OnCloudLoadState(false);
 		}
 	}
 
@@ -216,6 +222,7 @@ public class CloudManager : MonoBehaviour {
 		else
 		{
 			Debug.LogWarning("Error saving game: " + status);
+			MainMenuManager.Instance.OnCloudSaveState(false);
 		}
 	}
 
@@ -223,8 +230,8 @@ public class CloudManager : MonoBehaviour {
 
 
 	/// <summary>
-	/// Successful data takes the same path as SavedGameLoaded. Unlike SavedGameLoaded, a failure
-	/// here is reported to the UI.
+	/// Successful data takes the same path as SavedGameLoaded, and a failure is reported to the UI
+	/// as there.
 	/// </summary>
 	public void OnStateLoaded(bool success, int slot, byte[] data)
 	{
@@ -257,7 +264,7 @@ public class CloudManager : MonoBehaviour {
 		{
 			Debug.LogWarning("Failed to save state to the cloud.");
 		}
-		// Unlike SavedGameWritten, both failure and success are reported to the UI.
+		// As in SavedGameWritten, both failure and success are reported to the UI.
 		MainMenuManager.Instance.OnCloudSaveState(success);
 	}
 

@@ -87,8 +87,8 @@ public class DecoManager : MonoBehaviour {
             return;
         }
 
-        // bEnter lets a touch break the pot only once; OnPress shares the flag, and only
-        // DisableEnter clears it.
+        // bEnter lets a touch break the pot only once; OnPress and DropCoin share the flag, and
+        // only DisableEnter clears it.
         if (!bEnter)
         {
             DropCoin(1);
@@ -126,6 +126,12 @@ public class DecoManager : MonoBehaviour {
         {
             return;
         }
+        // A pot breaks once, however many hits reach it before it is pooled.
+        if (bEnter)
+        {
+            return;
+        }
+        bEnter = true;
 
         int drop_multiple = GameManager.Instance.GetDecoDropRate();
         DisplayCombo(drop_multiple);

@@ -610,10 +610,10 @@ public partial class GameManager : MonoBehaviour {
         if(charArtifact[0] == 0 && charArtifact[1] == 0 && charArtifact[2] != 0){
         	temp.transform.Find("1").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[2] - 1] as Texture;
         }
-        if(charArtifact[1] == 0 && charArtifact[2] != 0){
+        if(charArtifact[0] != 0 && charArtifact[1] == 0 && charArtifact[2] != 0){
         	temp.transform.Find("2").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[2] - 1] as Texture;
         }
-        if(charArtifact[1] != 0 && charArtifact[2] != 0){
+        if(charArtifact[0] != 0 && charArtifact[1] != 0 && charArtifact[2] != 0){
         	temp.transform.Find("2").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[1] - 1] as Texture;
         	temp.transform.Find("3").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[2] - 1] as Texture;
         }

@@ -302,12 +302,12 @@ public partial class GameManager : MonoBehaviour {
             SoundManager.Instance.Play_Effect_Sound("sfx_se_ui_shop_tab_touch_01",false,0.65f);
         }else if(GetState()==GameState.GAMEOVER){
             posOverMenu++;
-            if(posOverMenu>3) posOverMenu = 3;
+            if(posOverMenu>2) posOverMenu = 2;
             ChangeOverMenu(posOverMenu);
             SoundManager.Instance.Play_Effect_Sound("sfx_se_ui_menu_02",false,0.65f);
         }else if(GetState()==GameState.PAUSE){
             posPauseMenu++;
-            if(posPauseMenu>2) posPauseMenu = 2;
+            if(posPauseMenu>3) posPauseMenu = 3;
             ChangePauseMenu(posPauseMenu);
             SoundManager.Instance.Play_Effect_Sound("sfx_se_ui_menu_02",false,0.65f);
         }else if(GetState()==GameState.PLAY){

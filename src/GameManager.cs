@@ -396,16 +396,8 @@ public partial class GameManager : MonoBehaviour {
 	private void Awake() {
 		instance = this;
 
-		// The slot number is read first because every per-slot key below is prefixed with it; slot
-		// 0 gives "Slot0_", so the rebirth count is read from "Slot0_RebirthCount".
-		posSlot = EncryptedPlayerPrefs.GetInt("SlotPos", 0);
-		saveTempString = "Slot" + posSlot.ToString() + "_";
-
-		noRebirth = EncryptedPlayerPrefs.GetInt(saveTempString + "RebirthCount", 0);
-		Debug.Log("noRebirth : " + noRebirth);
-
 		// The keys are assigned only when nothing has set them yet, so keys already set elsewhere
-		// are kept.
+		// are kept. They come before the first read below.
 		if (EncryptedPlayerPrefs.keys == null)
 		{
 			EncryptedPlayerPrefs.keys = new string[5];
@@ -415,6 +407,14 @@ public partial class GameManager : MonoBehaviour {
 			EncryptedPlayerPrefs.keys[3] = "KEY_PLACEHOLDER_3";
 			EncryptedPlayerPrefs.keys[4] = "KEY_PLACEHOLDER_4";
 		}
+
+		// The slot number is read first because every per-slot key below is prefixed with it; slot
+		// 0 gives "Slot0_", so the rebirth count is read from "Slot0_RebirthCount".
+		posSlot = EncryptedPlayerPrefs.GetInt("SlotPos", 0);
+		saveTempString = "Slot" + posSlot.ToString() + "_";
+
+		noRebirth = EncryptedPlayerPrefs.GetInt(saveTempString + "RebirthCount", 0);
+		Debug.Log("noRebirth : " + noRebirth);
 
 		// Each pool factory parents the new object under a container and leaves it inactive, so a
 		// pooled object only shows once a caller activates it.

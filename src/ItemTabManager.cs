@@ -187,6 +187,11 @@ public class ItemTabManager : MonoBehaviour
 		go = go.transform.Find("SelectedBox").gameObject;
 		go.SetActive(true);
 		
+		// glovesLabel
+		go = ShopManager.Instance.objItemPanel.transform.Find("glovesLabel").gameObject;
+		go = go.transform.Find("SelectedBox").gameObject;
+		go.SetActive(false);
+		
 		// shieldLabel
 		go = ShopManager.Instance.objItemPanel.transform.Find("shieldLabel").gameObject;
 		go = go.transform.Find("SelectedBox").gameObject;
@@ -222,6 +227,11 @@ public class ItemTabManager : MonoBehaviour
 		
 		// helmetLabel
 		go = ShopManager.Instance.objItemPanel.transform.Find("helmetLabel").gameObject;
+		go = go.transform.Find("SelectedBox").gameObject;
+		go.SetActive(false);
+		
+		// pantsLabel
+		go = ShopManager.Instance.objItemPanel.transform.Find("pantsLabel").gameObject;
 		go = go.transform.Find("SelectedBox").gameObject;
 		go.SetActive(false);
 		
@@ -536,9 +546,9 @@ public class ItemTabManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Selects the first slot whose next-tier price passes CheckMoney, in the fixed order weapon,
-	/// shield, helmet, armor, pants, shoes. Gloves are never chosen. If nothing is affordable, the
-	/// selection stays unchanged. CheckMoney only tests the balance; nothing is spent.
+	/// Selects the first slot that has a next tier whose price passes CheckMoney, in the fixed order
+	/// weapon, shield, helmet, armor, pants, shoes. Gloves are never chosen. If nothing is
+	/// affordable, the selection stays unchanged. CheckMoney only tests the balance; nothing is spent.
 	/// </summary>
 	public void AutoItemSelect()
 	{
@@ -546,42 +556,42 @@ public class ItemTabManager : MonoBehaviour
 		int nCurrentID =0;
 		nCurrentID = CharacterManager.Instance.GetWeaponID();
 		cost = ShopManager.Instance.FindRequireMoney(nCurrentID+1);
-		if (GameManager.Instance.CheckMoney(cost) == true)
+		if (ShopManager.Instance.IsSameType(nCurrentID, nCurrentID+1) && GameManager.Instance.CheckMoney(cost) == true)
 		{
 			SelectWeapon();
 			return;
 		}
 		nCurrentID = CharacterManager.Instance.GetShieldID();
 		cost = ShopManager.Instance.FindRequireMoney(nCurrentID+1);
-		if (GameManager.Instance.CheckMoney(cost) == true)
+		if (ShopManager.Instance.IsSameType(nCurrentID, nCurrentID+1) && GameManager.Instance.CheckMoney(cost) == true)
 		{
 			SelectShield();
 			return;
 		}
 		nCurrentID = CharacterManager.Instance.GetHelmetID();
 		cost = ShopManager.Instance.FindRequireMoney(nCurrentID+1);
-		if (GameManager.Instance.CheckMoney(cost) == true)
+		if (ShopManager.Instance.IsSameType(nCurrentID, nCurrentID+1) && GameManager.Instance.CheckMoney(cost) == true)
 		{
 			SelectHelmet();
 			return;
 		}
 		nCurrentID = CharacterManager.Instance.GetArmorID();
 		cost = ShopManager.Instance.FindRequireMoney(nCurrentID+1);
-		if (GameManager.Instance.CheckMoney(cost) == true)
+		if (ShopManager.Instance.IsSameType(nCurrentID, nCurrentID+1) && GameManager.Instance.CheckMoney(cost) == true)
 		{
 			SelectArmor();
 			return;
 		}
 		nCurrentID = CharacterManager.Instance.GetPantsID();
 		cost = ShopManager.Instance.FindRequireMoney(nCurrentID+1);
-		if (GameManager.Instance.CheckMoney(cost) == true)
+		if (ShopManager.Instance.IsSameType(nCurrentID, nCurrentID+1) && GameManager.Instance.CheckMoney(cost) == true)
 		{
 			SelectPants();
 			return;
 		}
 		nCurrentID = CharacterManager.Instance.GetShoesID();
 		cost = ShopManager.Instance.FindRequireMoney(nCurrentID+1);
-		if (GameManager.Instance.CheckMoney(cost) == true)
+		if (ShopManager.Instance.IsSameType(nCurrentID, nCurrentID+1) && GameManager.Instance.CheckMoney(cost) == true)
 		{
 			SelectShoes();
 			return;

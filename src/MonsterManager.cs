@@ -615,6 +615,9 @@ public class MonsterManager : MonoBehaviour {
 	public void SetData(MonsterProperty data, int type=0)
 	{
 		lv = data.level;
+		// A pooled object may have been a boss before; only CheckBoss below makes it one again.
+		BossType = BossList.Monster;
+		bBossDeath = false;
 
 		mon_name = data.name;
 		// Type 0 is a normal monster, 1 an elite with 3x hp and 2x money, 2 a boss with normal
@@ -2402,7 +2405,13 @@ public class MonsterManager : MonoBehaviour {
 
 	public void SetBossEffect()
 	{
-		// The effects are created once per boss SetData and start hidden.
+		// The effects are created on an object's first boss SetData, reused after that, and start
+		// hidden.
+		if (objBossStun != null)
+		{
+			DisableAllEffect();
+			return;
+		}
 		objBossStun = Instantiate(Resources.Load("BossEffect/Boss_effect_01", typeof(GameObject))) as GameObject;	//적이 스턴상태가 되는 효과
 		objDefShild = Instantiate(Resources.Load("BossEffect/Boss_effect_03", typeof(GameObject))) as GameObject;	//보스에 걸려서 평타에 대미지가 안 들어 게 하는 버프 표시
 		objWShild = Instantiate(Resources.Load("BossEffect/Boss_effect_04", typeof(GameObject))) as GameObject;		// 화이트 실드

@@ -84,10 +84,10 @@ public class ShopManager : MonoBehaviour
 	{
 		this.tabType++;
 		// Stepping right stops at the potion tab (2). The gem tab (3) can only be reached by
-		// clicking it directly.
+		// clicking it directly, and stepping right from it stays there.
 		if (this.tabType > 2)
 		{
-			this.tabType = 2;
+			this.tabType--;
 			return;
 		}
 		this.ChangeTab(this.tabType);

@@ -124,11 +124,16 @@ public class TouchListener : MonoBehaviour
                         Vector3 prevTouchPosition = trackedTouchList.Exists(trTch => trTch.fingerId == touch.fingerId) ? trackedTouchList.Find(trTch => trTch.fingerId == touch.fingerId).position : touch.position;
                         Ray prevRay = parentCamera.ScreenPointToRay(prevTouchPosition);
                         RaycastHit prevHit3d;
-                        // The previous point is always tested with a 3D raycast, even in
-                        // Collider2D mode, so enter and exit there compare results of two
-                        // different tests.
+                        // The previous point takes a 3D raycast, or in Collider2D mode the same
+                        // 2D test as the current point, so enter and exit compare like results.
                         bool prevDidHitCollider = Physics.Raycast(prevRay, out prevHit3d, parentCamera.farClipPlane, parentCamera.cullingMask);
                         GameObject prevObjectHit = prevDidHitCollider ? prevHit3d.collider.gameObject : null;
+                        if (colliderMode == ColliderMode.Collider2D)
+                        {
+                            Vector3 prevWorldPoint = parentCamera.ScreenToWorldPoint(prevTouchPosition);
+                            Collider2D prevHit2d = Physics2D.OverlapPoint(new Vector2(prevWorldPoint.x, prevWorldPoint.y), parentCamera.cullingMask, transform.position.z + parentCamera.nearClipPlane, transform.position.z + parentCamera.farClipPlane);
+                            prevObjectHit = prevHit2d != null ? prevHit2d.gameObject : null;
+                        }
 
                         bool trackedObjectWasFoundMov = trackedObjectList.Exists(trObj => trObj.touch.fingerId == touch.fingerId);
                         GameObject trackedObjectMov = trackedObjectWasFoundMov ? trackedObjectList.Find(trObj => trObj.touch.fingerId == touch.fingerId).gameObject : null;

@@ -32,13 +32,14 @@ public class TreasureManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets state before the object goes back to the pool so a reused chest starts in READY;
-    /// bOpened is not reset here.
+    /// Resets state before the object goes back to the pool so a reused chest starts in READY and
+    /// updating; bOpened is not reset here.
     /// </summary>
     public IEnumerator PushGO(ObjectPool<GameObject> pool, GameObject obj, float waitSecond)
     {
         yield return new WaitForSeconds(waitSecond);
         SetState(TreasureState.READY);
+        enabled = true;
         obj.SetActive(false);
         pool.push(obj);
     }
@@ -75,9 +76,11 @@ public class TreasureManager : MonoBehaviour
         {
             myTransform.Translate(Vector3.right * speed * Time.deltaTime);
 
-            // Past x -700 the chest is off screen and is returned to the pool.
+            // Past x -700 the chest is off screen and is returned to the pool. Update stops until
+            // then, so the pass is counted once.
             if (myTransform.localPosition.x < -700)
             {
+                enabled = false;
                 if(GameManager.Instance.IsGoldStone())
                     AchievementsManager.Instance.AddPassTreasure();
                 StartCoroutine(PushGO(GameManager.Instance.treasurePool, gameObject, 0.0f));

@@ -45,9 +45,8 @@ public class UVScroll : MonoBehaviour
                 // affected.
                 GetComponent<Renderer>().materials[materialIndex].SetTextureOffset(textureName, uvOffset);
             }
-            // Adds a fixed amount per frame, not per second, so the distance depends on frame
-            // rate.
-            distance += moveUnitDistance;
+            // moveUnitDistance is per second, so the distance does not depend on frame rate.
+            distance += moveUnitDistance * Time.deltaTime;
         }
         else if (GameManager.Instance != null && GameManager.Instance.IsScroll())
         {
@@ -63,7 +62,7 @@ public class UVScroll : MonoBehaviour
             {
                 GetComponent<Renderer>().materials[materialIndex].SetTextureOffset(textureName, uvOffset);
             }
-            distance += moveUnitDistance;
+            distance += moveUnitDistance * Time.deltaTime;
         }
 	}
 

@@ -149,6 +149,19 @@ public class GameTests2
 			Assert.Equal(1, EncryptedPlayerPrefs.GetInt("Slot0_charArtifact1"));
 			Assert.Equal("1", Play.Obj("MainUI/Artifact/1").GetComponent<UITexture>().mainTexture.name);
 			Assert.True(Active("MainUI/Artifact/Label"));
+
+			// The HUD packs the equipped ones left: slot 3 alone shows once, in icon 1; slots 2 and 3 in icons 1 and 2.
+			string icons = "";
+			foreach (int second in new[] { 0, 4 })
+			{
+				EncryptedPlayerPrefs.SetInt("Slot0_charArtifact1", 0);
+				EncryptedPlayerPrefs.SetInt("Slot0_charArtifact2", second);
+				EncryptedPlayerPrefs.SetInt("Slot0_charArtifact3", 5);
+				Engine.LoadScene("MainScene");
+				p.Do("wait 0.1");
+				icons += string.Join(",", new[] { "1", "2", "3" }.Select(i => Play.Obj("MainUI/Artifact/" + i).GetComponent<UITexture>().mainTexture?.name ?? "-")) + " ";
+			}
+			Assert.Equal("5,-,- 4,5,- ", icons);
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
@@ -322,6 +335,14 @@ public class GameTests2
 			p.Do("tap Shop/ItemPanel/EnchantButton");
 			Assert.Equal("0", Play.Text("MainUI/Gem"));
 			Assert.Contains("Message(Clone)/Label: NoGem", p.Screen());
+		}
+		// In endless mode the gloves take the pants' place, and their enchant raises the skill attack.
+		using (Play p = Saved(() => { EncryptedPlayerPrefs.SetInt("Slot0_int", 20); EncryptedPlayerPrefs.SetInt("Slot0_gem", 1); }, mode: "Endless"))
+		{
+			int skillAttack = CharacterManager.Instance.skillAtk;
+			p.Do("tap MainUI/ShopButton", "tap Shop/ItemTab", "tap Shop/ItemPanel/glovesLabel/Texture", "tap Shop/ItemPanel/EnchantButton");
+			Assert.Contains("Message(Clone)/Label: CompleteAdd", p.Screen());
+			Assert.True(CharacterManager.Instance.skillAtk > skillAttack);
 		}
 	}
 

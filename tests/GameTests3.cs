@@ -121,6 +121,13 @@ public class GameTests3
 			p.Do("key S");
 			Assert.True(Active("Character/PowerEffect"));
 			Assert.Null(Play.Obj("MainUI/SpecialButton/Texture").GetComponent<UITexture>().mainTexture);
+			// A speed buff taken again while the power buff runs leaves the power buff's 5 s.
+			foreach (string wait in new[] { "1", "4.5" })
+			{
+				GameManager.Instance.SetSpecialItem("item4_speed");
+				p.Do("key S", "wait " + wait);
+			}
+			Assert.False(Active("Character/PowerEffect"));
 
 			EncryptedPlayerPrefs.SetString("Slot0_artifact", "10000000000000000000");
 			Engine.LoadScene("MainScene");
