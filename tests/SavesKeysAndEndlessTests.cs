@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>The game's jobs G25..G32 (MainScene) and the Escape, endless and save-key rules they rest on.</summary>
-public class GameTests3
+/// <summary>Saved slots, grade, sharing, keys, language, tips and endless mode in MainScene, and the Escape and save-key rules they rest on.</summary>
+public class SavesKeysAndEndlessTests
 {
 	/// <summary>Gold and gems picked up, a stat and a weapon bought: after a restart the slot's
 	/// Continue (Play, stage 1) brings them all back.</summary>

@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>The game's jobs G1..G12 (MainScene), driven as a player plays, and the rules they rest on.</summary>
-public class GameTests1
+/// <summary>A run in MainScene, driven as a player plays, and the rules it rests on.</summary>
+public class RunTests
 {
 	/// <summary>A new game (Play.Game) with the random numbers seeded, so every run plays the same.</summary>
 	static Play Game(string character = "Knight", bool go = true)
@@ -53,7 +53,6 @@ public class GameTests1
 		return m;
 	}
 
-	// G1
 	[Fact]
 	public void GoButtonStartsAndStopsTheRun()
 	{
@@ -69,7 +68,7 @@ public class GameTests1
 		}
 	}
 
-	// G2: the speed button shows once the stage has been cleared.
+	// The speed button shows once the stage has been cleared.
 	[Fact]
 	public void SpeedButtonDoublesTheScrollAndIsSaved()
 	{
@@ -91,7 +90,6 @@ public class GameTests1
 		}
 	}
 
-	// G3
 	[Fact]
 	public void MonstersComeAndTheirLevelRisesWithDistance()
 	{
@@ -107,7 +105,7 @@ public class GameTests1
 		}
 	}
 
-	// G4: the knight's sword kills the first monster; its coins fly to the gold counter.
+	// The knight's sword kills the first monster; its coins fly to the gold counter.
 	[Fact]
 	public void SwordKillsAMonsterForCoinsAndScore()
 	{
@@ -124,7 +122,7 @@ public class GameTests1
 		}
 	}
 
-	// G5: the sorceress's fireballs, cast by auto attack when a monster is in range.
+	// The sorceress's fireballs, cast by auto attack when a monster is in range.
 	[Fact]
 	public void AutoAttackFireballsKillForTheSorceress()
 	{
@@ -143,7 +141,7 @@ public class GameTests1
 		}
 	}
 
-	// G5: holding the attack button fills the charge bar; releasing it throws the power sword.
+	// Holding the attack button fills the charge bar; releasing it throws the power sword.
 	[Fact]
 	public void ChargedAttackThrowsThePowerSword()
 	{
@@ -161,7 +159,7 @@ public class GameTests1
 		}
 	}
 
-	// G6: the lightning needs a monster on screen; it costs 30 MP.
+	// The lightning needs a monster on screen; it costs 30 MP.
 	[Fact]
 	public void LightningSpendsManaOnlyWithAnEnemy()
 	{
@@ -178,7 +176,7 @@ public class GameTests1
 		}
 	}
 
-	// G7: drink a potion, pick one up from a kill, buy one in the shop.
+	// Drink a potion, pick one up from a kill, buy one in the shop.
 	[Fact]
 	public void PotionsAreDrunkPickedUpAndBought()
 	{
@@ -204,7 +202,6 @@ public class GameTests1
 		}
 	}
 
-	// G8
 	[Fact]
 	public void CoinsGemsAndKeysFlyToTheirCounters()
 	{
@@ -224,7 +221,7 @@ public class GameTests1
 		}
 	}
 
-	// G9: a dropped elixir flies to the hero, shows on the special button and heals in full when used.
+	// A dropped elixir flies to the hero, shows on the special button and heals in full when used.
 	[Fact]
 	public void SpecialItemIsPickedUpAndUsed()
 	{
@@ -244,7 +241,7 @@ public class GameTests1
 		}
 	}
 
-	// G10 and the kill combo of G12: two monsters felled by one lightning drop food that scores when the hero runs into it.
+	// Food and the kill combo: two monsters felled by one lightning drop food that scores when the hero runs into it.
 	[Fact]
 	public void KillComboDropsFoodThatScores()
 	{
@@ -266,7 +263,7 @@ public class GameTests1
 		}
 	}
 
-	// G11: two pots broken by touch within half a second pay double the second time.
+	// Two pots broken by touch within half a second pay double the second time.
 	[Fact]
 	public void TouchedPotsBreakWithACombo()
 	{
@@ -291,7 +288,7 @@ public class GameTests1
 		}
 	}
 
-	// G12: taps on a monster in the air count hits; the combo scores when it ends and the stage best is saved.
+	// Taps on a monster in the air count hits; the combo scores when it ends and the stage best is saved.
 	[Fact]
 	public void AirTapsMakeAHitComboThatScores()
 	{
@@ -377,7 +374,7 @@ public class GameTests1
 		}
 	}
 
-	// G3: the angel that flies by; touching it gives one of the first ten artifacts and counts the angel.
+	// The angel that flies by; touching it gives one of the first ten artifacts and counts the angel.
 	[Fact]
 	public void TouchedAngelGivesAnArtifact()
 	{

@@ -6,8 +6,8 @@ using UnityEngine.SocialPlatforms;
 using Xunit;
 using static Play;
 
-/// <summary>The game's jobs G13..G24 (MainScene), driven as a player taps, then the rules they rest on.</summary>
-public class GameTests2
+/// <summary>Stage events, bosses, death, the shop and the pause menu in MainScene, driven as a player taps, then the rules they rest on.</summary>
+public class StageEventsAndShopTests
 {
 	static readonly string[] artifactNames = { "SkullRing", "HeartStone", "RingStrength", "MagicBook", "NecklaceDefence",
 		"MushroomLife", "EyeTreaure", "SkullAccessory", "ManaMarble", "MushroomMana", "NecklaceMana", "NecklaceTreasure",
@@ -51,7 +51,6 @@ public class GameTests2
 		EncryptedPlayerPrefs.SetString("Slot0_artifact", new string(owned));
 	}
 
-	// ---- G13..G24 ----
 
 	[Fact]
 	public void ChestOpensWithAKeyAndDropsGold()
