@@ -599,26 +599,26 @@ public class ItemTabManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Builds an NGUI-formatted stat string for the item behind obj. The base stat line always
+	/// Builds an NGUI-formatted stat string for the item behind objTexture. The base stat line always
 	/// appears. The bonus lines appear only when this tab is not under a parent named
 	/// "UpgradeItem", and only for bonuses greater than 0.
 	/// </summary>
-	void SetDescription(GameObject obj)
+	void SetDescription(GameObject objTexture)
 	{
 		// find item
-		ITEM itemTemp = ShopManager.Instance.FindItem(obj.GetComponent<UITexture>().mainTexture.name);
+		ITEM item = ShopManager.Instance.FindItem(objTexture.GetComponent<UITexture>().mainTexture.name);
 		// Cleared before the switch. An item type outside 1 to 7 therefore leaves an empty
 		// description.
 		description = string.Empty;
 
-		switch (itemTemp.type) 
+		switch (item.type) 
 		{
 			//Weapon
 			case 1:
 			
 				// Weapons show an attack range. For example, data1 = 10 and data2 = 15 gives "Atk
 				// : 10 - 15", with the label text taken from Localization.
-				description += Localization.Get("Atk") + " : " + itemTemp.data1 + " - " + itemTemp.data2;
+				description += Localization.Get("Atk") + " : " + item.data1 + " - " + item.data2;
 				if (this.transform.parent.name == "UpgradeItem") 
 				{
 					break;
@@ -635,7 +635,7 @@ public class ItemTabManager : MonoBehaviour
 			//Armor
 			case 2:
 				
-				description += Localization.Get("Def") + " : " + itemTemp.data1;
+				description += Localization.Get("Def") + " : " + item.data1;
 				if (this.transform.parent.name == "UpgradeItem") 
 				{
 					break;
@@ -650,7 +650,7 @@ public class ItemTabManager : MonoBehaviour
 			//Helmet
 			case 3:
 				
-				description += Localization.Get("Def") + " : " + itemTemp.data1;
+				description += Localization.Get("Def") + " : " + item.data1;
 				if (this.transform.parent.name == "UpgradeItem") 
 				{
 					break;
@@ -665,7 +665,7 @@ public class ItemTabManager : MonoBehaviour
 			//Pants
 			case 4:
 				
-				description += Localization.Get("Def") + " : " + itemTemp.data1;
+				description += Localization.Get("Def") + " : " + item.data1;
 				if (this.transform.parent.name == "UpgradeItem") 
 				{
 					break;
@@ -680,7 +680,7 @@ public class ItemTabManager : MonoBehaviour
 			//Shield
 			case 5:
 				
-				description += Localization.Get("Def") + " : " + itemTemp.data1;
+				description += Localization.Get("Def") + " : " + item.data1;
 				if (this.transform.parent.name == "UpgradeItem") 
 				{
 					break;
@@ -695,7 +695,7 @@ public class ItemTabManager : MonoBehaviour
 			//Shoes
 			case 6:
 				
-				description += Localization.Get("Def") + " : " + itemTemp.data1;
+				description += Localization.Get("Def") + " : " + item.data1;
 				if (this.transform.parent.name == "UpgradeItem") 
 				{
 					break;
@@ -710,7 +710,7 @@ public class ItemTabManager : MonoBehaviour
 			//Gloves
 			case 7:
 				
-				description += Localization.Get("Def") + " : " + itemTemp.data1;
+				description += Localization.Get("Def") + " : " + item.data1;
 				if (this.transform.parent.name == "UpgradeItem") 
 				{
 					break;
