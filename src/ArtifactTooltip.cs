@@ -23,7 +23,7 @@ public class ArtifactTooltip : UnityEngine.MonoBehaviour
 		{
 			if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Z) == true)
 			{
-				if (base.gameObject.transform.parent.gameObject.name ==  ArtifactEquipManager.Instance.GetCurrentObject().name)
+				if (gameObject.transform.parent.gameObject.name ==  ArtifactEquipManager.Instance.GetCurrentObject().name)
 				{
 				    SetDescription();
 				    UITooltip.Show(description);
@@ -33,7 +33,7 @@ public class ArtifactTooltip : UnityEngine.MonoBehaviour
 			{
 				if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Z) == true)
 				{
-				    if (base.gameObject.transform.parent.gameObject.name == ArtifactEquipManager.Instance.GetCurrentObject().name)
+				    if (gameObject.transform.parent.gameObject.name == ArtifactEquipManager.Instance.GetCurrentObject().name)
 					    UITooltip.Show( null);
 				}
 			}
@@ -65,13 +65,13 @@ public class ArtifactTooltip : UnityEngine.MonoBehaviour
 	private void SetDescription()
 	{
 	    // An empty slot has no texture, so the description is cleared instead of parsing a name.
-	    if (base.gameObject.GetComponent<UITexture>().mainTexture == null)
+	    if (gameObject.GetComponent<UITexture>().mainTexture == null)
 	    {
 	        description = string.Empty;
 	        return;
 	    }
 	    // The texture name must be a plain integer id; any other name makes int.Parse throw.
-	    int id = int.Parse(base.gameObject.GetComponent<UITexture>().mainTexture.name);
+	    int id = int.Parse(gameObject.GetComponent<UITexture>().mainTexture.name);
 	    description = Localization.Get("Artifact"+id.ToString()+"_Desc");
 	    AddDescription(id);
 	}
