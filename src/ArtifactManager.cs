@@ -9,7 +9,7 @@ public class ArtifactManager : UnityEngine.MonoBehaviour
 	{
 		// Plays the "artifact" clip at half speed; this throws if the Animation component or the
 		// clip is missing.
-		base.GetComponent<UnityEngine.Animation>()["artifact"].speed =  0.5f;
+		GetComponent<UnityEngine.Animation>()["artifact"].speed =  0.5f;
 	}
 
 
