@@ -622,7 +622,7 @@ public class MonsterManager : MonoBehaviour {
 		mon_name = data.name;
 		// Type 0 is a normal monster, 1 an elite with 3x hp and 2x money, 2 a boss with normal
 		// stats plus boss effects.
-		if (type == 0 || type == 2)
+		if (type == (int)E_MonsterState.Normal || type == (int)E_MonsterState.Boss)
 		{
 			isElite = false;
 			atk = data.atk;
@@ -632,7 +632,7 @@ public class MonsterManager : MonoBehaviour {
 			hpMax = hp;
 			tempHpMax = hpMax;
 			drop_money = data.drop_money;
-			if (type == 2)
+			if (type == (int)E_MonsterState.Boss)
 			{
 				// Boss effects must exist before any pattern runs, because every phase switches
 				// them on and off.
@@ -642,7 +642,7 @@ public class MonsterManager : MonoBehaviour {
 				GameManager.Instance.isBossMode = true;
 			}
 		}
-		else if (type == 1)
+		else if (type == (int)E_MonsterState.Elite)
 		{
 			isElite = true;
 			atk = data.atk;
@@ -658,15 +658,15 @@ public class MonsterManager : MonoBehaviour {
 		aniTexture[1] = data.texture2;
 		GetComponent<Renderer>().material.mainTexture = aniTexture[0];
 
-		Vector3 temp = objMiniHpBar.transform.localScale;
+		Vector3 barScale = objMiniHpBar.transform.localScale;
 		if(GameManager.Instance.isEndlessMode) {
 			// The negative x mirrors the bar; endless mode scales by level (lv 20 gives 3 x 0.3 =
 			// 0.9 of the base), other modes by hp (10000 hp gives 2 x 0.6 = 1.2).
-			temp.x = -0.007813125f * (lv / 10f+ 1 ) * 0.3f;
+			barScale.x = -0.007813125f * (lv / 10f+ 1 ) * 0.3f;
 		}else {
-			temp.x = -0.007813125f * (hp / 10000f + 1 ) * 0.6f;
+			barScale.x = -0.007813125f * (hp / 10000f + 1 ) * 0.6f;
 		}
-		objMiniHpBar.transform.localScale = temp;
+		objMiniHpBar.transform.localScale = barScale;
 	}
 
 	//====================================================
@@ -749,7 +749,7 @@ public class MonsterManager : MonoBehaviour {
 			DisableAllEffect();
 
 			GameManager.Instance.isBossMode = false;
-			GameManager.Instance.iBossType = 0;
+			GameManager.Instance.iBossType = (int)BossList.Monster;
 		}
 
 		//---------
@@ -800,13 +800,13 @@ public class MonsterManager : MonoBehaviour {
 	{
 		// Base gem chance is 5% plus the artifact bonus.
 		int percent = 5 + GameManager.Instance.artifactAbility.chanceDropGem;
-		int num = 1;
+		int gemCount = 1;
 		if(lv > 15) {
 			// One gem below lv 30, then one more per 15 levels, e.g. lv 45 gives 3.
-			num = lv/15;
+			gemCount = lv/15;
 		}
 		if(GameManager.Instance.IsChance(percent,0))
-			GameManager.Instance.DropGem(num, myTransform.localPosition);
+			GameManager.Instance.DropGem(gemCount, myTransform.localPosition);
 	}
 	private void DropPotion()
 	{
@@ -977,7 +977,7 @@ public class MonsterManager : MonoBehaviour {
 			int cnt = GameManager.Instance.artifactAbility.numAddSkill;
 			for(int i=0; i<cnt; ++i) {
 				// Extra skill casts are spread out at 0.1 s, 1.1 s, 2.1 s and so on.
-				Invoke("SkillAttack", (float)(i + 0.1f));
+				Invoke("SkillAttack", i + 0.1f);
 			}
 		}
 	}
@@ -2391,15 +2391,15 @@ public class MonsterManager : MonoBehaviour {
 	{
 		// Picks step 0..3, and never step 1 twice in a row; a repeat 1 becomes 0. Steps 4 and 5
 		// are only reached through the next-step or setBossStep calls.
-		int temp = UnityEngine.Random.Range(0, 4) ;
+		int step = UnityEngine.Random.Range(0, 4) ;
 
-		if(tempRandom == 1 && temp == 1)
+		if(tempRandom == 1 && step == 1)
 		{
-			temp = 0;
+			step = 0;
 		}
 
-		tempRandom = temp;
-		patternCounter = temp;
+		tempRandom = step;
+		patternCounter = step;
 		bKeyLock = false;
 	}
 
