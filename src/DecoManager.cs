@@ -46,9 +46,9 @@ public class DecoManager : MonoBehaviour {
         }
     }
 
-    public void SetState(DecoState temp)
+    public void SetState(DecoState state)
     {
-        decoState = temp;
+        decoState = state;
     }
 
     DecoState GetState()
@@ -143,7 +143,7 @@ public class DecoManager : MonoBehaviour {
         // drop lies in [amount, 2 × amount]. Example: drop_money 50 gives amount 6 and 6 to 12
         // coins.
         int amount = (int)(GameManager.Instance.monsterArray[monLevel - 1].drop_money * 0.1f) + 1;
-        int tempCoin = (int)Random.Range(amount, amount * 2 + 1);
+        int tempCoin = Random.Range(amount, amount * 2 + 1);
 
         //if tempCoin more than thousand
         if (tempCoin > 999)
@@ -163,13 +163,13 @@ public class DecoManager : MonoBehaviour {
         GameManager.Instance.AddScore(100 * drop_multiple, transform.localPosition);
     }
 
-    void DisplayCombo(int num)
+    void DisplayCombo(int multiple)
     {
-        if (num > 1)
+        if (multiple > 1)
         {
             Vector3 pos = transform.localPosition;
             pos.y += 50f;
-            GameManager.Instance.PickupMessage(pos, num.ToString() + "X", 1, 1f);
+            GameManager.Instance.PickupMessage(pos, multiple.ToString() + "X", 1, 1f);
         }
     }
 
@@ -178,9 +178,9 @@ public class DecoManager : MonoBehaviour {
         bEnter = false;
     }
 
-    public void SetDecoType(int t)
+    public void SetDecoType(int type)
     {
-        decoType = t;
+        decoType = type;
     }
 
     public void PlayDestroyEffect(int type)
@@ -248,9 +248,9 @@ public class DecoManager : MonoBehaviour {
         // Play_Fx sets a world position, which is then replaced by the pot's local position with z
         // -5. The effect returns to its pool after 1.01 s.
         GameObject fx = FxManager.Instance.Play_Fx(fxName, transform.localPosition);
-        Vector3 temp = transform.localPosition;
-        temp.z = -5f;
-        fx.transform.localPosition = temp;
+        Vector3 fxPos = transform.localPosition;
+        fxPos.z = -5f;
+        fx.transform.localPosition = fxPos;
         FxManager.Instance.StartCoroutine(FxManager.Instance.PushGO(fxName, fx, 1.01f));
     }
 
