@@ -21,9 +21,9 @@ public class TreasureManager : MonoBehaviour
     }
     private TreasureState treasureState;
 
-    public void SetState(TreasureState temp)
+    public void SetState(TreasureState state)
     {
-        treasureState = temp;
+        treasureState = state;
     }
 
     private TreasureState GetState()
@@ -94,9 +94,9 @@ public class TreasureManager : MonoBehaviour
         return bOpened;
     }
 
-    public void SetIsOpend(bool t)
+    public void SetIsOpend(bool opened)
     {
-        bOpened = t;
+        bOpened = opened;
     }
 
 	/// <summary>
@@ -148,10 +148,10 @@ public class TreasureManager : MonoBehaviour
         }
         else
         {
-            Vector3 temp = transform.localPosition;
+            Vector3 messagePos = transform.localPosition;
             // The message position is reset to the origin, not the chest's position.
-            temp.Set(0f, 0f, 0f);
-            GameManager.Instance.PickupMessage(temp, Localization.Get("NoKey"), 0, 1f);
+            messagePos.Set(0f, 0f, 0f);
+            GameManager.Instance.PickupMessage(messagePos, Localization.Get("NoKey"), 0, 1f);
         }
     }
 }
