@@ -67,8 +67,8 @@ public class BonfireManager : MonoBehaviour {
 		}
 	}
 	
-	public void SetState(BonfireState temp){
-		bonfireState = temp;
+	public void SetState(BonfireState state){
+		bonfireState = state;
 	}
 	
 	BonfireState GetState(){
