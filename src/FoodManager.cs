@@ -42,15 +42,15 @@ public class FoodManager : MonoBehaviour {
             GetComponent<Rigidbody>().useGravity = false;
             GetComponent<Rigidbody>().velocity = Vector3.zero;
 
-            Vector3 temp = transform.localPosition;         
+            Vector3 landedPos = transform.localPosition;         
             if (transform.localScale.x == 256f) {
-                temp.y = -155f;
+                landedPos.y = -155f;
             }
             else
             {
-                temp.y = -170f;
+                landedPos.y = -170f;
             }
-            transform.localPosition = temp;
+            transform.localPosition = landedPos;
 
             foodState = FoodState.READY;
 
