@@ -34,7 +34,7 @@ public class ManaPotionManager : MonoBehaviour
         }
         else
         {                   
-            if(transform.localPosition.y <= (-200.0f))
+            if(transform.localPosition.y <= -200.0f)
             {
                 // Zeroing velocity and gravity stops the rigidbody from fighting the lerp once the
                 // flight starts.
