@@ -17,10 +17,10 @@ public class LandManager : MonoBehaviour
 	{
 		if(GameManager.Instance.IsScroll())
 		{
-			float s=Time.deltaTime;
+			float deltaTime=Time.deltaTime;
 			
-			Land1.transform.Translate(Vector3.left * scrollSpeed * s);
-			Land2.transform.Translate(Vector3.left * scrollSpeed * s);
+			Land1.transform.Translate(Vector3.left * scrollSpeed * deltaTime);
+			Land2.transform.Translate(Vector3.left * scrollSpeed * deltaTime);
 			
 			// When a tile passes -1295 it is placed 1295 after the other tile, so the two stay one
 			// tile width apart and the ground loops.
@@ -45,8 +45,8 @@ public class LandManager : MonoBehaviour
 		return scrollSpeed;
 	}
 
-	public void SetSpeed(float x)
+	public void SetSpeed(float speed)
 	{
-		scrollSpeed=x;
+		scrollSpeed=speed;
 	}
 }

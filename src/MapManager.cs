@@ -83,8 +83,8 @@ public class MapManager : MonoBehaviour
         return scrollSpeed;
     }
 
-    public void SetSpeed(float x)
+    public void SetSpeed(float speed)
     {
-        scrollSpeed = x;
+        scrollSpeed = speed;
     }
 }
