@@ -386,19 +386,19 @@ public class MainMenuManager : MonoBehaviour
             case "Chinese":
                 // Generic Chinese asks once for simplified or traditional and stores the answer.
                 // Until a choice is made, no font or language is applied.
-                string tempCN = EncryptedPlayerPrefs.GetString("ChineseFont", string.Empty);
+                string chineseFont = EncryptedPlayerPrefs.GetString("ChineseFont", string.Empty);
 
                 // Only the empty default opens the dialog. Any other unexpected stored value
                 // applies nothing.
-                if (tempCN == string.Empty)
+                if (chineseFont == string.Empty)
                 {
                     objDialogSelectFont.SetActive(true);
                 }
-                else if (tempCN == "Simplified")
+                else if (chineseFont == "Simplified")
                 {
                     SelectSimplified();
                 }
-                else if (tempCN == "Traditional")
+                else if (chineseFont == "Traditional")
                 {
                     SelectTraditional();
                 }
@@ -568,19 +568,19 @@ public class MainMenuManager : MonoBehaviour
         // becomes "012".
         int mapNum = UnityEngine.Random.Range(1, 13);
 
-        string name = "oryx_16bit_background_";
+        string mapName = "oryx_16bit_background_";
 
         if (mapNum < 10)
         {
-            name += "00" + mapNum.ToString();
+            mapName += "00" + mapNum.ToString();
         }
         else
         {
-            name += "0" + mapNum.ToString();
+            mapName += "0" + mapNum.ToString();
         }
 
         // If the resource is missing, the cast gives null and both maps get no texture.
-        mapTexture = Resources.Load("texture/map_nocolor/" + name) as Texture;
+        mapTexture = Resources.Load("texture/map_nocolor/" + mapName) as Texture;
 
         objMap1.GetComponent<Renderer>().material.mainTexture = mapTexture;
         objMap2.GetComponent<Renderer>().material.mainTexture = mapTexture;
@@ -1812,10 +1812,10 @@ public class MainMenuManager : MonoBehaviour
         }
     }
 
-    void UpdateStageHighscore(GameObject obj, int num)
+    void UpdateStageHighscore(GameObject objScoreLabel, int stage)
     {
-        int tempHighscore = EncryptedPlayerPrefs.GetInt("Slot" + posSlot.ToString() + "_" + num.ToString() + "highscore", 0);
-        obj.GetComponent<UILabel>().text = tempHighscore.ToString();
+        int tempHighscore = EncryptedPlayerPrefs.GetInt("Slot" + posSlot.ToString() + "_" + stage.ToString() + "highscore", 0);
+        objScoreLabel.GetComponent<UILabel>().text = tempHighscore.ToString();
 
         // highscore ends up as the maximum over all stage scores loaded so far. It only grows here
         // and is never lowered.
@@ -1825,12 +1825,12 @@ public class MainMenuManager : MonoBehaviour
         }
     }
 
-    int GetStageState(int num)
+    int GetStageState(int index)
     {
         // Reads one character of stateStage as a digit, so any non-digit character there makes
-        // int.Parse throw. num is 0-based: with "100000000000", GetStageState(0) is 1 and
+        // int.Parse throw. index is 0-based: with "100000000000", GetStageState(0) is 1 and
         // GetStageState(1) is 0.
-        return int.Parse(stateStage.Substring(num, 1));
+        return int.Parse(stateStage.Substring(index, 1));
     }
 
     bool IsUnlockedStage(int pos)
@@ -1972,14 +1972,14 @@ public class MainMenuManager : MonoBehaviour
         }
     }
 
-    private int GetCountArtifact(string temp)
+    private int GetCountArtifact(string artifactState)
     {
-        int n = temp.Length;
+        int n = artifactState.Length;
         int count = 0;
         for (int i = 0; i < n; i++)
         {
             // Only the character '1' counts. Any other character is treated as not owned.
-            if (temp.Substring(i, 1) == "1")
+            if (artifactState.Substring(i, 1) == "1")
             {
                 count++;
             }
