@@ -29,8 +29,8 @@ public class SoundManager : MonoBehaviour
 				{
 					// The prefab is expected to carry an AudioSource, which the other methods read
 					// through GetComponent; spatialBlend 0 makes it play as 2D sound.
-					Object obj = Resources.Load("Prefab/SoundManager");
-					GameObject container = (GameObject)Instantiate(obj);
+					Object prefab = Resources.Load("Prefab/SoundManager");
+					GameObject container = (GameObject)Instantiate(prefab);
 					instance = container.AddComponent(typeof(SoundManager)) as SoundManager;
 				    
 					container.GetComponent<AudioSource>().spatialBlend = 0.0f;
@@ -75,10 +75,10 @@ public class SoundManager : MonoBehaviour
 	    Object[] sounds = Resources.LoadAll("Sounds", typeof(AudioClip));
 
 
-	    foreach(Object temp in sounds)
+	    foreach(Object sound in sounds)
 	    {
 			// Clip names must be unique under Sounds; a duplicate name makes Add throw.
-			soundLocalRes.Add(temp.name, (AudioClip)temp);
+			soundLocalRes.Add(sound.name, (AudioClip)sound);
 	    }
     }
 
