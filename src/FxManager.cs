@@ -57,11 +57,11 @@ public class FxManager : MonoBehaviour
     /// Each pooled copy is created inactive under GameManager's objectPool; cnt is passed to the
     /// pool, 30 by default.
     /// </summary>
-    ObjectPool<GameObject> CreatePool(Object obj, short cnt = 30)
+    ObjectPool<GameObject> CreatePool(Object prefab, short cnt = 30)
     {
         ObjectPool<GameObject> pool = new ObjectPool<GameObject>(cnt,
             () => {
-                GameObject go = Instantiate(obj) as GameObject;
+                GameObject go = Instantiate(prefab) as GameObject;
                 go.transform.parent = GameManager.Instance.objectPool.transform;
                 go.SetActive(false);
                 return go;
