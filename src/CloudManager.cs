@@ -482,7 +482,7 @@ public class CloudManager : MonoBehaviour {
 			outp = outp + ":"+ EncryptedPlayerPrefs.GetInt(saveTemp + "charArtifact2", 0).ToString();
 			outp = outp + ":"+ EncryptedPlayerPrefs.GetInt(saveTemp + "charArtifact3", 0).ToString();
 
-			//villageLv
+			//artifact levels
 			outp = outp + ":"+ EncryptedPlayerPrefs.GetInt(saveTemp + "SkullRingLevel", 0).ToString();
 			outp = outp + ":"+ EncryptedPlayerPrefs.GetInt(saveTemp + "HeartStoneLevel", 0).ToString();
 			outp = outp + ":"+ EncryptedPlayerPrefs.GetInt(saveTemp + "RingStrengthLevel", 0).ToString();
