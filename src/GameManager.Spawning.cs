@@ -49,9 +49,9 @@ public partial class GameManager : MonoBehaviour
         artifactLevel.LampMagicLevel = EncryptedPlayerPrefs.GetInt(saveTempString + "LampMagicLevel", artifactLevel.LampMagicLevel);
     }
 
-    public void SetScroll(bool temp)
+    public void SetScroll(bool isScrolling)
     {
-        bScroll = temp;
+        bScroll = isScrolling;
     }
 
     public bool IsScroll()
@@ -65,10 +65,10 @@ public partial class GameManager : MonoBehaviour
     void PickupMap()
     {
         mapTexture = Resources.Load("texture/map/" + "stage" + (posStage + 1), typeof(Texture));
-        GameObject temp1 = GameObject.Find("Map1");
-        temp1.GetComponent<Renderer>().material.mainTexture = mapTexture as Texture;
-        GameObject temp2 = GameObject.Find("Map2");
-        temp2.GetComponent<Renderer>().material.mainTexture = temp1.GetComponent<Renderer>().material.mainTexture;
+        GameObject map1 = GameObject.Find("Map1");
+        map1.GetComponent<Renderer>().material.mainTexture = mapTexture as Texture;
+        GameObject map2 = GameObject.Find("Map2");
+        map2.GetComponent<Renderer>().material.mainTexture = map1.GetComponent<Renderer>().material.mainTexture;
 
         PickupTile();
 
@@ -98,14 +98,14 @@ public partial class GameManager : MonoBehaviour
 
     void PickupTile()
     {
-        UISprite tempL1 = GameObject.Find("Land1").GetComponent<UISprite>();
-        UISprite tempL2 = GameObject.Find("Land2").GetComponent<UISprite>();
+        UISprite land1 = GameObject.Find("Land1").GetComponent<UISprite>();
+        UISprite land2 = GameObject.Find("Land2").GetComponent<UISprite>();
 
         // The tile number is 1 to 10. Both land strips use the same tile.
-        int temp = UnityEngine.Random.Range(1, 11);
+        int tileNumber = UnityEngine.Random.Range(1, 11);
 
-        tempL1.spriteName = "tile" + temp.ToString();
-        tempL2.spriteName = "tile" + temp.ToString();
+        land1.spriteName = "tile" + tileNumber.ToString();
+        land2.spriteName = "tile" + tileNumber.ToString();
     }
 
     /// <summary>
@@ -115,12 +115,12 @@ public partial class GameManager : MonoBehaviour
     /// </summary>
     void PickupDeco()
     {
-        if (bonfireUpdateCount >= (0) && bonfireUpdateCount < (100))
+        if (bonfireUpdateCount >= 0 && bonfireUpdateCount < 100)
         {
             return;
         }
 
-        if (bonfireUpdateCount > (bonfireMaxCount - 100) && bonfireUpdateCount <= (bonfireMaxCount))
+        if (bonfireUpdateCount > bonfireMaxCount - 100 && bonfireUpdateCount <= bonfireMaxCount)
         {
             return;
         }
@@ -134,7 +134,7 @@ public partial class GameManager : MonoBehaviour
         // Checked only once more than 20 units have built up. Random.Range(0,100) > 80 passes for
         // 81 to 99, about 19%. Of those, > 90 (91 to 99, about 9%) becomes a chest and the rest
         // become scenery.
-        if (decoUpdateCount > (20))
+        if (decoUpdateCount > 20)
         {
             if (UnityEngine.Random.Range(0, 100) > 80)
             {
@@ -174,11 +174,11 @@ public partial class GameManager : MonoBehaviour
 
                     // The chosen texture index is also stored as the deco type, so decoTexture
                     // order defines the deco types.
-                    int temp = UnityEngine.Random.Range(0, decoTexture.Length);
-                    objTempDeco.GetComponent<Renderer>().material.mainTexture = decoTexture[temp] as Texture;
+                    int decoType = UnityEngine.Random.Range(0, decoTexture.Length);
+                    objTempDeco.GetComponent<Renderer>().material.mainTexture = decoTexture[decoType] as Texture;
                     objTempDeco.GetComponent<DecoManager>().UpdateSpeed();
                     objTempDeco.GetComponent<DecoManager>().DisableEnter();
-                    objTempDeco.GetComponent<DecoManager>().SetDecoType(temp);
+                    objTempDeco.GetComponent<DecoManager>().SetDecoType(decoType);
 
                     objTempDeco.SetActive(true);
                 }
@@ -200,12 +200,12 @@ public partial class GameManager : MonoBehaviour
             return;
         }
 
-        if (bonfireUpdateCount >= (0) && bonfireUpdateCount < (100))
+        if (bonfireUpdateCount >= 0 && bonfireUpdateCount < 100)
         {
             return;
         }
 
-        if (bonfireUpdateCount > (bonfireMaxCount - 100) && bonfireUpdateCount <= (bonfireMaxCount))
+        if (bonfireUpdateCount > bonfireMaxCount - 100 && bonfireUpdateCount <= bonfireMaxCount)
         {
             return;
         }
@@ -252,34 +252,34 @@ public partial class GameManager : MonoBehaviour
         // endless mode.
         if (monsterEliteCount <= 500 && isEliteMode)
         {
-            int temp = 0;
-            int tempLevel = GetMonsterLevel() - 7;
-            if (tempLevel < 0)
+            int monsterIndex = 0;
+            int minLevel = GetMonsterLevel() - 7;
+            if (minLevel < 0)
             {
-                tempLevel = 0;
+                minLevel = 0;
             }
-            if (isEndlessMode && tempLevel < 30) tempLevel = 30;
+            if (isEndlessMode && minLevel < 30) minLevel = 30;
 
             if (isEndlessMode)
             {
-                temp = UnityEngine.Random.Range(tempLevel, GetMonsterLevel());
+                monsterIndex = UnityEngine.Random.Range(minLevel, GetMonsterLevel());
             }
             else
             {
                 if (GetMonsterLevel() < MonsterMaxLevel)
                 {
-                    temp = UnityEngine.Random.Range(tempLevel, GetMonsterLevel());
+                    monsterIndex = UnityEngine.Random.Range(minLevel, GetMonsterLevel());
                 }
                 else
                 {
-                    temp = UnityEngine.Random.Range(tempLevel, GetMonsterLevel() - 1);
+                    monsterIndex = UnityEngine.Random.Range(minLevel, GetMonsterLevel() - 1);
                 }
             }
 
             // Elites never use an index past 58.
-            if (temp >= 59)
+            if (monsterIndex >= 59)
             {
-                temp = 58;
+                monsterIndex = 58;
             }
 
 
@@ -297,7 +297,7 @@ public partial class GameManager : MonoBehaviour
             monRotation.z = -180f;
             objTempMonster.transform.localEulerAngles = monRotation;
             objTempMonster.GetComponent<Rigidbody>().velocity = Vector3.zero;
-            objTempMonster.GetComponent<MonsterManager>().SetData(monsterArray[temp], (int)E_MonsterState.Elite);
+            objTempMonster.GetComponent<MonsterManager>().SetData(monsterArray[monsterIndex], (int)E_MonsterState.Elite);
             objTempMonster.GetComponent<MonsterManager>().UpdateSpeed();
             // Elites are drawn larger and spawn higher up (y -125) than normal monsters, and their
             // HP bar is hidden after activation.
@@ -311,19 +311,19 @@ public partial class GameManager : MonoBehaviour
         }
         else if (monsterUpdateCount <= 0)
         {
-            int temp = 0;
-            int tempLevel = GetMonsterLevel() - 4;
-            if (tempLevel < posStage * 10) tempLevel = posStage * 10;
-            if (isEndlessMode && tempLevel < 30) tempLevel = 30;
-            temp = UnityEngine.Random.Range(tempLevel, GetMonsterLevel());
+            int monsterIndex = 0;
+            int minLevel = GetMonsterLevel() - 4;
+            if (minLevel < posStage * 10) minLevel = posStage * 10;
+            if (isEndlessMode && minLevel < 30) minLevel = 30;
+            monsterIndex = UnityEngine.Random.Range(minLevel, GetMonsterLevel());
 
-            int temp2 = GetMonsterLevel() - temp;
-            if (temp2 > 7)
+            int maxGroupSize = GetMonsterLevel() - monsterIndex;
+            if (maxGroupSize > 7)
             {
-                temp2 = 7;
+                maxGroupSize = 7;
             }
 
-            int createMonsterCount = UnityEngine.Random.Range(1, temp2 + 1);
+            int createMonsterCount = UnityEngine.Random.Range(1, maxGroupSize + 1);
 
             for (int j = 0; j < createMonsterCount; j++)
             {
@@ -342,14 +342,14 @@ public partial class GameManager : MonoBehaviour
 
                 // Integer Random.Range excludes the current level, so the boss index
                 // MonsterMaxLevel-1 can only come up once the level equals MonsterMaxLevel.
-                if (temp == (MonsterMaxLevel - 1))//보스 나올 때
+                if (monsterIndex == (MonsterMaxLevel - 1))//보스 나올 때
                 {
-                    Debug.Log("BOSS SETTING" + monsterArray[temp].name);
+                    Debug.Log("BOSS SETTING" + monsterArray[monsterIndex].name);
                     // The boss call is saved per stage, and isBossStage then blocks further
                     // spawning from this method.
-                    EncryptedPlayerPrefs.SetInt(saveTempString + posStage.ToString() + "bCallBoss", ((int)E_Flag.Active));
+                    EncryptedPlayerPrefs.SetInt(saveTempString + posStage.ToString() + "bCallBoss", (int)E_Flag.Active);
                     UpdateProgress(true);
-                    objTempMonster.GetComponent<MonsterManager>().SetData(monsterArray[temp], (int)E_MonsterState.Boss);
+                    objTempMonster.GetComponent<MonsterManager>().SetData(monsterArray[monsterIndex], (int)E_MonsterState.Boss);
                     objTempMonster.GetComponent<MonsterManager>().UpdateSpeed();
                     objTempMonster.transform.localScale = DoubleSize;
                     monPos.y = -90f;
@@ -358,7 +358,7 @@ public partial class GameManager : MonoBehaviour
                     objWarning.SetActive(true);
                     SoundManager.Instance.StopBGM();
                     SoundManager.Instance.Play_Effect_Sound("sfx_se_boss_appearance_effect_01", false, 0.65f);
-                    if (monsterArray[temp].name == "Red Dragon")
+                    if (monsterArray[monsterIndex].name == "Red Dragon")
                     {
                         SoundManager.Instance.PlayBGM("sfx_bgm_finalboss", 0.35f);
                     }
@@ -369,7 +369,7 @@ public partial class GameManager : MonoBehaviour
                 }
                 else
                 {
-                    objTempMonster.GetComponent<MonsterManager>().SetData(monsterArray[temp], (int)E_MonsterState.Normal);
+                    objTempMonster.GetComponent<MonsterManager>().SetData(monsterArray[monsterIndex], (int)E_MonsterState.Normal);
                     objTempMonster.GetComponent<MonsterManager>().UpdateSpeed();
                 }
 
@@ -489,9 +489,9 @@ public partial class GameManager : MonoBehaviour
     {
         objTempHornshot = hornPool.pop();
         objTempHornshot.transform.position = pos;
-        Vector3 temp = pos;
-        temp.y = pos.y - 0.1f;
-        objTempHornshot.transform.position = temp;
+        Vector3 hornPos = pos;
+        hornPos.y = pos.y - 0.1f;
+        objTempHornshot.transform.position = hornPos;
         objTempHornshot.SetActive(true);
         objTempHornshot.GetComponent<Rigidbody>().velocity = Vector3.zero;
         objTempHornshot.GetComponent<Rigidbody>().AddForce(UnityEngine.Random.Range(-160, -200), 0f, 0f);
@@ -501,9 +501,9 @@ public partial class GameManager : MonoBehaviour
     {
         objTempBossFire = BossfirePool.pop();
         objTempBossFire.transform.position = pos;
-        Vector3 temp = pos;
-        temp.y = pos.y - 0.1f;
-        objTempBossFire.transform.position = temp;
+        Vector3 bossFirePos = pos;
+        bossFirePos.y = pos.y - 0.1f;
+        objTempBossFire.transform.position = bossFirePos;
         objTempBossFire.SetActive(true);
         objTempBossFire.GetComponent<Rigidbody>().velocity = Vector3.zero;
         objTempBossFire.GetComponent<Rigidbody>().AddForce(UnityEngine.Random.Range(-160, -200), 0f, 0f);
@@ -589,7 +589,7 @@ public partial class GameManager : MonoBehaviour
     /// The label is placed at the target's position at z -10. It drifts left for the player
     /// character and right for anything else, and returns to the pool after 0.6 seconds.
     /// </summary>
-    public void PickupDamage(int dmg, GameObject tempObj, bool bCritical = false, bool bReturn = false)
+    public void PickupDamage(int dmg, GameObject target, bool bCritical = false, bool bReturn = false)
     {
         objTempDamage = damagePool.pop();
         UILabel label = objTempDamage.GetComponent<UILabel>();
@@ -610,14 +610,14 @@ public partial class GameManager : MonoBehaviour
             label.color = Color.white;
         }
 
-        temp = tempObj.transform.localPosition;
+        temp = target.transform.localPosition;
         temp.z = -10f;
         objTempDamage.GetComponent<Rigidbody>().velocity = Vector3.zero;
         objTempDamage.transform.localPosition = temp;
         objTempDamage.transform.localScale = Size1;
         objTempDamage.SetActive(true);
 
-        if (tempObj.name == "Character")
+        if (target.name == "Character")
         {
             objTempDamage.GetComponent<Rigidbody>().AddForce(UnityEngine.Random.Range(-10, -30), UnityEngine.Random.Range(80, 150), 0f);
         }
@@ -762,19 +762,19 @@ public partial class GameManager : MonoBehaviour
     {
         float gold_rate = (100 + artifactAbility.getGoldRate) * 0.01f;
         int value = (int)(amount * gold_rate);
-        string temp = value.ToString();
-        int length = temp.Length;
+        string digits = value.ToString();
+        int length = digits.Length;
 
         for (int i = 0; i < length; i++)
         {
             // coin_count must have at least as many slots as value has digits. When parsing fails,
             // the raw numbers are logged for tracing.
-            bool bparse = int.TryParse(temp.Substring(i, 1), out coin_count[i]);
+            bool bparse = int.TryParse(digits.Substring(i, 1), out coin_count[i]);
             if (!bparse)
             {
                 Debug.Log(amount);
                 Debug.Log(value);
-                Debug.Log(temp);
+                Debug.Log(digits);
             }
 
             for (int j = 0; j < coin_count[i]; j++)
@@ -906,8 +906,8 @@ public partial class GameManager : MonoBehaviour
     {
         if (IsChance(chance, 0))
         {
-            int temp = UnityEngine.Random.Range(0, 6);
-            PickupSpecailItem(temp, pos);
+            int itemType = UnityEngine.Random.Range(0, 6);
+            PickupSpecailItem(itemType, pos);
         }
     }
 
