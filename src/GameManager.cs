@@ -756,7 +756,7 @@ public partial class GameManager : MonoBehaviour {
 		// The boss-call flag is stored per slot and per stage, so the boss button only comes back
 		// on the stage where the flag was saved.
 		bCallBoss = EncryptedPlayerPrefs.GetInt(saveTempString+ posStage.ToString() +"bCallBoss", 0);
-		if (bCallBoss == 1) {
+		if (bCallBoss == (int)E_Flag.Active) {
 			objBossButton.SetActive(true);
 		}
 		// This uses the last monster of the stage's ten-level block: stage 0 uses index 9 and
