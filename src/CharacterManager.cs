@@ -287,7 +287,7 @@ public class CharacterManager : MonoBehaviour
         // a target is in range.
         if (isAutoAttack && GetState() == CharState.MOVE)
         {
-            if (GameManager.Instance.selectedChar == 1)
+            if (GameManager.Instance.selectedChar == g_SelectedCharacter.BATTLEMAGE)
             {
                 if (Time.time - swordTime > 0.5f && GameManager.Instance.IsSwordDistance())
                 {
@@ -762,7 +762,7 @@ public class CharacterManager : MonoBehaviour
 
         // helmetOption2 plus shoesOption2 is a percent cut. For example, 60 damage with 15
         // absorption becomes (int)(60 * 85 / 100f) = 51.
-        dam = (int)(dam * (100 - (helmetOption2 + shoesOption2)) / (float)100);
+        dam = (int)(dam * (100 - (helmetOption2 + shoesOption2)) / 100f);
         AddCurHP(-dam);
         // Current HP is saved after every hit.
         SaveCharacter(saveTempString + "curHp", GetCurHP());
@@ -796,7 +796,7 @@ public class CharacterManager : MonoBehaviour
     public void UpdateMpBar()
     {
         sb.Length = 0;
-        mpBar.fillAmount = GetCurMP() * (1f / GetMPMax()); ;
+        mpBar.fillAmount = GetCurMP() * (1f / GetMPMax());
         valueMP.text = sb.AppendFormat("{0}/{1}", GetCurMP().ToString(), GetMPMax().ToString()).ToString();
     }
 
@@ -938,10 +938,10 @@ public class CharacterManager : MonoBehaviour
 
     /// <summary>
     /// Rebuilds derived stats from stat levels, the rebirth multiplier, artifact bonuses and item
-    /// options. temp 0 refills HP and MP; any other value keeps them and only clamps them to the
-    /// new maximums. The bars are not redrawn while dead.
+    /// options. keepHpMp 0 refills HP and MP; any other value keeps them and only clamps them to
+    /// the new maximums. The bars are not redrawn while dead.
     /// </summary>
-    public void ApplyData(int temp = 0)
+    public void ApplyData(int keepHpMp = 0)
     {
         Debug.Log("Rebirth Rate : " + GameManager.Instance.GetRateRebirthAbility());
         normalAtk = (int)Mathf.Round(GameManager.Instance.charArray[str].p_atk * GameManager.Instance.GetRateRebirthAbility());
@@ -958,7 +958,7 @@ public class CharacterManager : MonoBehaviour
         damageAbsorption = helmetOption2 + shoesOption2;
         // MP max adds option and artifact values to 100 as flat points, not as percents.
         SetMPMax(100 + armorOption2 + shieldOption2 + GameManager.Instance.artifactAbility.manaMaxRate);
-        if (temp == 0)
+        if (keepHpMp == 0)
         {
             SetCurHP(GetHPMax());
             SetCurMP(GetMPMax());
@@ -1253,11 +1253,11 @@ public class CharacterManager : MonoBehaviour
         isManaCharge = true;
         // Seconds per MP point is 0.1, cut by the artifact percent. A 20 percent recover rate
         // gives 0.1 * 80 * 0.01 = 0.08 seconds.
-        float speed = 0.1f * (100 - GameManager.Instance.artifactAbility.manaRecoverRate) * 0.01f;
+        float interval = 0.1f * (100 - GameManager.Instance.artifactAbility.manaRecoverRate) * 0.01f;
 
         while (true)
         {
-            yield return new WaitForSeconds(speed);
+            yield return new WaitForSeconds(interval);
             // The loop ends once MP is full and clears isManaCharge, so the next spend starts it
             // again.
             if (GetCurMP() + 1 > GetMPMax())
@@ -1290,14 +1290,14 @@ public class CharacterManager : MonoBehaviour
 
     public void PlayJumpEffect()
     {
-        GameObject fireball = FxManager.Instance.Play_Fx("FX_Jump", transform.position);
-        Vector3 tempPos = fireball.transform.localPosition;
-        tempPos.x = fireball.transform.localPosition.x - 45f;
+        GameObject effect = FxManager.Instance.Play_Fx("FX_Jump", transform.position);
+        Vector3 tempPos = effect.transform.localPosition;
+        tempPos.x = effect.transform.localPosition.x - 45f;
         tempPos.y = -183;
         tempPos.z = -10;
-        fireball.transform.localPosition = tempPos;
-        fireball.transform.localScale = sizeEffect;
-        StartCoroutine(FxManager.Instance.PushGO("FX_Jump", fireball, 0.61f));
+        effect.transform.localPosition = tempPos;
+        effect.transform.localScale = sizeEffect;
+        StartCoroutine(FxManager.Instance.PushGO("FX_Jump", effect, 0.61f));
     }
 
     void EquipWeapon(int id)
@@ -1717,10 +1717,10 @@ public class CharacterManager : MonoBehaviour
         SetSpeed(7,1.0f);
         // The chosen speed is saved under "speed" without the slot prefix, so all slots share it.
         EncryptedPlayerPrefs.SetInt("speed", 7);
-        Transform tran = GameManager.Instance.objMainUI.transform.Find("SpeedPanel");
-        tran.Find("1xButton").GetComponent<UISprite>().color = activeColor;
-        tran.Find("2xButton").GetComponent<UISprite>().color = disableColor;
-        tran.Find("3xButton").GetComponent<UISprite>().color = disableColor;
+        Transform speedPanel = GameManager.Instance.objMainUI.transform.Find("SpeedPanel");
+        speedPanel.Find("1xButton").GetComponent<UISprite>().color = activeColor;
+        speedPanel.Find("2xButton").GetComponent<UISprite>().color = disableColor;
+        speedPanel.Find("3xButton").GetComponent<UISprite>().color = disableColor;
     }
 
     public void ClickSpeed2x()
@@ -1728,10 +1728,10 @@ public class CharacterManager : MonoBehaviour
         // 10 / 7 is about 1.4286, keeping the map ratio tied to the 1x value of 7.
         SetSpeed(10, 1.4285714285714286f);
         EncryptedPlayerPrefs.SetInt("speed", 10);
-        Transform tran = GameManager.Instance.objMainUI.transform.Find("SpeedPanel");
-        tran.Find("1xButton").GetComponent<UISprite>().color = disableColor;
-        tran.Find("2xButton").GetComponent<UISprite>().color = activeColor;
-        tran.Find("3xButton").GetComponent<UISprite>().color = disableColor;
+        Transform speedPanel = GameManager.Instance.objMainUI.transform.Find("SpeedPanel");
+        speedPanel.Find("1xButton").GetComponent<UISprite>().color = disableColor;
+        speedPanel.Find("2xButton").GetComponent<UISprite>().color = activeColor;
+        speedPanel.Find("3xButton").GetComponent<UISprite>().color = disableColor;
     }
 
     public void ClickSpeed3x()
@@ -1741,10 +1741,10 @@ public class CharacterManager : MonoBehaviour
             // 15 / 7 is about 2.1429. This button acts only when isAdmob is false.
             SetSpeed(15, 2.1428571428571428571428571428571f);
             EncryptedPlayerPrefs.SetInt("speed", 15);
-            Transform tran = GameManager.Instance.objMainUI.transform.Find("SpeedPanel");
-            tran.Find("1xButton").GetComponent<UISprite>().color = disableColor;
-            tran.Find("2xButton").GetComponent<UISprite>().color = disableColor;
-            tran.Find("3xButton").GetComponent<UISprite>().color = activeColor;
+            Transform speedPanel = GameManager.Instance.objMainUI.transform.Find("SpeedPanel");
+            speedPanel.Find("1xButton").GetComponent<UISprite>().color = disableColor;
+            speedPanel.Find("2xButton").GetComponent<UISprite>().color = disableColor;
+            speedPanel.Find("3xButton").GetComponent<UISprite>().color = activeColor;
         }
     }
 
@@ -1884,12 +1884,12 @@ public class CharacterManager : MonoBehaviour
 
     }
 
-    void PlayEffectLightning(Vector3 t)
+    void PlayEffectLightning(Vector3 targetPos)
     {
         GameManager.Instance.Vibrate(1, 0.1f);
         GameManager.Instance.Shake(0.2f, 0.02f);
 
-        GameObject effect = FxManager.Instance.Play_Fx("FX_Lightning", t);
+        GameObject effect = FxManager.Instance.Play_Fx("FX_Lightning", targetPos);
         Vector3 tempPos = effect.transform.position;
         tempPos.z = -5;
         effect.transform.position = tempPos;
@@ -2171,9 +2171,9 @@ public class CharacterManager : MonoBehaviour
         }
     }
 
-    public void PowerAttack(int type)
+    public void PowerAttack(int selectedChar)
     {
-        if (type == 1)
+        if (selectedChar == g_SelectedCharacter.BATTLEMAGE)
         {
             GameObject effect = FxManager.Instance.Play_Fx("effect07", transform.position);
             // Velocity is zeroed before the push so the force always starts from rest.
@@ -2346,8 +2346,8 @@ public class CharacterManager : MonoBehaviour
         if (collider.CompareTag("breath"))
         {
             // Breath damage goes through Hitted, so defense, the shield and run buffs and
-            // absorption all apply. Boss type 12 hits for 3500, others for 2000.
-            if (GameManager.Instance.iBossType == 12)
+            // absorption all apply. The red dragon hits for 3500, others for 2000.
+            if (GameManager.Instance.iBossType == (int)MonsterManager.BossList.Red_Dragon)
                 Hitted(3500);
             else
                 Hitted(2000);
