@@ -50,12 +50,12 @@ public class BossFireManager : MonoBehaviour
     {
         if (collider.CompareTag("Character"))
         {
-            // Damage depends on boss type: 5500 for type 12, 3000 for type 11, 2800 otherwise.
-            if (GameManager.Instance.iBossType == 12)
+            // Red dragon fire hits for 5500, purple dragon fire for 3000, any other for 2800.
+            if (GameManager.Instance.iBossType == (int)MonsterManager.BossList.Red_Dragon)
             {
                 CharacterManager.Instance.Hitted(5500, false, 0);
             }
-            else if (GameManager.Instance.iBossType == 11)
+            else if (GameManager.Instance.iBossType == (int)MonsterManager.BossList.Purple_Dragon)
             {
                 CharacterManager.Instance.Hitted(3000, false, 0);
             }
