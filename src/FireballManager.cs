@@ -60,9 +60,9 @@ public class FireballManager : MonoBehaviour {
         pool.push(obj);
     }
 
-    public void SetState(FireballState temp)
+    public void SetState(FireballState state)
     {
-        fireballState = temp;
+        fireballState = state;
     }
 
     FireballState GetState()
@@ -77,10 +77,10 @@ public class FireballManager : MonoBehaviour {
             // The hit effect takes its height from the fireball and its x from the monster, with z
             // set to -5, and is pooled after 0.6 s.
             GameObject fx = FxManager.Instance.Play_Fx("FX_Attack", transform.position);
-            Vector3 temp = fx.transform.localPosition;
-            temp.x = collider.gameObject.transform.localPosition.x;
-            temp.z = -5f;
-            fx.transform.localPosition = temp;
+            Vector3 fxPos = fx.transform.localPosition;
+            fxPos.x = collider.gameObject.transform.localPosition.x;
+            fxPos.z = -5f;
+            fx.transform.localPosition = fxPos;
             FxManager.Instance.StartCoroutine(FxManager.Instance.PushGO("FX_Attack", fx, 0.6f));
             // The int Random.Range(1, 4) yields 1 to 3, picking one of three hit sounds.
             SoundManager.Instance.Play_Effect_Sound("sfx_se_normal_hit_0" + Random.Range(1, 4), false, 0.65f);
