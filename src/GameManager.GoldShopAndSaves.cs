@@ -215,8 +215,8 @@ public partial class GameManager : MonoBehaviour {
 	}
 	
 	public void UpdateSpeed() {
-		Transform[] temp = GameObject.Find("StagePool").GetComponentsInChildren<Transform>();
-		foreach(Transform tp in temp) {
+		Transform[] stageChildren = GameObject.Find("StagePool").GetComponentsInChildren<Transform>();
+		foreach(Transform tp in stageChildren) {
 			if(tp.name == "Monster(Clone)") tp.GetComponent<MonsterManager>().UpdateSpeed();
 			if(tp.name == "Deco(Clone)") tp.GetComponent<DecoManager>().UpdateSpeed();
 			if(tp.name == "Treasure(Clone)") tp.GetComponent<TreasureManager>().UpdateSpeed();
@@ -227,8 +227,8 @@ public partial class GameManager : MonoBehaviour {
 	}
 	
 	private void DeactiveAll() {
-		Transform[] temp = GameObject.Find("StagePool").GetComponentsInChildren<Transform>();
-		foreach(Transform tp in temp) {
+		Transform[] stageChildren = GameObject.Find("StagePool").GetComponentsInChildren<Transform>();
+		foreach(Transform tp in stageChildren) {
 			if(tp.name == "Monster(Clone)") tp.GetComponent<MonsterManager>().DeactiveMonster();
 			if(tp.name == "Deco(Clone)") tp.GetComponent<DecoManager>().DeactiveDeco();
 		}
@@ -236,8 +236,8 @@ public partial class GameManager : MonoBehaviour {
 	
 	public List<GameObject> GetSkillTargetMonster() {
 		GameObject objFront = null;
-		Transform[] temp = GameObject.Find("StagePool").GetComponentsInChildren<Transform>();
-		foreach(Transform tp in temp) {
+		Transform[] stageChildren = GameObject.Find("StagePool").GetComponentsInChildren<Transform>();
+		foreach(Transform tp in stageChildren) {
 			if(tp.name == "Monster(Clone)") {
 				objFront = tp.gameObject;
 				break;
@@ -247,14 +247,14 @@ public partial class GameManager : MonoBehaviour {
 		// This pass picks the monster with the smallest local x. It assumes the first pass found
 		// at least one monster; if there is none, objFront stays null, and dereferencing it on a
 		// monster would throw.
-		foreach(Transform tp in temp) {
+		foreach(Transform tp in stageChildren) {
 			if(tp.name == "Monster(Clone)") {
 				if(tp.localPosition.x < objFront.transform.localPosition.x) objFront = tp.gameObject;
 			}
 		}
 		
 		objList.Clear();
-		foreach(Transform tp in temp) {
+		foreach(Transform tp in stageChildren) {
 			// Only monsters within 100 units of the front one and not DEAD count. Past x 630, only
 			// a monster with BossType above 0 is added, and only while x is under 700.
 			if(tp.name == "Monster(Clone)" && Vector3.Distance(tp.localPosition, objFront.transform.localPosition) < 100f && tp.gameObject.GetComponent<MonsterManager>().GetState() != MonsterManager.MonState.DEAD) {
@@ -273,9 +273,9 @@ public partial class GameManager : MonoBehaviour {
 	}
 	
 	public List<GameObject> GetExplosionTargetMonster(GameObject objTmp) {
-		Transform[] temp = GameObject.Find("StagePool").GetComponentsInChildren<Transform>();
+		Transform[] stageChildren = GameObject.Find("StagePool").GetComponentsInChildren<Transform>();
 		objList.Clear();
-		foreach(Transform tp in temp) {
+		foreach(Transform tp in stageChildren) {
 			if(tp.name == "Monster(Clone)" && Vector3.Distance(tp.localPosition, objTmp.transform.localPosition) < 100f && tp.gameObject.GetComponent<MonsterManager>().GetState() != MonsterManager.MonState.DEAD) {
 				// A distance of exactly zero skips objTmp itself. It also skips any monster
 				// standing at the very same position.
@@ -292,9 +292,9 @@ public partial class GameManager : MonoBehaviour {
 	
 	public List<GameObject> GetAirTargetMonster() {
 		GameObject objFront = null;
-		Transform[] temp = GameObject.Find("StagePool").GetComponentsInChildren<Transform>();
+		Transform[] stageChildren = GameObject.Find("StagePool").GetComponentsInChildren<Transform>();
 		objList.Clear();
-		foreach(Transform tp in temp) {
+		foreach(Transform tp in stageChildren) {
 			// Only AIR-state monsters left of x 630 are candidates. The list is then narrowed to
 			// the one with the smallest x.
 			if(tp.name == "Monster(Clone)" && tp.gameObject.GetComponent<MonsterManager>().GetState() == MonsterManager.MonState.AIR) {
@@ -321,8 +321,8 @@ public partial class GameManager : MonoBehaviour {
 	}
 	
 	public bool IsThereDragon() {
-		Transform[] temp = GameObject.Find("StagePool").GetComponentsInChildren<Transform>();
-		foreach(Transform tp in temp) {
+		Transform[] stageChildren = GameObject.Find("StagePool").GetComponentsInChildren<Transform>();
+		foreach(Transform tp in stageChildren) {
 			// A living monster with lv 60 or higher is what counts as a dragon here.
 			if(tp.name == "Monster(Clone)" && tp.GetComponent<MonsterManager>().GetState() != MonsterManager.MonState.DEAD && tp.GetComponent<MonsterManager>().lv >= 60) {
 				return true;
@@ -584,42 +584,42 @@ public partial class GameManager : MonoBehaviour {
 		ApplyArtfact(charArtifact[2]);
         CharacterManager.Instance.ApplyData(type);
         
-        GameObject temp = GameObject.Find("Artifact");
-        temp.transform.Find("1").GetComponent<UITexture>().mainTexture = null;
-        temp.transform.Find("2").GetComponent<UITexture>().mainTexture = null;
-        temp.transform.Find("3").GetComponent<UITexture>().mainTexture = null;
+        GameObject objEquippedArtifacts = GameObject.Find("Artifact");
+        objEquippedArtifacts.transform.Find("1").GetComponent<UITexture>().mainTexture = null;
+        objEquippedArtifacts.transform.Find("2").GetComponent<UITexture>().mainTexture = null;
+        objEquippedArtifacts.transform.Find("3").GetComponent<UITexture>().mainTexture = null;
         
    		if(charArtifact[0] == 0 && charArtifact[1] == 0 && charArtifact[2] == 0){
-            temp.transform.Find("Label").gameObject.SetActive(false);
+            objEquippedArtifacts.transform.Find("Label").gameObject.SetActive(false);
         }else{
-        	temp.transform.Find("Label").gameObject.SetActive(true);
+        	objEquippedArtifacts.transform.Find("Label").gameObject.SetActive(true);
         }
         
         // The icons are packed left, so empty slots leave no gaps. For example, slots {0, 5, 7}
         // show 5 in icon 1 and 7 in icon 2. The later checks overwrite the earlier ones, so their
         // order matters.
         if(charArtifact[0] != 0){
-        	temp.transform.Find("1").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[0] - 1] as Texture;
+        	objEquippedArtifacts.transform.Find("1").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[0] - 1] as Texture;
         }
         if(charArtifact[0] == 0 && charArtifact[1] != 0){
-        	temp.transform.Find("1").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[1] - 1] as Texture;
+        	objEquippedArtifacts.transform.Find("1").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[1] - 1] as Texture;
         }
         if(charArtifact[0] != 0 && charArtifact[1] != 0){
-        	temp.transform.Find("2").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[1] - 1] as Texture;
+        	objEquippedArtifacts.transform.Find("2").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[1] - 1] as Texture;
         }
         if(charArtifact[0] == 0 && charArtifact[1] == 0 && charArtifact[2] != 0){
-        	temp.transform.Find("1").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[2] - 1] as Texture;
+        	objEquippedArtifacts.transform.Find("1").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[2] - 1] as Texture;
         }
         if(charArtifact[0] != 0 && charArtifact[1] == 0 && charArtifact[2] != 0){
-        	temp.transform.Find("2").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[2] - 1] as Texture;
+        	objEquippedArtifacts.transform.Find("2").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[2] - 1] as Texture;
         }
         if(charArtifact[0] != 0 && charArtifact[1] != 0 && charArtifact[2] != 0){
-        	temp.transform.Find("2").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[1] - 1] as Texture;
-        	temp.transform.Find("3").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[2] - 1] as Texture;
+        	objEquippedArtifacts.transform.Find("2").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[1] - 1] as Texture;
+        	objEquippedArtifacts.transform.Find("3").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[2] - 1] as Texture;
         }
         if(charArtifact[0] == 0 && charArtifact[1] != 0 && charArtifact[2] != 0){
-        	temp.transform.Find("1").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[1] - 1] as Texture;
-        	temp.transform.Find("2").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[2] - 1] as Texture;
+        	objEquippedArtifacts.transform.Find("1").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[1] - 1] as Texture;
+        	objEquippedArtifacts.transform.Find("2").GetComponent<UITexture>().mainTexture = artifactTexture[charArtifact[2] - 1] as Texture;
         }
 	}
 	
@@ -661,9 +661,9 @@ public partial class GameManager : MonoBehaviour {
 	public void SetArtifact(int num) {
 		// num runs from 1 to 20 and sets that position of the 20-character artifact string to "1".
 		// The length stays the same.
-		string NewArtifact = artifact.Remove(num - 1, 1);
-		NewArtifact = NewArtifact.Insert(num - 1, "1");
-		artifact = NewArtifact;
+		string newArtifact = artifact.Remove(num - 1, 1);
+		newArtifact = newArtifact.Insert(num - 1, "1");
+		artifact = newArtifact;
 		EncryptedPlayerPrefs.SetString(saveTempString + "artifact", artifact);
 	}
 }
