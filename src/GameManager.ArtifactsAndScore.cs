@@ -348,7 +348,7 @@ public partial class GameManager : MonoBehaviour {
 	{        
 		// The sum reaches 200 only when all twenty levels are 10, given that UpgradeArtifact never
 		// lets a level go above 10. For example, nineteen at 10 and one at 9 gives 199.
-		int totcybeRex = artifactLevel.SkullRingLevel
+		int levelSum = artifactLevel.SkullRingLevel
 		+ artifactLevel.HeartStoneLevel
 		+ artifactLevel.RingStrengthLevel
 		+ artifactLevel.MagicBookLevel
@@ -369,7 +369,7 @@ public partial class GameManager : MonoBehaviour {
 		+ artifactLevel.SpellBookDestroyerLevel
 		+ artifactLevel.SpellBookRecluseLevel;
 
-		if (totcybeRex == 200)
+		if (levelSum == 200)
 			return true ;
 		return false ; 
 	}
@@ -490,7 +490,7 @@ public partial class GameManager : MonoBehaviour {
 		// The stage bosses sit at every tenth entry of monsterArray, so stage num uses index
 		// num*10-1. For example, stage 3 uses index 29. num must be at least 1 and num*10 must not
 		// exceed the array length.
-		this.objTempMonster.GetComponent <MonsterManager> ().SetData (monsterArray [(num * 10) -1 ], 2) ;
+		this.objTempMonster.GetComponent <MonsterManager> ().SetData (monsterArray [(num * 10) -1 ], (int)E_MonsterState.Boss) ;
 		Debug.Log(num);
 
 		this.objTempMonster.GetComponent <MonsterManager> ().UpdateSpeed () ; 
@@ -499,10 +499,10 @@ public partial class GameManager : MonoBehaviour {
 		// 보스 몬스터 파티클
 		this.objTempMonster.SetActive(true);
 		GameObject currentFx = FxManager.Instance.Play_Fx ("FX_Heal", this.objTempMonster.transform.localPosition);
-		Vector3 tempPos = this.objTempMonster.transform.localPosition ; 
+		Vector3 fxPos = this.objTempMonster.transform.localPosition ; 
 		// The effect is placed at z -5 so it draws in front of the boss at z -2.
-		tempPos.z = -5f ;
-		currentFx.transform.localPosition = tempPos ;
+		fxPos.z = -5f ;
+		currentFx.transform.localPosition = fxPos ;
 		StartCoroutine (FxManager.Instance.PushGO("FX_Heal", currentFx, 1.1f));
 
 		SoundManager.Instance.Play_Effect_Sound ("sfx_se_boss_appearance_effect_01", false, 0.65f) ; 
@@ -543,7 +543,7 @@ public partial class GameManager : MonoBehaviour {
 	/// </summary>
 	public IEnumerator EndGame(float waitSecond)
 	{
-		float tempTime = 8.0f ; 
+		float artifactEffectTime = 8.0f ; 
 
 		yield return new WaitForSeconds (waitSecond);
 				
@@ -559,12 +559,12 @@ public partial class GameManager : MonoBehaviour {
 			if (IsChance (10))
 				GetArtifactForEndless ();
 			else
-				tempTime = 0f ; 			
+				artifactEffectTime = 0f ; 			
 		}
 
 		SoundManager.Instance.StopBGM () ; 
 		SoundManager.Instance.Play_Effect_Sound ("sfx_se_stage_clear_01", false, 0.65f) ;
-		yield return new WaitForSeconds (tempTime);
+		yield return new WaitForSeconds (artifactEffectTime);
 
 
 		if (posStage >= 11) {
@@ -764,19 +764,19 @@ public partial class GameManager : MonoBehaviour {
 		EncryptedPlayerPrefs.SetInt(saveTempString + "clearTime", clearTime) ;
 	}
 
-	private string GetSringClearTime(float data)
+	private string GetSringClearTime(float seconds)
 	{
-		TimeSpan t = TimeSpan.FromSeconds(data);
+		TimeSpan t = TimeSpan.FromSeconds(seconds);
 		// Hours come from TimeSpan.Hours, so play time past 24 hours wraps. For example, 25 h
 		// shows as 01:00:00.
 		return string.Format("{0:D2}:{1:D2}:{2:D2}",t.Hours, t.Minutes, t.Seconds) ;
 	}
 
-	private int GetIntClearTime(float data)
+	private int GetIntClearTime(float seconds)
 	{
 		// The clear time is posted in milliseconds. The int cast overflows after about 24.8 days
 		// of play time. For example, 90.5 s becomes 90500.
-		return (int)(TimeSpan.FromSeconds(data)).TotalMilliseconds;
+		return (int)TimeSpan.FromSeconds(seconds).TotalMilliseconds;
 	}
 
 	public void AddAcquiredGold(long gold)
