@@ -76,39 +76,39 @@ public partial class GameManager : MonoBehaviour {
     }
 
     private void LoadFindArtifactState() {
-        int tempFlag = EncryptedPlayerPrefs.GetInt(saveTempString + "HaveDecoArtifact");
+        int savedFlag = EncryptedPlayerPrefs.GetInt(saveTempString + "HaveDecoArtifact");
 
-        if (tempFlag == 1) {
+        if (savedFlag == 1) {
             bHaveDecoArtifact = true;
         }
 
-        tempFlag = EncryptedPlayerPrefs.GetInt(saveTempString + "HaveDeathArtifact");
+        savedFlag = EncryptedPlayerPrefs.GetInt(saveTempString + "HaveDeathArtifact");
 
-        if (tempFlag == 1) {
+        if (savedFlag == 1) {
             bHaveDeathArtifact = true;
         }
 
-        tempFlag = EncryptedPlayerPrefs.GetInt(saveTempString + "HaveChestArtifact");
+        savedFlag = EncryptedPlayerPrefs.GetInt(saveTempString + "HaveChestArtifact");
 
-        if (tempFlag == 1) {
+        if (savedFlag == 1) {
             bHaveChestArtifact = true;
         }
 
-        tempFlag = EncryptedPlayerPrefs.GetInt(saveTempString + "HavePotionArtifact");
+        savedFlag = EncryptedPlayerPrefs.GetInt(saveTempString + "HavePotionArtifact");
 
-        if (tempFlag == 1) {
+        if (savedFlag == 1) {
             bHavePotionArtifact = true;
         }
 
-        tempFlag = EncryptedPlayerPrefs.GetInt(saveTempString + "HaveTechnicArtifact");
+        savedFlag = EncryptedPlayerPrefs.GetInt(saveTempString + "HaveTechnicArtifact");
 
-        if (tempFlag == 1) {
+        if (savedFlag == 1) {
             bHaveTechnicArtifact = true;
         }
 
-        tempFlag = EncryptedPlayerPrefs.GetInt(saveTempString + "HaveSkyArtifact");
+        savedFlag = EncryptedPlayerPrefs.GetInt(saveTempString + "HaveSkyArtifact");
 
-        if (tempFlag == 1) {
+        if (savedFlag == 1) {
             bHaveSkyArtifact = true;
         }
     }
@@ -126,15 +126,15 @@ public partial class GameManager : MonoBehaviour {
         objArtifact.transform.Find("Texture").GetComponent<UITexture>().mainTexture = artifactTexture[num - 1] as Texture;
 
         temp.Set(0f, 0f, -3f);
-        GameObject tempObj = FxManager.Instance.Play_Fx("FX_Artifact", temp);
+        GameObject artifactFx = FxManager.Instance.Play_Fx("FX_Artifact", temp);
 
 
         temp.Set(0f, 100f, -5f);
-        tempObj.transform.localPosition = temp;
+        artifactFx.transform.localPosition = temp;
 
         // The effect is returned to the pool at 3.4 s, just after the artifact panel is shown at
         // 3.3 s, so the panel appears before the effect disappears.
-        StartCoroutine(FxManager.Instance.PushGO("FX_Artifact", tempObj, 3.4f));
+        StartCoroutine(FxManager.Instance.PushGO("FX_Artifact", artifactFx, 3.4f));
         Invoke("MoveArtifact", 3.3f);
 
         SoundManager.Instance.Play_Effect_Sound("sfx_se_get_artifact_event_01", false, 0.65f);
@@ -969,18 +969,18 @@ public partial class GameManager : MonoBehaviour {
         // Combo score: under 10 hits it is 100 per hit; from 10 up it is multiplied by the hit
         // count floored to tens and by the hit count again. Example: 7 hits gives 700; 23 hits
         // gives 100 * 20 * 23 = 46000.
-        int curadd = 100 * hitCount;
+        int comboScore = 100 * hitCount;
 
         if (hitCount >= 10) {
             // Integer division floors the count to a multiple of ten, so 10 to 19 hits share one
             // tier and 20 jumps to the next.
-            curadd = 100 * (hitCount / 10 * 10) * hitCount;
+            comboScore = 100 * (hitCount / 10 * 10) * hitCount;
         }
 
         // tempPos still holds the label position set in DisplayHitCombo, which was shifted 300
         // right; moving 500 left places the score popup 200 left of the hit object.
         tempPos.x -= 500f;
-        AddScore(curadd, tempPos);
+        AddScore(comboScore, tempPos);
 
         // Resets the combo so the next hit starts a fresh count; the score above must be computed
         // before this line.
