@@ -147,8 +147,8 @@ public partial class GameManager : MonoBehaviour {
     
     private void  DistanceProceed(float dist){
         varDistance += dist;
-        int temp = (int)(varDistance/5);
-        objDistance.GetComponent<UILabel>().text = temp.ToString() + "m";   
+        int meters = (int)(varDistance/5);
+        objDistance.GetComponent<UILabel>().text = meters.ToString() + "m";   
     }
 
     public void DisableAngelStone(){
@@ -502,19 +502,18 @@ public partial class GameManager : MonoBehaviour {
     }
     public void UpdateProgress(bool isBoss=false){
         Debug.Log("******** UpdateProgress");
-        int temp = (int)((float)(MonsterLevel-1-posStage*10)/((float)(MonsterMaxLevel-posStage*10))*100.0f);
+        int percent = (int)((float)(MonsterLevel-1-posStage*10)/(MonsterMaxLevel-posStage*10)*100.0f);
         if(isBoss){
             labelProgress.text = Localization.Get("Progress") + " : 100%";
         }else{
-            labelProgress.text = Localization.Get("Progress") + " : " + temp.ToString() + "%";
+            labelProgress.text = Localization.Get("Progress") + " : " + percent.ToString() + "%";
         }
     }
     private void UnlockStage(int num){
-        string temp = EncryptedPlayerPrefs.GetString("Slot" + posSlot.ToString() + "_StateStage", "100000000000");
-        string data = temp.Remove(num-1, 1);
-        data = data.Insert(num-1, "1");
-        temp = data;
-        EncryptedPlayerPrefs.SetString("Slot" + posSlot.ToString() + "_StateStage", temp);
+        string stateStage = EncryptedPlayerPrefs.GetString("Slot" + posSlot.ToString() + "_StateStage", "100000000000");
+        string unlockedState = stateStage.Remove(num-1, 1);
+        unlockedState = unlockedState.Insert(num-1, "1");
+        EncryptedPlayerPrefs.SetString("Slot" + posSlot.ToString() + "_StateStage", unlockedState);
     }
 
     private void SetStageMonsterMaxLevel(){
@@ -543,10 +542,10 @@ public partial class GameManager : MonoBehaviour {
     #endregion
 
     #region SPECIAL ITEM
-    public void SetSpecialItem(string name){
-        int temp = int.Parse(name.Substring(4,1))-1;
-        textureSpecailItem.mainTexture = specialTexture[temp] as Texture;
-        typeSpecial = temp+1;
+    public void SetSpecialItem(string itemName){
+        int specialIndex = int.Parse(itemName.Substring(4,1))-1;
+        textureSpecailItem.mainTexture = specialTexture[specialIndex] as Texture;
+        typeSpecial = specialIndex+1;
         if(Instance.tutorialTipSpecial!=0){
             DisplaySpecialItem(typeSpecial);
         }
@@ -634,13 +633,13 @@ public partial class GameManager : MonoBehaviour {
     #endregion
 
     public int GetClearStageCount(){
-        string temp = EncryptedPlayerPrefs.GetString("Slot" + posSlot.ToString() + "_StateStage", "100000000000");
-        if(temp=="000000000000" || temp==string.Empty || temp==null){
-            temp = "100000000000";
+        string stateStage = EncryptedPlayerPrefs.GetString("Slot" + posSlot.ToString() + "_StateStage", "100000000000");
+        if(stateStage=="000000000000" || stateStage==string.Empty || stateStage==null){
+            stateStage = "100000000000";
         }
         int count=0;
         for(int i=0;i<12;i++){
-            if(temp.Substring(i,1)=="1"){
+            if(stateStage.Substring(i,1)=="1"){
                 count++;
             }
         }
@@ -648,10 +647,10 @@ public partial class GameManager : MonoBehaviour {
     }
 
     public bool IsClearedStage(){
-        string temp = EncryptedPlayerPrefs.GetString("Slot" + posSlot.ToString() + "_StateStage", "100000000000");
+        string stateStage = EncryptedPlayerPrefs.GetString("Slot" + posSlot.ToString() + "_StateStage", "100000000000");
 
         if(posStage < 11){
-            if(temp.Substring(posStage+1,1) == "1"){
+            if(stateStage.Substring(posStage+1,1) == "1"){
                 return true;
             }
         }
@@ -710,10 +709,6 @@ public partial class GameManager : MonoBehaviour {
     }
 
     void mOnGetRewardInfo (string campaignkey, string campaignname, string quantity, string cv, string rewardkey) {
-        string campaignKey = campaignkey;
-        string campaignName = campaignname;
-        string campaignQuantity = quantity;
-
         Debug.Log("****** mOnGetRewardInfo");
 
         CharacterManager.Instance.AddGem(int.Parse(quantity));
