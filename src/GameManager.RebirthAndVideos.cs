@@ -33,7 +33,7 @@ public partial class GameManager : MonoBehaviour
         {
             requireGems = RebirthGems[noRebirth];
         }
-        objRebirth.gameObject.transform.Find("Gem").Find("Label").GetComponent<UILabel>().text = requireGems.ToString();
+        objRebirth.transform.Find("Gem").Find("Label").GetComponent<UILabel>().text = requireGems.ToString();
         objRebirth.SetActive(true);
     }
 
@@ -159,9 +159,9 @@ public partial class GameManager : MonoBehaviour
 
     public void DisplayRetryCount()
     {
-        string str = Localization.Get("RetryCount");
-        str = str.Replace("Count", retryCount.ToString());
-        DisplayError(str, 2, 4);
+        string retryMessage = Localization.Get("RetryCount");
+        retryMessage = retryMessage.Replace("Count", retryCount.ToString());
+        DisplayError(retryMessage, 2, 4);
     }
 
     void DisplaySpecialItem(int type)
