@@ -1,10 +1,7 @@
 using UnityEngine;
 
-// Token: 0x02000023 RID: 35
 public class ShopManager : MonoBehaviour
 {
-	// Token: 0x17000001 RID: 1
-	// (get) Token: 0x0600006F RID: 111 RVA: 0x00009C0E File Offset: 0x00007E0E
 	public static ShopManager Instance
 	{
 		get
@@ -13,13 +10,11 @@ public class ShopManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000073 RID: 115 RVA: 0x00009C35 File Offset: 0x00007E35
 	private void Awake()
 	{
 		ShopManager.instance = this;
 	}
 
-	// Token: 0x06000074 RID: 116 RVA: 0x00009C3D File Offset: 0x00007E3D
 	private void Start()
 	{
 		// ItemUpdate runs before the selected-item view, so the equipped slot textures are filled
@@ -37,35 +32,30 @@ public class ShopManager : MonoBehaviour
 	{
 	}
 
-	// Token: 0x06000076 RID: 118 RVA: 0x00009CA8 File Offset: 0x00007EA8
 	public void ClickCharTab()
 	{
 		this.tabType = 0;
 		this.ChangeTab(this.tabType);
 	}
 
-	// Token: 0x06000077 RID: 119 RVA: 0x00009CBC File Offset: 0x00009CBC
 	public void ClickItemTab()
 	{
 		this.tabType = 1;
 		this.ChangeTab(this.tabType);
 	}
 
-	// Token: 0x06000078 RID: 120 RVA: 0x00009CD0 File Offset: 0x00007ED0
 	public void ClickGemTab()
 	{
 		this.tabType = 3;
 		this.ChangeTab(this.tabType);
 	}
 
-	// Token: 0x06000079 RID: 121 RVA: 0x00009CE4 File Offset: 0x00007EE4
 	public void ClickPotionTab()
 	{
 		this.tabType = 2;
 		this.ChangeTab(this.tabType);
 	}
 
-	// Token: 0x0600007A RID: 122 RVA: 0x00009CF8 File Offset: 0x00007EF8
 	public void ChangeLeftTab()
 	{
 		// Stepping left stops at the character tab (0). At the boundary the tab is not re-applied,
@@ -79,7 +69,6 @@ public class ShopManager : MonoBehaviour
 		this.ChangeTab(this.tabType);
 	}
 
-	// Token: 0x0600007B RID: 123 RVA: 0x00009D26 File Offset: 0x00007F26
 	public void ChangeRightTab()
 	{
 		this.tabType++;
@@ -93,7 +82,6 @@ public class ShopManager : MonoBehaviour
 		this.ChangeTab(this.tabType);
 	}
 
-	// Token: 0x0600007C RID: 124 RVA: 0x00009D58 File Offset: 0x00007F58
 	private void ChangeTab(int temp)
 	{
 		// Exactly one tab is highlighted and one panel is active. The gem tab has no init step.
@@ -148,7 +136,6 @@ public class ShopManager : MonoBehaviour
 		SoundManager.Instance.Play_Effect_Sound("sfx_se_ui_menu_03", false, 0.65f);
 	}
 
-	// Token: 0x0600007D RID: 125 RVA: 0x0000A0B0 File Offset: 0x000082B0
 	public void InitMonster()
 	{
 		int num = GameManager.Instance.monsterArray.Length;
@@ -186,7 +173,6 @@ public class ShopManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600007E RID: 126 RVA: 0x0000A258 File Offset: 0x00008458
 	private void EnableUpButton(string id)
 	{
 		GameObject gameObject = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
@@ -194,7 +180,6 @@ public class ShopManager : MonoBehaviour
 		gameObject2.SetActive(true);
 	}
 
-	// Token: 0x0600007F RID: 127 RVA: 0x0000A2A0 File Offset: 0x000084A0
 	public void DisableUpButton(string id)
 	{
 		GameObject gameObject = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
@@ -202,7 +187,6 @@ public class ShopManager : MonoBehaviour
 		gameObject2.SetActive(false);
 	}
 
-	// Token: 0x06000080 RID: 128 RVA: 0x0000A2E8 File Offset: 0x000084E8
 	public void EnableMonster(string id)
 	{
 		GameObject gameObject = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
@@ -212,7 +196,6 @@ public class ShopManager : MonoBehaviour
 		gameObject2.SetActive(false);
 	}
 
-	// Token: 0x06000081 RID: 129 RVA: 0x0000A34C File Offset: 0x0000854C
 	private void DisableMonster(string id)
 	{
 		GameObject gameObject = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
@@ -222,7 +205,6 @@ public class ShopManager : MonoBehaviour
 		gameObject2.SetActive(true);
 	}
 
-	// Token: 0x06000082 RID: 130 RVA: 0x0000A3B0 File Offset: 0x000085B0
 	public void UnlockMonster(string id)
 	{
 		GameObject gameObject = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
@@ -233,7 +215,6 @@ public class ShopManager : MonoBehaviour
 		gameObject4.SetActive(false);
 	}
 
-	// Token: 0x06000083 RID: 131 RVA: 0x0000A420 File Offset: 0x00008620
 	private void LockMonster(string id)
 	{
 		GameObject gameObject = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
@@ -244,7 +225,6 @@ public class ShopManager : MonoBehaviour
 		gameObject4.SetActive(true);
 	}
 
-	// Token: 0x06000084 RID: 132 RVA: 0x0000A490 File Offset: 0x00008690
 	public void MonsterInit()
 	{
 		int num = GameManager.Instance.monsterArray.Length;
@@ -261,7 +241,6 @@ public class ShopManager : MonoBehaviour
 		this.UnlockMonster(GameManager.Instance.monsterArray[1].id.ToString());
 	}
 
-	// Token: 0x06000085 RID: 133 RVA: 0x0000A59C File Offset: 0x0000879C
 	public void CharacterUpdate()
 	{
 		int maxLevel = CharacterManager.Instance.GetMaxLevel();
@@ -352,7 +331,6 @@ public class ShopManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000086 RID: 134 RVA: 0x0000A910 File Offset: 0x00008B10
 	public void InitItemPanel()
 	{
 		GameObject gameObject = this.objItemPanel.transform.Find("armorLabel").gameObject;
@@ -390,7 +368,6 @@ public class ShopManager : MonoBehaviour
 		gameObject.SetActive(true);
 	}
 
-	// Token: 0x06000087 RID: 135 RVA: 0x0000AAF0 File Offset: 0x00008CF0
 	public Texture FindItemTexture(int id)
 	{
 		int num = GameManager.Instance.itemArray.Length;
@@ -406,7 +383,6 @@ public class ShopManager : MonoBehaviour
 		return null;
 	}
 
-	// Token: 0x06000088 RID: 136 RVA: 0x0000AB5C File Offset: 0x00008D5C
 	public bool IsSameType(int id1, int id2)
 	{
 		int num = GameManager.Instance.itemArray.Length;
@@ -445,7 +421,6 @@ public class ShopManager : MonoBehaviour
 		return num2 == num3;
 	}
 
-	// Token: 0x06000089 RID: 137 RVA: 0x0000AC1C File Offset: 0x00008E1C
 	public int FindRequireMoney(int id)
 	{
 		int num = GameManager.Instance.itemArray.Length;
@@ -460,7 +435,6 @@ public class ShopManager : MonoBehaviour
 		return 0;
 	}
 
-	// Token: 0x0600008A RID: 138 RVA: 0x0000AC64 File Offset: 0x00008E64
 	public ITEM FindItem(string name)
 	{
 		int num = GameManager.Instance.itemArray.Length;
@@ -476,7 +450,6 @@ public class ShopManager : MonoBehaviour
 		return default(ITEM);
 	}
 
-	// Token: 0x0600008B RID: 139 RVA: 0x0000ACB4 File Offset: 0x00008EB4
 	public void ItemUpdate()
 	{
 		GameObject gameObject = this.objItemPanel.transform.Find("armorLabel").gameObject;
@@ -508,7 +481,6 @@ public class ShopManager : MonoBehaviour
 		gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.weaponID);
 	}
 
-	// Token: 0x0600008C RID: 140 RVA: 0x0000AEF0 File Offset: 0x000090F0
 	public void SelectedItemUpdate(string type)
 	{
 		GameObject gameObject = this.objItemPanel.transform.Find("SelectedItem").gameObject;
@@ -613,7 +585,6 @@ public class ShopManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600008D RID: 141 RVA: 0x0000B420 File Offset: 0x00009620
 	public void PotionUpdate()
 	{
 		int clearStageCount = GameManager.Instance.GetClearStageCount();
@@ -655,7 +626,6 @@ public class ShopManager : MonoBehaviour
 		gameObject3.GetComponent<UILabel>().text = ((num5 + 1) * num * 8 / 10).ToString();
 	}
 
-	// Token: 0x0600008E RID: 142 RVA: 0x0000B67C File Offset: 0x0000987C
 	public int GetRequiredValueHPPotion()
 	{
 		GameObject gameObject = this.objPotionPanel.transform.Find("hpLabel").gameObject;
@@ -666,7 +636,6 @@ public class ShopManager : MonoBehaviour
 		return int.Parse(gameObject2.GetComponent<UILabel>().text);
 	}
 
-	// Token: 0x0600008F RID: 143 RVA: 0x0000B6E0 File Offset: 0x000098E0
 	public int GetRequiredValueManaPotion()
 	{
 		GameObject gameObject = this.objPotionPanel.transform.Find("manaLabel").gameObject;
@@ -676,7 +645,6 @@ public class ShopManager : MonoBehaviour
 		return int.Parse(gameObject2.GetComponent<UILabel>().text);
 	}
 
-	// Token: 0x06000090 RID: 144 RVA: 0x0000B744 File Offset: 0x00009944
 	public void ChangePanelForEndless()
 	{
 		this.objCharPanel.SetActive(false);
@@ -685,19 +653,16 @@ public class ShopManager : MonoBehaviour
 		this.objCharPanel = this.objChar2Panel;
 	}
 
-	// Token: 0x06000091 RID: 145 RVA: 0x0000B760 File Offset: 0x00009960
 	private void LocalizeProceed()
 	{
 		this.objItemPanel.transform.Find("ItemInfo").Find("Label").GetComponent<UILabel>().trueTypeFont = GameManager.Instance.pickupFont;
 	}
 
-	// Token: 0x06000092 RID: 146 RVA: 0x0000B799 File Offset: 0x00009999
 	public void SetItemInfo(string infoText)
 	{
 		this.objItemPanel.transform.Find("ItemInfo").Find("Label").GetComponent<UILabel>().text = infoText;
 	}
 
-	// Token: 0x06000093 RID: 147 RVA: 0x0000B7C0 File Offset: 0x00009BC0
 	public void SelectedOptionMoney(string type)
 	{
 		GameObject gameObject = this.objItemPanel.transform.Find("OptionMoney").gameObject;
@@ -763,13 +728,11 @@ public class ShopManager : MonoBehaviour
 		gameObject.GetComponent<UILabel>().text = num2.ToString();
 	}
 
-	// Token: 0x06000094 RID: 148 RVA: 0x0000B964 File Offset: 0x00009B64
 	public int GetTabType()
 	{
 		return this.tabType;
 	}
 
-	// Token: 0x06000095 RID: 149 RVA: 0x0000B96C File Offset: 0x00009B6C
 	public void DownInCharacterTab()
 	{
 		// The cursor is clamped to the four stats 0..3, in the same order as UpCharacterStat's
@@ -783,7 +746,6 @@ public class ShopManager : MonoBehaviour
 		this.ChangeCharacterStat(this.posCharacter);
 	}
 
-	// Token: 0x06000096 RID: 150 RVA: 0x0000B99C File Offset: 0x00009B9C
 	public void UpInCharacterTab()
 	{
 		this.posCharacter--;
@@ -795,7 +757,6 @@ public class ShopManager : MonoBehaviour
 		this.ChangeCharacterStat(this.posCharacter);
 	}
 
-	// Token: 0x06000097 RID: 151 RVA: 0x0000B9CA File Offset: 0x00009BCA
 	public void LeftInItemTab()
 	{
 		if (ItemTabManager.Instance.GetSelectedType() == "shield")
@@ -806,7 +767,6 @@ public class ShopManager : MonoBehaviour
 		ItemTabManager.Instance.SelectWeapon();
 	}
 
-	// Token: 0x06000098 RID: 152 RVA: 0x0000B9EE File Offset: 0x00009BEE
 	public void RightInItemTab()
 	{
 		if (ItemTabManager.Instance.GetSelectedType() == "weapon")
@@ -817,7 +777,6 @@ public class ShopManager : MonoBehaviour
 		ItemTabManager.Instance.SelectShield();
 	}
 
-	// Token: 0x06000099 RID: 153 RVA: 0x0000BA12 File Offset: 0x00009C12
 	public void DownInItemTab()
 	{
 		// From shoes, pressing down stays on shoes. From any slot not listed, it goes to pants.
@@ -839,7 +798,6 @@ public class ShopManager : MonoBehaviour
 		ItemTabManager.Instance.SelectPants();
 	}
 
-	// Token: 0x0600009A RID: 154 RVA: 0x0000BA52 File Offset: 0x00009C52
 	public void UpInItemTab()
 	{
 		if (ItemTabManager.Instance.GetSelectedType() == "shoes")
@@ -855,7 +813,6 @@ public class ShopManager : MonoBehaviour
 		ItemTabManager.Instance.SelectHelmet();
 	}
 
-	// Token: 0x0600009B RID: 155
 	public void DownInPotionTab()
 	{
 		// The potion cursor is limited to 0 (HP) and 1 (mana), matching BuyPotion.
@@ -868,7 +825,6 @@ public class ShopManager : MonoBehaviour
 		this.ChangePotion(this.posPotion);
 	}
 
-	// Token: 0x0600009C RID: 156 RVA: 0x0000BA9A File Offset: 0x00009C9A
 	public void UpInPotionTab()
 	{
 		this.posPotion--;
@@ -880,37 +836,31 @@ public class ShopManager : MonoBehaviour
 		this.ChangePotion(this.posPotion);
 	}
 
-	// Token: 0x0600009D RID: 157 RVA: 0x0000BAC8 File Offset: 0x00009CC8
 	public void InitCharacterTab()
 	{
 		this.posCharacter = 0;
 		this.ChangeCharacterStat(0);
 	}
 
-	// Token: 0x0600009E RID: 158 RVA: 0x0000BAD8 File Offset: 0x00009CD8
 	public void InitItemTab()
 	{
 		ItemTabManager.Instance.SelectWeapon();
 	}
 
-	// Token: 0x0600009F RID: 159 RVA: 0x0000BAE4 File Offset: 0x00009CE4
 	public void InitPotionTab()
 	{
 		this.posPotion = 0;
 		this.ChangePotion(0);
 	}
 
-	// Token: 0x060000A0 RID: 160 RVA: 0x00002CAA File Offset: 0x00000EAA
 	private void ChangeCharacterStat(int pos)
 	{
 	}
 
-	// Token: 0x060000A1 RID: 161 RVA: 0x00002CAA File Offset: 0x00000EAA
 	private void ChangePotion(int pos)
 	{
 	}
 
-	// Token: 0x060000A2 RID: 162 RVA: 0x0000BAF4 File Offset: 0x00009CF4
 	public void UpCharacterStat()
 	{
 		switch (this.posCharacter)
@@ -932,13 +882,11 @@ public class ShopManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060000A3 RID: 163 RVA: 0x0000BB48 File Offset: 0x00009D48
 	public void BuyItem()
 	{
 		ItemTabManager.Instance.ClickUp();
 	}
 
-	// Token: 0x060000A4 RID: 164 RVA: 0x0000BB54 File Offset: 0x00009D54
 	public void BuyPotion()
 	{
 		int num = this.posPotion;
@@ -957,7 +905,6 @@ public class ShopManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060000A5 RID: 165 RVA: 0x0000BB88 File Offset: 0x00009D88
 	public void UpdateLocalPrice(string id, string price)
 	{
 		string text = id;
@@ -1002,66 +949,45 @@ public class ShopManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0400027D RID: 637
 	private static ShopManager instance;
 
-	// Token: 0x0400027E RID: 638
 	public GameObject objShopUI;
 
-	// Token: 0x0400027F RID: 639
 	public GameObject objCharPanel;
 
-	// Token: 0x04000280 RID: 640
 	public GameObject objChar2Panel;
 
-	// Token: 0x04000281 RID: 641
 	public GameObject objItemPanel;
 
-	// Token: 0x04000282 RID: 642
 	public GameObject objPotionPanel;
 
-	// Token: 0x04000283 RID: 643
 	public GameObject objGemPanel;
 
-	// Token: 0x04000284 RID: 644
 	public GameObject objCharTab;
 
-	// Token: 0x04000285 RID: 645
 	public GameObject objItemTab;
 
-	// Token: 0x04000286 RID: 646
 	public GameObject objGemTab;
 
-	// Token: 0x04000287 RID: 647
 	public GameObject objPotionTab;
 
-	// Token: 0x04000288 RID: 648
 	public GameObject gridMonster;
 
-	// Token: 0x04000289 RID: 649
 	public GameObject monsterPrefab;
 
-	// Token: 0x0400028A RID: 650
 	public int tabType;
 
-	// Token: 0x0400028B RID: 651
 	private int posCharacter;
 
-	// Token: 0x0400028C RID: 652
 	private int posPotion;
 
-	// Token: 0x0400028D RID: 653
 	private Color activeColor = new Color32(83, 167, 171, byte.MaxValue);
 
-	// Token: 0x0400028E RID: 654
 	private Color disableColor = new Color32(98, 95, 95, byte.MaxValue);
 
-	// Token: 0x0400028F RID: 655
 	private Color32 LvUpColor = new Color32(19, 249, 0, byte.MaxValue);
 
-	// Token: 0x04000290 RID: 656
 	private Color activeColor2 = new Color32(byte.MaxValue, 185, 0, byte.MaxValue);
 
-	// Token: 0x04000291 RID: 657
 	private Color disableColor2 = new Color32(218, 218, 218, byte.MaxValue);
 }
