@@ -244,90 +244,90 @@ public class ShopManager : MonoBehaviour
 	public void CharacterUpdate()
 	{
 		int maxLevel = CharacterManager.Instance.GetMaxLevel();
-		GameObject gameObject = this.objCharPanel.transform.Find("strLabel").gameObject;
-		GameObject gameObject2 = this.objCharPanel.transform.Find("dexLabel").gameObject;
-		GameObject gameObject3 = this.objCharPanel.transform.Find("intLabel").gameObject;
-		GameObject gameObject4 = this.objCharPanel.transform.Find("hpLabel").gameObject;
-		GameObject gameObject5 = gameObject.transform.Find("Money").gameObject;
-		gameObject5 = gameObject5.transform.Find("Label").gameObject;
+		GameObject strLabel = this.objCharPanel.transform.Find("strLabel").gameObject;
+		GameObject dexLabel = this.objCharPanel.transform.Find("dexLabel").gameObject;
+		GameObject intLabel = this.objCharPanel.transform.Find("intLabel").gameObject;
+		GameObject hpLabel = this.objCharPanel.transform.Find("hpLabel").gameObject;
+		GameObject child = strLabel.transform.Find("Money").gameObject;
+		child = child.transform.Find("Label").gameObject;
 		// charArray is indexed by the next level. The cost shown is for reaching level stat + 1,
 		// and above maxLevel the label switches to "MAX".
-		int num = CharacterManager.Instance.GetStr() + 1;
-		if (num <= maxLevel)
+		int nextLevel = CharacterManager.Instance.GetStr() + 1;
+		if (nextLevel <= maxLevel)
 		{
-			gameObject5.GetComponent<UILabel>().text = GameManager.Instance.charArray[num].strMoney.ToString();
+			child.GetComponent<UILabel>().text = GameManager.Instance.charArray[nextLevel].strMoney.ToString();
 		}
 		else
 		{
-			gameObject5.GetComponent<UILabel>().text = "0";
-			UILabel component = gameObject.transform.Find("Button").Find("Label").GetComponent<UILabel>();
+			child.GetComponent<UILabel>().text = "0";
+			UILabel buttonLabel = strLabel.transform.Find("Button").Find("Label").GetComponent<UILabel>();
 			// NotSet presumably keeps UILocalize from overwriting the literal "MAX" text.
-			component.GetComponent<UILocalize>().NotSet = true;
-			component.text = "MAX";
+			buttonLabel.GetComponent<UILocalize>().NotSet = true;
+			buttonLabel.text = "MAX";
 		}
-		gameObject5 = gameObject2.transform.Find("Money").gameObject;
-		gameObject5 = gameObject5.transform.Find("Label").gameObject;
-		num = CharacterManager.Instance.GetDex() + 1;
-		if (num <= maxLevel)
+		child = dexLabel.transform.Find("Money").gameObject;
+		child = child.transform.Find("Label").gameObject;
+		nextLevel = CharacterManager.Instance.GetDex() + 1;
+		if (nextLevel <= maxLevel)
 		{
-			gameObject5.GetComponent<UILabel>().text = GameManager.Instance.charArray[num].dexMoney.ToString();
-		}
-		else
-		{
-			gameObject5.GetComponent<UILabel>().text = "0";
-			UILabel component2 = gameObject2.transform.Find("Button").Find("Label").GetComponent<UILabel>();
-			component2.GetComponent<UILocalize>().NotSet = true;
-			component2.text = "MAX";
-		}
-		gameObject5 = gameObject3.transform.Find("Money").gameObject;
-		gameObject5 = gameObject5.transform.Find("Label").gameObject;
-		num = CharacterManager.Instance.GetInt() + 1;
-		if (num <= maxLevel)
-		{
-			gameObject5.GetComponent<UILabel>().text = GameManager.Instance.charArray[num].intMoney.ToString();
+			child.GetComponent<UILabel>().text = GameManager.Instance.charArray[nextLevel].dexMoney.ToString();
 		}
 		else
 		{
-			gameObject5.GetComponent<UILabel>().text = "0";
-			UILabel component3 = gameObject3.transform.Find("Button").Find("Label").GetComponent<UILabel>();
-			component3.GetComponent<UILocalize>().NotSet = true;
-			component3.text = "MAX";
+			child.GetComponent<UILabel>().text = "0";
+			UILabel buttonLabel = dexLabel.transform.Find("Button").Find("Label").GetComponent<UILabel>();
+			buttonLabel.GetComponent<UILocalize>().NotSet = true;
+			buttonLabel.text = "MAX";
 		}
-		gameObject5 = gameObject4.transform.Find("Money").gameObject;
-		gameObject5 = gameObject5.transform.Find("Label").gameObject;
-		num = CharacterManager.Instance.GetEnd() + 1;
-		if (num <= maxLevel)
+		child = intLabel.transform.Find("Money").gameObject;
+		child = child.transform.Find("Label").gameObject;
+		nextLevel = CharacterManager.Instance.GetInt() + 1;
+		if (nextLevel <= maxLevel)
 		{
-			gameObject5.GetComponent<UILabel>().text = GameManager.Instance.charArray[num].hpMoney.ToString();
+			child.GetComponent<UILabel>().text = GameManager.Instance.charArray[nextLevel].intMoney.ToString();
 		}
 		else
 		{
-			gameObject5.GetComponent<UILabel>().text = "0";
-			UILabel component4 = gameObject4.transform.Find("Button").Find("Label").GetComponent<UILabel>();
-			component4.GetComponent<UILocalize>().NotSet = true;
-			component4.text = "MAX";
+			child.GetComponent<UILabel>().text = "0";
+			UILabel buttonLabel = intLabel.transform.Find("Button").Find("Label").GetComponent<UILabel>();
+			buttonLabel.GetComponent<UILocalize>().NotSet = true;
+			buttonLabel.text = "MAX";
+		}
+		child = hpLabel.transform.Find("Money").gameObject;
+		child = child.transform.Find("Label").gameObject;
+		nextLevel = CharacterManager.Instance.GetEnd() + 1;
+		if (nextLevel <= maxLevel)
+		{
+			child.GetComponent<UILabel>().text = GameManager.Instance.charArray[nextLevel].hpMoney.ToString();
+		}
+		else
+		{
+			child.GetComponent<UILabel>().text = "0";
+			UILabel buttonLabel = hpLabel.transform.Find("Button").Find("Label").GetComponent<UILabel>();
+			buttonLabel.GetComponent<UILocalize>().NotSet = true;
+			buttonLabel.text = "MAX";
 		}
 		// Level pips are child objects named "1".."n". Only pips up to the current level are
 		// colored. Pips are never reset here, so a lowered stat keeps its old color.
 		for (int i = 0; i < CharacterManager.Instance.GetStr(); i++)
 		{
-			gameObject5 = gameObject.transform.Find((i + 1).ToString()).gameObject;
-			gameObject5.GetComponent<UISprite>().color = this.LvUpColor;
+			child = strLabel.transform.Find((i + 1).ToString()).gameObject;
+			child.GetComponent<UISprite>().color = this.LvUpColor;
 		}
 		for (int j = 0; j < CharacterManager.Instance.GetDex(); j++)
 		{
-			gameObject5 = gameObject2.transform.Find((j + 1).ToString()).gameObject;
-			gameObject5.GetComponent<UISprite>().color = this.LvUpColor;
+			child = dexLabel.transform.Find((j + 1).ToString()).gameObject;
+			child.GetComponent<UISprite>().color = this.LvUpColor;
 		}
 		for (int k = 0; k < CharacterManager.Instance.GetInt(); k++)
 		{
-			gameObject5 = gameObject3.transform.Find((k + 1).ToString()).gameObject;
-			gameObject5.GetComponent<UISprite>().color = this.LvUpColor;
+			child = intLabel.transform.Find((k + 1).ToString()).gameObject;
+			child.GetComponent<UISprite>().color = this.LvUpColor;
 		}
 		for (int l = 0; l < CharacterManager.Instance.GetEnd(); l++)
 		{
-			gameObject5 = gameObject4.transform.Find((l + 1).ToString()).gameObject;
-			gameObject5.GetComponent<UISprite>().color = this.LvUpColor;
+			child = hpLabel.transform.Find((l + 1).ToString()).gameObject;
+			child.GetComponent<UISprite>().color = this.LvUpColor;
 		}
 	}
 
