@@ -370,8 +370,8 @@ public class ShopManager : MonoBehaviour
 
 	public Texture FindItemTexture(int id)
 	{
-		int num = GameManager.Instance.itemArray.Length;
-		for (int i = 0; i < num; i++)
+		int itemCount = GameManager.Instance.itemArray.Length;
+		for (int i = 0; i < itemCount; i++)
 		{
 			if (id == GameManager.Instance.itemArray[i].id)
 			{
@@ -385,29 +385,29 @@ public class ShopManager : MonoBehaviour
 
 	public bool IsSameType(int id1, int id2)
 	{
-		int num = GameManager.Instance.itemArray.Length;
+		int itemCount = GameManager.Instance.itemArray.Length;
 		// The sentinels differ (98 vs 99, and 98 vs 99 for subtypes). An id that is missing from
 		// itemArray therefore never compares equal to anything, and IsSameType returns false.
-		int num2 = 98;
-		int num3 = 99;
-		int num4 = 98;
-		int num5 = 99;
-		for (int i = 0; i < num; i++)
+		int type1 = 98;
+		int type2 = 99;
+		int subtype1 = 98;
+		int subtype2 = 99;
+		for (int i = 0; i < itemCount; i++)
 		{
 			if (id1 == GameManager.Instance.itemArray[i].id)
 			{
-				num2 = GameManager.Instance.itemArray[i].type;
-				num4 = GameManager.Instance.itemArray[i].subtype;
+				type1 = GameManager.Instance.itemArray[i].type;
+				subtype1 = GameManager.Instance.itemArray[i].subtype;
 			}
 			if (id2 == GameManager.Instance.itemArray[i].id)
 			{
-				num3 = GameManager.Instance.itemArray[i].type;
-				num5 = GameManager.Instance.itemArray[i].subtype;
+				type2 = GameManager.Instance.itemArray[i].type;
+				subtype2 = GameManager.Instance.itemArray[i].subtype;
 			}
-			// Early exit once both ids are found. The test only checks num2 against 98 and num3
+			// Early exit once both ids are found. The test only checks type1 against 98 and type2
 			// against 99, so an item whose real type equals the sentinel keeps the loop scanning
 			// to the end.
-			if (num2 != 98 && num3 != 99)
+			if (type1 != 98 && type2 != 99)
 			{
 				break;
 			}
@@ -416,15 +416,15 @@ public class ShopManager : MonoBehaviour
 		// decides.
 		if (!GameManager.Instance.isEndlessMode)
 		{
-			return num2 == num3 && num4 == num5;
+			return type1 == type2 && subtype1 == subtype2;
 		}
-		return num2 == num3;
+		return type1 == type2;
 	}
 
 	public int FindRequireMoney(int id)
 	{
-		int num = GameManager.Instance.itemArray.Length;
-		for (int i = 0; i < num; i++)
+		int itemCount = GameManager.Instance.itemArray.Length;
+		for (int i = 0; i < itemCount; i++)
 		{
 			if (id == GameManager.Instance.itemArray[i].id)
 			{
@@ -437,8 +437,8 @@ public class ShopManager : MonoBehaviour
 
 	public ITEM FindItem(string name)
 	{
-		int num = GameManager.Instance.itemArray.Length;
-		for (int i = 0; i < num; i++)
+		int itemCount = GameManager.Instance.itemArray.Length;
+		for (int i = 0; i < itemCount; i++)
 		{
 			if (name == GameManager.Instance.itemArray[i].name)
 			{
