@@ -82,10 +82,10 @@ public class ShopManager : MonoBehaviour
 		this.ChangeTab(this.tabType);
 	}
 
-	private void ChangeTab(int temp)
+	private void ChangeTab(int tab)
 	{
 		// Exactly one tab is highlighted and one panel is active. The gem tab has no init step.
-		switch (temp)
+		switch (tab)
 		{
 		case 0:
 			this.objCharTab.GetComponent<UISprite>().color = this.activeColor;
@@ -138,8 +138,8 @@ public class ShopManager : MonoBehaviour
 
 	public void InitMonster()
 	{
-		int num = GameManager.Instance.monsterArray.Length;
-		for (int i = 0; i < num; i++)
+		int monsterCount = GameManager.Instance.monsterArray.Length;
+		for (int i = 0; i < monsterCount; i++)
 		{
 			// The same prefab object is edited in place before each AddChild. The clone captures
 			// the values at that moment, and the prefab keeps the last monster's data afterwards.
@@ -227,8 +227,8 @@ public class ShopManager : MonoBehaviour
 
 	public void MonsterInit()
 	{
-		int num = GameManager.Instance.monsterArray.Length;
-		for (int i = 0; i < num; i++)
+		int monsterCount = GameManager.Instance.monsterArray.Length;
+		for (int i = 0; i < monsterCount; i++)
 		{
 			this.EnableUpButton(GameManager.Instance.monsterArray[i].id.ToString());
 			this.DisableMonster(GameManager.Instance.monsterArray[i].id.ToString());
