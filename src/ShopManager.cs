@@ -591,58 +591,58 @@ public class ShopManager : MonoBehaviour
 		// Base potion price grows exponentially with cleared stages and adds 20 per stage. With 0
 		// stages, Pow(1.16, 0) is 1, so the base is 1. With 1 stage, Pow(1.16, 10/1.16) is about
 		// 3.6, which truncates to 3, plus 20, giving 23.
-		int num = (int)Mathf.Pow(1.16f, (float)clearStageCount * 10f / 1.16f) + clearStageCount * 20;
-		int num2 = 0;
+		int basePrice = (int)Mathf.Pow(1.16f, clearStageCount * 10f / 1.16f) + clearStageCount * 20;
+		int roundDigits = 0;
 		// Prices of up to 3 digits stay exact. Longer prices are rounded down to a power of ten
 		// that is half their digit count (integer division). For example, 12345 has 5 digits, so
-		// num2 is 2 and the price becomes 12300.
-		if (num.ToString().Length > 3)
+		// roundDigits is 2 and the price becomes 12300.
+		if (basePrice.ToString().Length > 3)
 		{
-			num2 = num.ToString().Length / 2;
+			roundDigits = basePrice.ToString().Length / 2;
 		}
-		int num3 = (int)Mathf.Pow(10f, (float)num2);
+		int roundUnit = (int)Mathf.Pow(10f, roundDigits);
 		// Integer division followed by multiplication truncates the lower digits. It never rounds
 		// up.
-		num = num / num3 * num3;
-		GameObject gameObject = this.objPotionPanel.transform.Find("hpLabel").gameObject;
-		GameObject gameObject2 = this.objPotionPanel.transform.Find("manaLabel").gameObject;
-		GameObject gameObject3 = gameObject.transform.Find("HPPotion").Find("Label").gameObject;
-		gameObject3.GetComponent<UILabel>().text = CharacterManager.Instance.GetHPPotion().ToString();
-		gameObject3 = gameObject2.transform.Find("ManaPotion").Find("Label").gameObject;
-		gameObject3.GetComponent<UILabel>().text = CharacterManager.Instance.GetManaPotion().ToString();
+		basePrice = basePrice / roundUnit * roundUnit;
+		GameObject hpLabel = this.objPotionPanel.transform.Find("hpLabel").gameObject;
+		GameObject manaLabel = this.objPotionPanel.transform.Find("manaLabel").gameObject;
+		GameObject label = hpLabel.transform.Find("HPPotion").Find("Label").gameObject;
+		label.GetComponent<UILabel>().text = CharacterManager.Instance.GetHPPotion().ToString();
+		label = manaLabel.transform.Find("ManaPotion").Find("Label").gameObject;
+		label.GetComponent<UILabel>().text = CharacterManager.Instance.GetManaPotion().ToString();
 		// The HP count is read back from the label just written, so the label text must stay a
 		// plain integer. int.Parse throws if a localizer or format string changes it.
-		gameObject3 = gameObject.transform.Find("HPPotion").Find("Label").gameObject;
-		int num4 = int.Parse(gameObject3.GetComponent<UILabel>().text);
-		gameObject3 = gameObject.transform.Find("Money").Find("Label").gameObject;
+		label = hpLabel.transform.Find("HPPotion").Find("Label").gameObject;
+		int hpHeld = int.Parse(label.GetComponent<UILabel>().text);
+		label = hpLabel.transform.Find("Money").Find("Label").gameObject;
 		// The HP price scales with how many potions are already held: (held + 1) * base. With 2
 		// held and a base of 23, the price is 69.
-		gameObject3.GetComponent<UILabel>().text = ((num4 + 1) * num).ToString();
-		gameObject3 = gameObject2.transform.Find("ManaPotion").Find("Label").gameObject;
-		int num5 = int.Parse(gameObject3.GetComponent<UILabel>().text);
-		gameObject3 = gameObject2.transform.Find("Money").Find("Label").gameObject;
+		label.GetComponent<UILabel>().text = ((hpHeld + 1) * basePrice).ToString();
+		label = manaLabel.transform.Find("ManaPotion").Find("Label").gameObject;
+		int manaHeld = int.Parse(label.GetComponent<UILabel>().text);
+		label = manaLabel.transform.Find("Money").Find("Label").gameObject;
 		// The mana price is 80% of the HP formula, computed in integers. The multiply comes before
 		// the divide, so (0 + 1) * 23 * 8 / 10 = 18 rather than 0.
-		gameObject3.GetComponent<UILabel>().text = ((num5 + 1) * num * 8 / 10).ToString();
+		label.GetComponent<UILabel>().text = ((manaHeld + 1) * basePrice * 8 / 10).ToString();
 	}
 
 	public int GetRequiredValueHPPotion()
 	{
-		GameObject gameObject = this.objPotionPanel.transform.Find("hpLabel").gameObject;
-		GameObject gameObject2 = gameObject.transform.Find("Money").Find("Label").gameObject;
+		GameObject hpLabel = this.objPotionPanel.transform.Find("hpLabel").gameObject;
+		GameObject priceLabel = hpLabel.transform.Find("Money").Find("Label").gameObject;
 		// This parses the price text set by PotionUpdate. It relies on that method writing an
 		// unformatted integer with no " G" suffix or thousands separator, and on PotionUpdate
 		// having run first.
-		return int.Parse(gameObject2.GetComponent<UILabel>().text);
+		return int.Parse(priceLabel.GetComponent<UILabel>().text);
 	}
 
 	public int GetRequiredValueManaPotion()
 	{
-		GameObject gameObject = this.objPotionPanel.transform.Find("manaLabel").gameObject;
-		GameObject gameObject2 = gameObject.transform.Find("Money").Find("Label").gameObject;
+		GameObject manaLabel = this.objPotionPanel.transform.Find("manaLabel").gameObject;
+		GameObject priceLabel = manaLabel.transform.Find("Money").Find("Label").gameObject;
 		// The same dependency applies here: it expects PotionUpdate's plain integer text on the
 		// mana price label.
-		return int.Parse(gameObject2.GetComponent<UILabel>().text);
+		return int.Parse(priceLabel.GetComponent<UILabel>().text);
 	}
 
 	public void ChangePanelForEndless()
