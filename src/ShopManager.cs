@@ -665,67 +665,66 @@ public class ShopManager : MonoBehaviour
 
 	public void SelectedOptionMoney(string type)
 	{
-		GameObject gameObject = this.objItemPanel.transform.Find("OptionMoney").gameObject;
-		gameObject = gameObject.transform.Find("Label").gameObject;
-		int num = 0;
-		int num2 = 0;
-		string text = type;
-		switch (text)
+		GameObject optionLabel = this.objItemPanel.transform.Find("OptionMoney").gameObject;
+		optionLabel = optionLabel.transform.Find("Label").gameObject;
+		int itemID = 0;
+		int optionLevel = 0;
+		switch (type)
 		{
 		case "armor":
-			num = CharacterManager.Instance.GetArmorID();
+			itemID = CharacterManager.Instance.GetArmorID();
 			if (GameManager.Instance.selectedChar == 1)
 			{
 				// Option level comes from the offset inside a 6-id block starting at a
 				// per-character base id. For example, armor id 2512 for character 1 gives (2512 -
 				// 2500) / 6 + 1 = 3.
-				num2 = (num - 2500) / 6 + 1;
+				optionLevel = (itemID - 2500) / 6 + 1;
 			}
 			else
 			{
-				num2 = (num - 3500) / 6 + 1;
+				optionLevel = (itemID - 3500) / 6 + 1;
 			}
 			break;
 		case "helmet":
-			num = CharacterManager.Instance.GetHelmetID();
+			itemID = CharacterManager.Instance.GetHelmetID();
 			if (GameManager.Instance.selectedChar == 1)
 			{
-				num2 = (num - 2520) / 6 + 1;
+				optionLevel = (itemID - 2520) / 6 + 1;
 			}
 			else
 			{
-				num2 = (num - 3520) / 6 + 1;
+				optionLevel = (itemID - 3520) / 6 + 1;
 			}
 			break;
 		case "pants":
-			num = CharacterManager.Instance.GetPantsID();
-			num2 = (num - 2538) / 6 + 1;
+			itemID = CharacterManager.Instance.GetPantsID();
+			optionLevel = (itemID - 2538) / 6 + 1;
 			break;
 		case "gloves":
-			num = CharacterManager.Instance.GetGlovesID();
+			itemID = CharacterManager.Instance.GetGlovesID();
 			// Gloves set no level, so the label shows 0.
 			break;
 		case "shield":
-			num = CharacterManager.Instance.GetShieldID();
-			num2 = (num - 2558) / 6 + 1;
+			itemID = CharacterManager.Instance.GetShieldID();
+			optionLevel = (itemID - 2558) / 6 + 1;
 			break;
 		case "shoes":
-			num = CharacterManager.Instance.GetShoesID();
-			num2 = (num - 2580) / 6 + 1;
+			itemID = CharacterManager.Instance.GetShoesID();
+			optionLevel = (itemID - 2580) / 6 + 1;
 			break;
 		case "weapon":
-			num = CharacterManager.Instance.GetWeaponID();
+			itemID = CharacterManager.Instance.GetWeaponID();
 			if (GameManager.Instance.selectedChar == 1)
 			{
-				num2 = (num - 2000) / 6 + 1;
+				optionLevel = (itemID - 2000) / 6 + 1;
 			}
 			else
 			{
-				num2 = (num - 3000) / 6 + 1;
+				optionLevel = (itemID - 3000) / 6 + 1;
 			}
 			break;
 		}
-		gameObject.GetComponent<UILabel>().text = num2.ToString();
+		optionLabel.GetComponent<UILabel>().text = optionLevel.ToString();
 	}
 
 	public int GetTabType()
