@@ -489,8 +489,7 @@ public class ShopManager : MonoBehaviour
 		gameObject2 = gameObject2.transform.Find("Texture").gameObject;
 		GameObject gameObject3 = this.objItemPanel.transform.Find("Money").gameObject;
 		gameObject3 = gameObject3.transform.Find("Label").gameObject;
-		string text = type;
-		switch (text)
+		switch (type)
 		{
 		case "armor":
 			gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.armorID);
