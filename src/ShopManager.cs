@@ -143,15 +143,15 @@ public class ShopManager : MonoBehaviour
 		{
 			// The same prefab object is edited in place before each AddChild. The clone captures
 			// the values at that moment, and the prefab keeps the last monster's data afterwards.
-			GameObject gameObject = this.monsterPrefab.transform.Find("MonsterTexture").gameObject;
-			gameObject.GetComponent<UITexture>().mainTexture = GameManager.Instance.monsterArray[i].texture1;
-			gameObject.SetActive(false);
-			gameObject = this.monsterPrefab.transform.Find("Money").gameObject;
-			gameObject = gameObject.transform.Find("Label").gameObject;
-			gameObject.GetComponent<UILabel>().text = GameManager.Instance.monsterArray[i].up_money.ToString() + " G";
-			gameObject = this.monsterPrefab.transform.Find("Button").gameObject;
-			gameObject = gameObject.transform.Find("Label").gameObject;
-			gameObject.SetActive(false);
+			GameObject child = this.monsterPrefab.transform.Find("MonsterTexture").gameObject;
+			child.GetComponent<UITexture>().mainTexture = GameManager.Instance.monsterArray[i].texture1;
+			child.SetActive(false);
+			child = this.monsterPrefab.transform.Find("Money").gameObject;
+			child = child.transform.Find("Label").gameObject;
+			child.GetComponent<UILabel>().text = GameManager.Instance.monsterArray[i].up_money.ToString() + " G";
+			child = this.monsterPrefab.transform.Find("Button").gameObject;
+			child = child.transform.Find("Label").gameObject;
+			child.SetActive(false);
 			// The prefab is named by monster id. NGUI clones get a "(Clone)" suffix, which
 			// Enable/Disable/Lock/Unlock rely on when they look children up by id + "(Clone)".
 			this.monsterPrefab.name = GameManager.Instance.monsterArray[i].id.ToString();
@@ -175,54 +175,54 @@ public class ShopManager : MonoBehaviour
 
 	private void EnableUpButton(string id)
 	{
-		GameObject gameObject = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
-		GameObject gameObject2 = gameObject.transform.Find("Button").gameObject;
-		gameObject2.SetActive(true);
+		GameObject monster = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
+		GameObject button = monster.transform.Find("Button").gameObject;
+		button.SetActive(true);
 	}
 
 	public void DisableUpButton(string id)
 	{
-		GameObject gameObject = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
-		GameObject gameObject2 = gameObject.transform.Find("Button").gameObject;
-		gameObject2.SetActive(false);
+		GameObject monster = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
+		GameObject button = monster.transform.Find("Button").gameObject;
+		button.SetActive(false);
 	}
 
 	public void EnableMonster(string id)
 	{
-		GameObject gameObject = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
-		GameObject gameObject2 = gameObject.transform.Find("MonsterTexture").gameObject;
-		gameObject2.SetActive(true);
-		gameObject2 = gameObject.transform.Find("Undefined").gameObject;
-		gameObject2.SetActive(false);
+		GameObject monster = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
+		GameObject child = monster.transform.Find("MonsterTexture").gameObject;
+		child.SetActive(true);
+		child = monster.transform.Find("Undefined").gameObject;
+		child.SetActive(false);
 	}
 
 	private void DisableMonster(string id)
 	{
-		GameObject gameObject = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
-		GameObject gameObject2 = gameObject.transform.Find("MonsterTexture").gameObject;
-		gameObject2.SetActive(false);
-		gameObject2 = gameObject.transform.Find("Undefined").gameObject;
-		gameObject2.SetActive(true);
+		GameObject monster = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
+		GameObject child = monster.transform.Find("MonsterTexture").gameObject;
+		child.SetActive(false);
+		child = monster.transform.Find("Undefined").gameObject;
+		child.SetActive(true);
 	}
 
 	public void UnlockMonster(string id)
 	{
-		GameObject gameObject = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
-		GameObject gameObject2 = gameObject.transform.Find("Button").gameObject;
-		GameObject gameObject3 = gameObject2.transform.Find("Label").gameObject;
-		gameObject3.SetActive(true);
-		GameObject gameObject4 = gameObject2.transform.Find("Texture").gameObject;
-		gameObject4.SetActive(false);
+		GameObject monster = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
+		GameObject button = monster.transform.Find("Button").gameObject;
+		GameObject buttonLabel = button.transform.Find("Label").gameObject;
+		buttonLabel.SetActive(true);
+		GameObject buttonTexture = button.transform.Find("Texture").gameObject;
+		buttonTexture.SetActive(false);
 	}
 
 	private void LockMonster(string id)
 	{
-		GameObject gameObject = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
-		GameObject gameObject2 = gameObject.transform.Find("Button").gameObject;
-		GameObject gameObject3 = gameObject2.transform.Find("Label").gameObject;
-		gameObject3.SetActive(false);
-		GameObject gameObject4 = gameObject2.transform.Find("Texture").gameObject;
-		gameObject4.SetActive(true);
+		GameObject monster = this.gridMonster.transform.Find(id + "(Clone)").gameObject;
+		GameObject button = monster.transform.Find("Button").gameObject;
+		GameObject buttonLabel = button.transform.Find("Label").gameObject;
+		buttonLabel.SetActive(false);
+		GameObject buttonTexture = button.transform.Find("Texture").gameObject;
+		buttonTexture.SetActive(true);
 	}
 
 	public void MonsterInit()
@@ -333,18 +333,18 @@ public class ShopManager : MonoBehaviour
 
 	public void InitItemPanel()
 	{
-		GameObject gameObject = this.objItemPanel.transform.Find("armorLabel").gameObject;
-		gameObject = gameObject.transform.Find("SelectedBox").gameObject;
-		gameObject.SetActive(false);
-		gameObject = this.objItemPanel.transform.Find("helmetLabel").gameObject;
-		gameObject = gameObject.transform.Find("SelectedBox").gameObject;
-		gameObject.SetActive(false);
-		gameObject = this.objItemPanel.transform.Find("pantsLabel").gameObject;
-		gameObject = gameObject.transform.Find("SelectedBox").gameObject;
-		gameObject.SetActive(false);
-		gameObject = this.objItemPanel.transform.Find("glovesLabel").gameObject;
-		gameObject = gameObject.transform.Find("SelectedBox").gameObject;
-		gameObject.SetActive(false);
+		GameObject selectedBox = this.objItemPanel.transform.Find("armorLabel").gameObject;
+		selectedBox = selectedBox.transform.Find("SelectedBox").gameObject;
+		selectedBox.SetActive(false);
+		selectedBox = this.objItemPanel.transform.Find("helmetLabel").gameObject;
+		selectedBox = selectedBox.transform.Find("SelectedBox").gameObject;
+		selectedBox.SetActive(false);
+		selectedBox = this.objItemPanel.transform.Find("pantsLabel").gameObject;
+		selectedBox = selectedBox.transform.Find("SelectedBox").gameObject;
+		selectedBox.SetActive(false);
+		selectedBox = this.objItemPanel.transform.Find("glovesLabel").gameObject;
+		selectedBox = selectedBox.transform.Find("SelectedBox").gameObject;
+		selectedBox.SetActive(false);
 		// Endless mode shows gloves instead of pants. ItemUpdate and SelectedItemUpdate follow the
 		// same split.
 		if (GameManager.Instance.isEndlessMode)
@@ -355,17 +355,17 @@ public class ShopManager : MonoBehaviour
 		{
 			this.objItemPanel.transform.Find("glovesLabel").gameObject.SetActive(false);
 		}
-		gameObject = this.objItemPanel.transform.Find("shieldLabel").gameObject;
-		gameObject = gameObject.transform.Find("SelectedBox").gameObject;
-		gameObject.SetActive(false);
-		gameObject = this.objItemPanel.transform.Find("shoesLabel").gameObject;
-		gameObject = gameObject.transform.Find("SelectedBox").gameObject;
-		gameObject.SetActive(false);
-		gameObject = this.objItemPanel.transform.Find("weaponLabel").gameObject;
-		gameObject = gameObject.transform.Find("SelectedBox").gameObject;
+		selectedBox = this.objItemPanel.transform.Find("shieldLabel").gameObject;
+		selectedBox = selectedBox.transform.Find("SelectedBox").gameObject;
+		selectedBox.SetActive(false);
+		selectedBox = this.objItemPanel.transform.Find("shoesLabel").gameObject;
+		selectedBox = selectedBox.transform.Find("SelectedBox").gameObject;
+		selectedBox.SetActive(false);
+		selectedBox = this.objItemPanel.transform.Find("weaponLabel").gameObject;
+		selectedBox = selectedBox.transform.Find("SelectedBox").gameObject;
 		// The weapon is highlighted by default, matching Start calling
 		// SelectedItemUpdate("weapon").
-		gameObject.SetActive(true);
+		selectedBox.SetActive(true);
 	}
 
 	public Texture FindItemTexture(int id)
@@ -452,132 +452,132 @@ public class ShopManager : MonoBehaviour
 
 	public void ItemUpdate()
 	{
-		GameObject gameObject = this.objItemPanel.transform.Find("armorLabel").gameObject;
-		gameObject = gameObject.transform.Find("Texture").gameObject;
-		gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.armorID);
-		gameObject = this.objItemPanel.transform.Find("helmetLabel").gameObject;
-		gameObject = gameObject.transform.Find("Texture").gameObject;
-		gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.helmetID);
+		GameObject itemTexture = this.objItemPanel.transform.Find("armorLabel").gameObject;
+		itemTexture = itemTexture.transform.Find("Texture").gameObject;
+		itemTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.armorID);
+		itemTexture = this.objItemPanel.transform.Find("helmetLabel").gameObject;
+		itemTexture = itemTexture.transform.Find("Texture").gameObject;
+		itemTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.helmetID);
 		if (!GameManager.Instance.isEndlessMode)
 		{
-			gameObject = this.objItemPanel.transform.Find("pantsLabel").gameObject;
-			gameObject = gameObject.transform.Find("Texture").gameObject;
-			gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.pantsID);
+			itemTexture = this.objItemPanel.transform.Find("pantsLabel").gameObject;
+			itemTexture = itemTexture.transform.Find("Texture").gameObject;
+			itemTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.pantsID);
 		}
 		else
 		{
-			gameObject = this.objItemPanel.transform.Find("glovesLabel").gameObject;
-			gameObject = gameObject.transform.Find("Texture").gameObject;
-			gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.glovesID);
+			itemTexture = this.objItemPanel.transform.Find("glovesLabel").gameObject;
+			itemTexture = itemTexture.transform.Find("Texture").gameObject;
+			itemTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.glovesID);
 		}
-		gameObject = this.objItemPanel.transform.Find("shoesLabel").gameObject;
-		gameObject = gameObject.transform.Find("Texture").gameObject;
-		gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.shoesID);
-		gameObject = this.objItemPanel.transform.Find("shieldLabel").gameObject;
-		gameObject = gameObject.transform.Find("Texture").gameObject;
-		gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.shieldID);
-		gameObject = this.objItemPanel.transform.Find("weaponLabel").gameObject;
-		gameObject = gameObject.transform.Find("Texture").gameObject;
-		gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.weaponID);
+		itemTexture = this.objItemPanel.transform.Find("shoesLabel").gameObject;
+		itemTexture = itemTexture.transform.Find("Texture").gameObject;
+		itemTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.shoesID);
+		itemTexture = this.objItemPanel.transform.Find("shieldLabel").gameObject;
+		itemTexture = itemTexture.transform.Find("Texture").gameObject;
+		itemTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.shieldID);
+		itemTexture = this.objItemPanel.transform.Find("weaponLabel").gameObject;
+		itemTexture = itemTexture.transform.Find("Texture").gameObject;
+		itemTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.weaponID);
 	}
 
 	public void SelectedItemUpdate(string type)
 	{
-		GameObject gameObject = this.objItemPanel.transform.Find("SelectedItem").gameObject;
-		gameObject = gameObject.transform.Find("Texture").gameObject;
-		GameObject gameObject2 = this.objItemPanel.transform.Find("UpgradeItem").gameObject;
-		gameObject2 = gameObject2.transform.Find("Texture").gameObject;
-		GameObject gameObject3 = this.objItemPanel.transform.Find("Money").gameObject;
-		gameObject3 = gameObject3.transform.Find("Label").gameObject;
+		GameObject selectedTexture = this.objItemPanel.transform.Find("SelectedItem").gameObject;
+		selectedTexture = selectedTexture.transform.Find("Texture").gameObject;
+		GameObject upgradeTexture = this.objItemPanel.transform.Find("UpgradeItem").gameObject;
+		upgradeTexture = upgradeTexture.transform.Find("Texture").gameObject;
+		GameObject moneyLabel = this.objItemPanel.transform.Find("Money").gameObject;
+		moneyLabel = moneyLabel.transform.Find("Label").gameObject;
 		switch (type)
 		{
 		case "armor":
-			gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.armorID);
+			selectedTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.armorID);
 			// The next upgrade is assumed to be id + 1. It is only shown if that id exists and has
 			// the same type (and subtype outside endless mode). Otherwise the upgrade slot is
 			// cleared and the price shows "0 G".
 			if (this.IsSameType(CharacterManager.Instance.armorID, CharacterManager.Instance.armorID + 1))
 			{
-				gameObject2.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.armorID + 1);
+				upgradeTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.armorID + 1);
 				// With the "#,###" pattern, 1234567 formats as "1,234,567 G". A price of 0 formats
 				// as " G" with no digit, because '#' emits nothing for zero.
-				gameObject3.GetComponent<UILabel>().text = string.Format("{0:#,###} G", this.FindRequireMoney(CharacterManager.Instance.armorID + 1));
+				moneyLabel.GetComponent<UILabel>().text = string.Format("{0:#,###} G", this.FindRequireMoney(CharacterManager.Instance.armorID + 1));
 				return;
 			}
-			gameObject2.GetComponent<UITexture>().mainTexture = null;
-			gameObject3.GetComponent<UILabel>().text = "0 G";
+			upgradeTexture.GetComponent<UITexture>().mainTexture = null;
+			moneyLabel.GetComponent<UILabel>().text = "0 G";
 			return;
 		case "helmet":
-			gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.helmetID);
+			selectedTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.helmetID);
 			if (this.IsSameType(CharacterManager.Instance.helmetID, CharacterManager.Instance.helmetID + 1))
 			{
-				gameObject2.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.helmetID + 1);
-				gameObject3.GetComponent<UILabel>().text = string.Format("{0:#,###} G", this.FindRequireMoney(CharacterManager.Instance.helmetID + 1));
+				upgradeTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.helmetID + 1);
+				moneyLabel.GetComponent<UILabel>().text = string.Format("{0:#,###} G", this.FindRequireMoney(CharacterManager.Instance.helmetID + 1));
 				return;
 			}
-			gameObject2.GetComponent<UITexture>().mainTexture = null;
-			gameObject3.GetComponent<UILabel>().text = "0 G";
+			upgradeTexture.GetComponent<UITexture>().mainTexture = null;
+			moneyLabel.GetComponent<UILabel>().text = "0 G";
 			return;
 		case "pants":
 		{
-			gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.pantsID);
-			int num = CharacterManager.Instance.pantsID;
-			if (this.IsSameType(num, num + 1))
+			selectedTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.pantsID);
+			int currentID = CharacterManager.Instance.pantsID;
+			if (this.IsSameType(currentID, currentID + 1))
 			{
-				gameObject2.GetComponent<UITexture>().mainTexture = this.FindItemTexture(num + 1);
-				gameObject3.GetComponent<UILabel>().text = string.Format("{0:#,###} G", this.FindRequireMoney(num + 1));
+				upgradeTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(currentID + 1);
+				moneyLabel.GetComponent<UILabel>().text = string.Format("{0:#,###} G", this.FindRequireMoney(currentID + 1));
 				return;
 			}
-			gameObject2.GetComponent<UITexture>().mainTexture = null;
-			gameObject3.GetComponent<UILabel>().text = "0 G";
+			upgradeTexture.GetComponent<UITexture>().mainTexture = null;
+			moneyLabel.GetComponent<UILabel>().text = "0 G";
 			return;
 		}
 		case "gloves":
 		{
-			gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.glovesID);
-			int num = CharacterManager.Instance.glovesID;
-			if (this.IsSameType(num, num + 1))
+			selectedTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.glovesID);
+			int currentID = CharacterManager.Instance.glovesID;
+			if (this.IsSameType(currentID, currentID + 1))
 			{
-				gameObject2.GetComponent<UITexture>().mainTexture = this.FindItemTexture(num + 1);
-				gameObject3.GetComponent<UILabel>().text = string.Format("{0:#,###} G", this.FindRequireMoney(num + 1));
+				upgradeTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(currentID + 1);
+				moneyLabel.GetComponent<UILabel>().text = string.Format("{0:#,###} G", this.FindRequireMoney(currentID + 1));
 				return;
 			}
-			gameObject2.GetComponent<UITexture>().mainTexture = null;
-			gameObject3.GetComponent<UILabel>().text = "0 G";
+			upgradeTexture.GetComponent<UITexture>().mainTexture = null;
+			moneyLabel.GetComponent<UILabel>().text = "0 G";
 			return;
 		}
 		case "shield":
-			gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.shieldID);
+			selectedTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.shieldID);
 			if (this.IsSameType(CharacterManager.Instance.shieldID, CharacterManager.Instance.shieldID + 1))
 			{
-				gameObject2.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.shieldID + 1);
-				gameObject3.GetComponent<UILabel>().text = string.Format("{0:#,###} G", this.FindRequireMoney(CharacterManager.Instance.shieldID + 1));
+				upgradeTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.shieldID + 1);
+				moneyLabel.GetComponent<UILabel>().text = string.Format("{0:#,###} G", this.FindRequireMoney(CharacterManager.Instance.shieldID + 1));
 				return;
 			}
-			gameObject2.GetComponent<UITexture>().mainTexture = null;
-			gameObject3.GetComponent<UILabel>().text = "0 G";
+			upgradeTexture.GetComponent<UITexture>().mainTexture = null;
+			moneyLabel.GetComponent<UILabel>().text = "0 G";
 			return;
 		case "shoes":
-			gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.shoesID);
+			selectedTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.shoesID);
 			if (this.IsSameType(CharacterManager.Instance.shoesID, CharacterManager.Instance.shoesID + 1))
 			{
-				gameObject2.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.shoesID + 1);
-				gameObject3.GetComponent<UILabel>().text = string.Format("{0:#,###} G", this.FindRequireMoney(CharacterManager.Instance.shoesID + 1));
+				upgradeTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.shoesID + 1);
+				moneyLabel.GetComponent<UILabel>().text = string.Format("{0:#,###} G", this.FindRequireMoney(CharacterManager.Instance.shoesID + 1));
 				return;
 			}
-			gameObject2.GetComponent<UITexture>().mainTexture = null;
-			gameObject3.GetComponent<UILabel>().text = "0 G";
+			upgradeTexture.GetComponent<UITexture>().mainTexture = null;
+			moneyLabel.GetComponent<UILabel>().text = "0 G";
 			return;
 		case "weapon":
-			gameObject.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.weaponID);
+			selectedTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.weaponID);
 			if (this.IsSameType(CharacterManager.Instance.weaponID, CharacterManager.Instance.weaponID + 1))
 			{
-				gameObject2.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.weaponID + 1);
-				gameObject3.GetComponent<UILabel>().text = string.Format("{0:#,###} G", this.FindRequireMoney(CharacterManager.Instance.weaponID + 1));
+				upgradeTexture.GetComponent<UITexture>().mainTexture = this.FindItemTexture(CharacterManager.Instance.weaponID + 1);
+				moneyLabel.GetComponent<UILabel>().text = string.Format("{0:#,###} G", this.FindRequireMoney(CharacterManager.Instance.weaponID + 1));
 				return;
 			}
-			gameObject2.GetComponent<UITexture>().mainTexture = null;
-			gameObject3.GetComponent<UILabel>().text = "0 G";
+			upgradeTexture.GetComponent<UITexture>().mainTexture = null;
+			moneyLabel.GetComponent<UILabel>().text = "0 G";
 			return;
 		default:
 			return;
