@@ -905,20 +905,19 @@ public class ShopManager : MonoBehaviour
 
 	public void UpdateLocalPrice(string id, string price)
 	{
-		string text = id;
 		// A null id is ignored, as is any unknown product id. Each known product id fills the
 		// price label of its matching Inapp panel.
-		if (text != null)
+		if (id != null)
 		{
-			if (!(text == "sku_bka_inapp1"))
+			if (!(id == "sku_bka_inapp1"))
 			{
-				if (!(text == "sku_bkafree_inapp2"))
+				if (!(id == "sku_bkafree_inapp2"))
 				{
-					if (!(text == "sku_bka_inapp3"))
+					if (!(id == "sku_bka_inapp3"))
 					{
-						if (!(text == "sku_bkafree_inapp4"))
+						if (!(id == "sku_bkafree_inapp4"))
 						{
-							if (!(text == "sku_bka_inapp5"))
+							if (!(id == "sku_bka_inapp5"))
 							{
 								return;
 							}
