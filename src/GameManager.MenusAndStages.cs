@@ -171,17 +171,17 @@ public partial class GameManager : MonoBehaviour {
             Debug.Log("go to Foreground");
             TnkAd.Plugin.Instance.queryPoint("testhandler");
             if(OptionManager.Instance.GetButtonOption()==1){
-                temp1=objMainUI.transform.Find("HPPotionButton").localPosition;
-                temp2=objMainUI.transform.Find("ManaPotionButton").localPosition;
-                temp3=objMainUI.transform.Find("WSkillButton").localPosition;
-                temp4=objMainUI.transform.Find("SkillButton").localPosition;
+                buttonPos1=objMainUI.transform.Find("HPPotionButton").localPosition;
+                buttonPos2=objMainUI.transform.Find("ManaPotionButton").localPosition;
+                buttonPos3=objMainUI.transform.Find("WSkillButton").localPosition;
+                buttonPos4=objMainUI.transform.Find("SkillButton").localPosition;
 
                 TypeOne();
             }else{
-                temp3=objMainUI.transform.Find("HPPotionButton").localPosition;
-                temp4=objMainUI.transform.Find("ManaPotionButton").localPosition;
-                temp1=objMainUI.transform.Find("WSkillButton").localPosition;
-                temp2=objMainUI.transform.Find("SkillButton").localPosition;
+                buttonPos3=objMainUI.transform.Find("HPPotionButton").localPosition;
+                buttonPos4=objMainUI.transform.Find("ManaPotionButton").localPosition;
+                buttonPos1=objMainUI.transform.Find("WSkillButton").localPosition;
+                buttonPos2=objMainUI.transform.Find("SkillButton").localPosition;
 
                 TypeTwo();
               

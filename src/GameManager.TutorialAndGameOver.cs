@@ -904,31 +904,31 @@ public partial class GameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// temp1 to temp4 hold the four button positions. Each layout places the buttons, then reads
+    /// buttonPos1 to buttonPos4 hold the four button positions. Each layout places the buttons, then reads
     /// the positions back so the next switch starts from the current layout.
     /// </summary>
     public void TypeOne() {
-        objMainUI.transform.Find("HPPotionButton").localPosition = temp1;
-        objMainUI.transform.Find("ManaPotionButton").localPosition = temp2;
-        objMainUI.transform.Find("WSkillButton").localPosition = temp3;
-        objMainUI.transform.Find("SkillButton").localPosition = temp4;
+        objMainUI.transform.Find("HPPotionButton").localPosition = buttonPos1;
+        objMainUI.transform.Find("ManaPotionButton").localPosition = buttonPos2;
+        objMainUI.transform.Find("WSkillButton").localPosition = buttonPos3;
+        objMainUI.transform.Find("SkillButton").localPosition = buttonPos4;
 
-        temp1 = objMainUI.transform.Find("HPPotionButton").localPosition;
-        temp2 = objMainUI.transform.Find("ManaPotionButton").localPosition;
-        temp3 = objMainUI.transform.Find("WSkillButton").localPosition;
-        temp4 = objMainUI.transform.Find("SkillButton").localPosition;
+        buttonPos1 = objMainUI.transform.Find("HPPotionButton").localPosition;
+        buttonPos2 = objMainUI.transform.Find("ManaPotionButton").localPosition;
+        buttonPos3 = objMainUI.transform.Find("WSkillButton").localPosition;
+        buttonPos4 = objMainUI.transform.Find("SkillButton").localPosition;
     }
 
     public void TypeTwo() {
-        objMainUI.transform.Find("HPPotionButton").localPosition = temp3;
-        objMainUI.transform.Find("ManaPotionButton").localPosition = temp4;
-        objMainUI.transform.Find("WSkillButton").localPosition = temp1;
-        objMainUI.transform.Find("SkillButton").localPosition = temp2;
+        objMainUI.transform.Find("HPPotionButton").localPosition = buttonPos3;
+        objMainUI.transform.Find("ManaPotionButton").localPosition = buttonPos4;
+        objMainUI.transform.Find("WSkillButton").localPosition = buttonPos1;
+        objMainUI.transform.Find("SkillButton").localPosition = buttonPos2;
 
-        temp1 = objMainUI.transform.Find("WSkillButton").localPosition;
-        temp2 = objMainUI.transform.Find("SkillButton").localPosition;
-        temp3 = objMainUI.transform.Find("HPPotionButton").localPosition;
-        temp4 = objMainUI.transform.Find("ManaPotionButton").localPosition;
+        buttonPos1 = objMainUI.transform.Find("WSkillButton").localPosition;
+        buttonPos2 = objMainUI.transform.Find("SkillButton").localPosition;
+        buttonPos3 = objMainUI.transform.Find("HPPotionButton").localPosition;
+        buttonPos4 = objMainUI.transform.Find("ManaPotionButton").localPosition;
     }
 
     public void ScreenshotPause() {

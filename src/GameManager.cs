@@ -351,10 +351,10 @@ public partial class GameManager : MonoBehaviour {
 
 	RewardBasedVideoAd rewardBasedVideo;
 
-	Vector3 temp1;
-	Vector3 temp2;
-	Vector3 temp3;
-	Vector3 temp4;
+	Vector3 buttonPos1;
+	Vector3 buttonPos2;
+	Vector3 buttonPos3;
+	Vector3 buttonPos4;
 
 	int numLang;
 	Vector3 decoPos;
@@ -693,11 +693,11 @@ public partial class GameManager : MonoBehaviour {
 
 		// These are the button positions as placed in the scene, read before the chosen layout is
 		// applied.
-		temp1 = objMainUI.transform.Find("HPPotionButton").localPosition;
-		temp2 = objMainUI.transform.Find("ManaPotionButton").localPosition;
+		buttonPos1 = objMainUI.transform.Find("HPPotionButton").localPosition;
+		buttonPos2 = objMainUI.transform.Find("ManaPotionButton").localPosition;
 
-		temp3 = objMainUI.transform.Find("WSkillButton").localPosition;
-		temp4 = objMainUI.transform.Find("SkillButton").localPosition;
+		buttonPos3 = objMainUI.transform.Find("WSkillButton").localPosition;
+		buttonPos4 = objMainUI.transform.Find("SkillButton").localPosition;
 
 
 		if (OptionManager.Instance.GetButtonOption() == 1) {
