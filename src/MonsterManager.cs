@@ -1906,7 +1906,7 @@ public class MonsterManager : MonoBehaviour {
 					objBossStun.SetActive(false);	// buf, Debuff 삭제
 
 					StartCoroutine(HornShotSpawn());
-					StartCoroutine(AngleSpawn());
+					StartCoroutine(AngelSpawn());
 
 					bKeyLock = true;
 				}
@@ -2229,7 +2229,7 @@ public class MonsterManager : MonoBehaviour {
 	}
 
 	//--------
-	public IEnumerator AngleSpawn()
+	public IEnumerator AngelSpawn()
 	{
 		// An angel appears every 5 s until the boss is stunned.
 		yield return new WaitForSeconds (5f);
@@ -2238,7 +2238,7 @@ public class MonsterManager : MonoBehaviour {
 		{
 			SoundManager.Instance.Play_Effect_Sound("sfx_se_angel_appear",false, 0.65f);
 			GameManager.Instance.ActiveAngel();
-			StartCoroutine(AngleSpawn());
+			StartCoroutine(AngelSpawn());
 		}
 	}
 
