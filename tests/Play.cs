@@ -70,6 +70,13 @@ public sealed class Play : IDisposable
 		return p.Do("wait 0.1");
 	}
 
+	/// <summary>A monster's blow the hero can't survive, then the game-over menu once its clip has played.</summary>
+	public static void Die(Play p)
+	{
+		CharacterManager.Instance.Hitted(99999);
+		p.Do("wait 2.7");
+	}
+
 	public static bool Active(string path) { return Obj(path).activeSelf; }
 
 	public static string Text(string path) { return Obj(path).GetComponent<UILabel>().text; }

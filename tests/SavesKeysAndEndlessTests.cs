@@ -177,8 +177,7 @@ public class SavesKeysAndEndlessTests
 			Assert.Equal(1f, Time.timeScale);
 			p.Do("tap MainUI/ShopButton", "key Escape");
 			Assert.False(Active("Panel/Shop"));
-			CharacterManager.Instance.Hitted(100000);
-			p.Do("wait 3");
+			Die(p);
 			Assert.True(Active("MainUI/GameOver"));
 			p.Do("key Escape", "wait 0.1");
 			Assert.Equal("MenuScene", Engine.CurrentScene);
@@ -261,8 +260,7 @@ public class SavesKeysAndEndlessTests
 		using (Play p = Play.Game(mode: "Endless"))
 		{
 			EncryptedPlayerPrefs.SetFloat("Slot0_distance", 500);
-			CharacterManager.Instance.Hitted(100000);
-			p.Do("wait 2");
+			Die(p);
 			Assert.True(Active("MainUI/GameOver"));
 			Assert.Equal("new", EncryptedPlayerPrefs.GetString("Slot0_GameState"));
 			Assert.Equal(0f, EncryptedPlayerPrefs.GetFloat("Slot0_distance", -1));

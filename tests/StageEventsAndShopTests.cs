@@ -23,13 +23,6 @@ public class StageEventsAndShopTests
 		return go;
 	}
 
-	/// <summary>A monster's blow the hero can't survive, then the game-over menu once its clip has played.</summary>
-	static void Die(Play p)
-	{
-		CharacterManager.Instance.Hitted(99999);
-		p.Do("wait 2.7");
-	}
-
 	static bool MonsterBefore(float x)
 	{
 		return Play.Obj("StagePool").GetComponentsInChildren<MonsterManager>().Any(m => m.gameObject.activeSelf
