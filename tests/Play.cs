@@ -14,8 +14,10 @@ public sealed class Play : IDisposable
 	public readonly StringWriter Out = new StringWriter();
 
 	/// <summary>The tests read English, with English number formats, whatever the machine's locale;
-	/// language tests set their own.</summary>
-	static Play()
+	/// language tests set their own. Set when the test assembly loads, before any test runs, so a
+	/// language a test sets before its first Play is not undone.</summary>
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void EnglishByDefault()
 	{
 		Engine.Language = SystemLanguage.English;
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("en-US");
